@@ -1,0 +1,10 @@
+namespace App.WipeUi
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    sealed class WipeEngineStub
+    {
+
+    }
+}

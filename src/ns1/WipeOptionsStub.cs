@@ -1,0 +1,9 @@
+namespace ns1
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    sealed class WipeOptionsStub
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ns3
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    sealed class WipeTaskStub
+    {
+    }
+}
