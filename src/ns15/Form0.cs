@@ -197,14 +197,14 @@ namespace ns15
         /// </summary>
         private void RunCommandLine(String[] args)
         {
-            var options = WipeHelpers.smethod_232();
+            var options = WipeHelpers.GetRegistration();
             var consoleMode = WipeHelpers.smethod_102();
             var arguments = new TaskArguments(args);
-            // The argument definitions are registered before parsing, so method_0 knows which
+            // The argument definitions are registered before parsing, so Parse knows which
             // switches exist.
-            WipeHelpers.smethod_557(ArgumentsRegistry.class13_0, arguments);
+            WipeHelpers.RegisterArguments(ArgumentsRegistry.TaskArgumentSet, arguments);
             try {
-                arguments.method_0();
+                arguments.Parse();
             } catch (Exception ex0) {
                 // On a parse error nothing else runs, not even the help output.
                 WipeHelpers.smethod_559(this, "Error parsing task arguments:\n" + ex0.Message + "\n\n", consoleMode);
@@ -653,20 +653,20 @@ namespace ns15
         /// </summary>
         internal void OnFormLoad(Object sender, EventArgs e)
         {
-            var licenseData = WipeHelpers.smethod_207("arplSvOK2SEfRVfgmuCqoH+4ksLgZwOeKBYiG9SrgDDkvWgNKI29qAb/8tUS2gzvbdA3Akxm+unm+LNCwsQ2EuCoFVSF8PnfGNmKMeC1oWlRL/Gj4OamqW8Pk7n4waSwTK5fKFeJtZ3h4r3hNTF+BlaPGUY6bk4PwmweFB799RaBpoJmdp+moLn78dyvTchS6Zxpx5pdQ/g8A+ggakHjCIQoNBmtIJF8F8hi8S3mpl5QpovAPzwvllhYjxsJGMgVtIA4YFFTmtbF0T9Xc5eeN7Ap1Dp9Min15a5+466xo9j8xv+H049bggSUsb+Qgm35UjPhbLzHVFkkLaEDqD1s5k1Uu9o9WuI/PoA6EsNPMfAkbaO6zuGbXbcAI1+hIabejUGXCuz2dmPdwb/mdGw5LHyEEBvqBVbDOYIW5BsBv61Yv4D85ZxZAaFl3mu9p18nQ81vkHinuSPJNX64P4b77OC5fuAYKvFG52Rth1dp4Oz0p5UdwP86vaTEtGLJZjmxgwGjTjZEpLhYb+bvUfiWR6D8rhS4oNPEEGdclZi0CWz7PRGChNfbp4Jj+qt0ZkJYGeapRasr/L5U075+OllXT5N42EZXyphxe3GHrhbf2x2KMv9PooLV0npQXdXXQ3XrS6AlO335Mj1Z92qAl/LSU2IEL6NLk2MNDH9lSbWGip7MooDF9lP6sAlSRxErd0YHarKt0QIu9A1tzSaLSCECUnO43KFiQRsCALnsEzt722er2oNhmLdcJRb4EVqS+JTdHCcsxgCOoHaqKcBM4eHrK/fyorDMwJ0DNty0ji6GbOhaHgEsRhUvAh+8hWqEdtp0+luwBolePN6lAG/G01nx84jfGCiFP2SKDtn7Mpzc2WwgXtCthQId7nniYqC1e4ekPMCXAbmRMQljaVwfTrtybTJK//qa4jaDltpBZlI+1DJEemiQpgNXgi1+p2ltnmlMvrgBlz/zhz1jPML9txw7bnQc4z5XfrFsE/4nPQb+yPmvi9vgBoWhQ6zvJcufwnuQeOw6lqaE8Zmbs2Ti3Tz53z6diksgmILoo8ikuEz97thP5Py8O0tLEW70hRKkc2NVosVlaHI2XHpssPEDQ0Kl/xn7f8qpgIYY6P2MtIpSzm074OGENrgK/RfQ2bp3PlQo4TCTHPSUe/FD+QLophA9b+wFWT2gAIRW7yJypfhi4IuA5lQa/Qb4ypgTSkHa3pdwNuY7o5fOLFElZimJvoJKeyYtIrNSAqBTgG7n1S7c8Y5VZvp4lflHUWyi+Q/oddJRIa3Zicx3u8L1yZ0ZwTjNRbBwygvtsgPHrhFzRlIO/p+hCtdlLr/qgaGzEtf0C0oz6ubc/RgK5PDHog5cGXyYt/b8kZ4NMujRrXHAbe/Rrevlj8yVp+7Wl4ue3EvOA6/kC1D6ntdd5o0vZVwMqbn7f9ZpCEGArLcCn8Hg6ndsKhJOk7ffD1WKU1nTl/R/ApUGE5O5da4JVeQ9Nt692X+S+n6YfgOcX47t4BeQmBVjZWquv8+nUr9n8olNDMkxjcs+Or6JGne6mlLq0kPkIDOCa6+F5TDCHlIEEGFCwoyU6uMZ8uJoZwkcqbgS++D8TN6hWLvlj7tR6q99avesrFSKEw5btrfshtiFbBkHHz1+6b2Pbq9jzMjn/mcl9necxnnqGPDrAEVx/LZL1SP4tCmhiLfeTje5itsqhU/4ZTJmu9NgdpbK9NtvvYOegNAHvEZkp8PIdcTDonaFZcR6Wvhrg30L3JTVFOsk7XVfgYPB4kJI/a0xJNPL/cVyqdsZhoSySJCfNl3qvDg+0bJ6hfYeak+x9WPZyoguBefY5sBdfFyioUBo35NkfTI4dr+wa69lbzOYRVl6e0U1r1W90KEIBp==", "Delete Resources:", ResourceIds.ResourceKey.const_1);
+            var licenseData = WipeHelpers.DecryptResource("arplSvOK2SEfRVfgmuCqoH+4ksLgZwOeKBYiG9SrgDDkvWgNKI29qAb/8tUS2gzvbdA3Akxm+unm+LNCwsQ2EuCoFVSF8PnfGNmKMeC1oWlRL/Gj4OamqW8Pk7n4waSwTK5fKFeJtZ3h4r3hNTF+BlaPGUY6bk4PwmweFB799RaBpoJmdp+moLn78dyvTchS6Zxpx5pdQ/g8A+ggakHjCIQoNBmtIJF8F8hi8S3mpl5QpovAPzwvllhYjxsJGMgVtIA4YFFTmtbF0T9Xc5eeN7Ap1Dp9Min15a5+466xo9j8xv+H049bggSUsb+Qgm35UjPhbLzHVFkkLaEDqD1s5k1Uu9o9WuI/PoA6EsNPMfAkbaO6zuGbXbcAI1+hIabejUGXCuz2dmPdwb/mdGw5LHyEEBvqBVbDOYIW5BsBv61Yv4D85ZxZAaFl3mu9p18nQ81vkHinuSPJNX64P4b77OC5fuAYKvFG52Rth1dp4Oz0p5UdwP86vaTEtGLJZjmxgwGjTjZEpLhYb+bvUfiWR6D8rhS4oNPEEGdclZi0CWz7PRGChNfbp4Jj+qt0ZkJYGeapRasr/L5U075+OllXT5N42EZXyphxe3GHrhbf2x2KMv9PooLV0npQXdXXQ3XrS6AlO335Mj1Z92qAl/LSU2IEL6NLk2MNDH9lSbWGip7MooDF9lP6sAlSRxErd0YHarKt0QIu9A1tzSaLSCECUnO43KFiQRsCALnsEzt722er2oNhmLdcJRb4EVqS+JTdHCcsxgCOoHaqKcBM4eHrK/fyorDMwJ0DNty0ji6GbOhaHgEsRhUvAh+8hWqEdtp0+luwBolePN6lAG/G01nx84jfGCiFP2SKDtn7Mpzc2WwgXtCthQId7nniYqC1e4ekPMCXAbmRMQljaVwfTrtybTJK//qa4jaDltpBZlI+1DJEemiQpgNXgi1+p2ltnmlMvrgBlz/zhz1jPML9txw7bnQc4z5XfrFsE/4nPQb+yPmvi9vgBoWhQ6zvJcufwnuQeOw6lqaE8Zmbs2Ti3Tz53z6diksgmILoo8ikuEz97thP5Py8O0tLEW70hRKkc2NVosVlaHI2XHpssPEDQ0Kl/xn7f8qpgIYY6P2MtIpSzm074OGENrgK/RfQ2bp3PlQo4TCTHPSUe/FD+QLophA9b+wFWT2gAIRW7yJypfhi4IuA5lQa/Qb4ypgTSkHa3pdwNuY7o5fOLFElZimJvoJKeyYtIrNSAqBTgG7n1S7c8Y5VZvp4lflHUWyi+Q/oddJRIa3Zicx3u8L1yZ0ZwTjNRbBwygvtsgPHrhFzRlIO/p+hCtdlLr/qgaGzEtf0C0oz6ubc/RgK5PDHog5cGXyYt/b8kZ4NMujRrXHAbe/Rrevlj8yVp+7Wl4ue3EvOA6/kC1D6ntdd5o0vZVwMqbn7f9ZpCEGArLcCn8Hg6ndsKhJOk7ffD1WKU1nTl/R/ApUGE5O5da4JVeQ9Nt692X+S+n6YfgOcX47t4BeQmBVjZWquv8+nUr9n8olNDMkxjcs+Or6JGne6mlLq0kPkIDOCa6+F5TDCHlIEEGFCwoyU6uMZ8uJoZwkcqbgS++D8TN6hWLvlj7tR6q99avesrFSKEw5btrfshtiFbBkHHz1+6b2Pbq9jzMjn/mcl9necxnnqGPDrAEVx/LZL1SP4tCmhiLfeTje5itsqhU/4ZTJmu9NgdpbK9NtvvYOegNAHvEZkp8PIdcTDonaFZcR6Wvhrg30L3JTVFOsk7XVfgYPB4kJI/a0xJNPL/cVyqdsZhoSySJCfNl3qvDg+0bJ6hfYeak+x9WPZyoguBefY5sBdfFyioUBo35NkfTI4dr+wa69lbzOYRVl6e0U1r1W90KEIBp==", "Delete Resources:", ResourceIds.ResourceKey.LicenseData);
             var licensePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}License.lic", Path.DirectorySeparatorChar));
             var licenseContext = new ns9.LicenseContext();
-            var license = WipeHelpers.smethod_278(licenseData, licensePath, licenseContext);
+            var license = WipeHelpers.LoadLicense(licenseData, licensePath, licenseContext);
             // When no licence object is returned, isUnregistered stays false.
             if (license != null)
             {
-                var keyList = WipeHelpers.smethod_207("aJOak5ePdcK9XJr5bv/eM8tSd1a/+2cPGaqvjqZ9SJap6x8nnH3m3a9H4C6tDKa1JFRid4qJUFeTWirA+qxd3ugpjbJnso+9PxtMZkMz8Wvo1rbRKIU0+rLYKlOHuZW2RH25xPcqyV/6TvUog1mxcsVkukN+d5z8qgTyukbdsAzmLkjpRMxOQbCZukKgrC0CY2hP9Z8bTYAuL0gYGs7B9ipgZ05gO4xnCAgDa18t8r9IVNDTa5+xfZMz4Ng//6SHJ6lS7Qf/abDKpoimSGBRK8MjXrc1gC/JCoezEXEUrHGAjmN406sfkI5SIKRB0r5EoyHxhSJu0dp3m7ngJqlzHKKW3ka/rnSq9tD28UMeoswI3EQrJkmIbv7LbnFMvGZNo7pcdNSMLHTfhCfHXUkWAkjo4ua5hPXC42OUW3zldzbnOiJiGdyvvgZ/jFz4dEr57XPjTGGWDLsHwWxrUGip5nf/RbbLFJk7yz0u07lSb5AVC/ktQfMar5gzx9bHI72xBdqkPiVqE2bbOuyaplrqq6+Q9lO/DIyz3dGaIyJ53KhZc2KWdutjDPRPfUTttOBi40UC5XLDmc5x9mEDeg5vzXY/+ZI6fkzfkjZoOqNY3zqy3Lydj3fHdvZ7ws/RimCBCIphpnJ66s4LNyfWJwgaeg57MRU5g9SwN1QSn1f4fDkkuQk/gAps1LW1Kke9/MJS+X9gzROa2modGGlF62vVvaiixo8scwA2e+KstkZ1XRj/4nTWaaWjWfhbo9yI6tLhW4aMk93x5OTgS3yYyuXhl4KKBybjP8TRP72x2AQ16m/40H4PIeGH0vgKEQn8BIwq6toiSVrKOwaBq00BoMHw4g==", "dxlpl", ResourceIds.ResourceKey.const_2);
+                var keyList = WipeHelpers.DecryptResource("aJOak5ePdcK9XJr5bv/eM8tSd1a/+2cPGaqvjqZ9SJap6x8nnH3m3a9H4C6tDKa1JFRid4qJUFeTWirA+qxd3ugpjbJnso+9PxtMZkMz8Wvo1rbRKIU0+rLYKlOHuZW2RH25xPcqyV/6TvUog1mxcsVkukN+d5z8qgTyukbdsAzmLkjpRMxOQbCZukKgrC0CY2hP9Z8bTYAuL0gYGs7B9ipgZ05gO4xnCAgDa18t8r9IVNDTa5+xfZMz4Ng//6SHJ6lS7Qf/abDKpoimSGBRK8MjXrc1gC/JCoezEXEUrHGAjmN406sfkI5SIKRB0r5EoyHxhSJu0dp3m7ngJqlzHKKW3ka/rnSq9tD28UMeoswI3EQrJkmIbv7LbnFMvGZNo7pcdNSMLHTfhCfHXUkWAkjo4ua5hPXC42OUW3zldzbnOiJiGdyvvgZ/jFz4dEr57XPjTGGWDLsHwWxrUGip5nf/RbbLFJk7yz0u07lSb5AVC/ktQfMar5gzx9bHI72xBdqkPiVqE2bbOuyaplrqq6+Q9lO/DIyz3dGaIyJ53KhZc2KWdutjDPRPfUTttOBi40UC5XLDmc5x9mEDeg5vzXY/+ZI6fkzfkjZoOqNY3zqy3Lydj3fHdvZ7ws/RimCBCIphpnJ66s4LNyfWJwgaeg57MRU5g9SwN1QSn1f4fDkkuQk/gAps1LW1Kke9/MJS+X9gzROa2modGGlF62vVvaiixo8scwA2e+KstkZ1XRj/4nTWaaWjWfhbo9yI6tLhW4aMk93x5OTgS3yYyuXhl4KKBybjP8TRP72x2AQ16m/40H4PIeGH0vgKEQn8BIwq6toiSVrKOwaBq00BoMHw4g==", "dxlpl", ResourceIds.ResourceKey.BlockedKeys);
                 var strArrays = keyList.Split(',');
                 // Both the key and its hash are kept in fields. The end of this method passes them
                 // on to the shared options object, and OnJobsClick checks the key again.
                 licenseKey = license.LicenseKey;
-                licenseKeyHash = WipeHelpers.smethod_219(licenseKey);
-                if (strArrays.Length > 0 && Array.IndexOf<string>(strArrays, WipeHelpers.smethod_219(license.LicenseKey)) < 0) {
+                licenseKeyHash = WipeHelpers.HashString(licenseKey);
+                if (strArrays.Length > 0 && Array.IndexOf<string>(strArrays, WipeHelpers.HashString(license.LicenseKey)) < 0) {
                     isUnregistered = true;
                 }
                 else {
@@ -703,7 +703,7 @@ namespace ns15
             }
             // Interactive sessions reset all command-line options to off. This clears any state a
             // previous command-line run left on the shared options object.
-            var options = WipeHelpers.smethod_232();
+            var options = WipeHelpers.GetRegistration();
             options.method_1(false);
             options.method_3(false);
             options.method_7(false);
@@ -732,8 +732,8 @@ namespace ns15
                     Location=(lastPoint);
                 }
             }
-            WipeHelpers.smethod_232().method_13(licenseKey);
-            WipeHelpers.smethod_232().method_15(licenseKeyHash);
+            WipeHelpers.GetRegistration().method_13(licenseKey);
+            WipeHelpers.GetRegistration().method_15(licenseKeyHash);
         }
 
         internal void OnFormShown(Object sender, EventArgs e)
@@ -984,7 +984,7 @@ namespace ns15
                 return;
             }
             // The return value is discarded, and so is the LicenseContext created just below.
-            WipeHelpers.smethod_207("arplSvOK2SEfRVfgmuCqoH+4ksLgZwOeKBYiG9SrgDDkvWgNKI29qAb/8tUS2gzvbdA3Akxm+unm+LNCwsQ2EuCoFVSF8PnfGNmKMeC1oWlRL/Gj4OamqW8Pk7n4waSwTK5fKFeJtZ3h4r3hNTF+BlaPGUY6bk4PwmweFB799RaBpoJmdp+moLn78dyvTchS6Zxpx5pdQ/g8A+ggakHjCIQoNBmtIJF8F8hi8S3mpl5QpovAPzwvllhYjxsJGMgVtIA4YFFTmtbF0T9Xc5eeN7Ap1Dp9Min15a5+466xo9j8xv+H049bggSUsb+Qgm35UjPhbLzHVFkkLaEDqD1s5k1Uu9o9WuI/PoA6EsNPMfAkbaO6zuGbXbcAI1+hIabejUGXCuz2dmPdwb/mdGw5LHyEEBvqBVbDOYIW5BsBv61Yv4D85ZxZAaFl3mu9p18nQ81vkHinuSPJNX64P4b77OC5fuAYKvFG52Rth1dp4Oz0p5UdwP86vaTEtGLJZjmxgwGjTjZEpLhYb+bvUfiWR6D8rhS4oNPEEGdclZi0CWz7PRGChNfbp4Jj+qt0ZkJYGeapRasr/L5U075+OllXT5N42EZXyphxe3GHrhbf2x2KMv9PooLV0npQXdXXQ3XrS6AlO335Mj1Z92qAl/LSU2IEL6NLk2MNDH9lSbWGip7MooDF9lP6sAlSRxErd0YHarKt0QIu9A1tzSaLSCECUnO43KFiQRsCALnsEzt722er2oNhmLdcJRb4EVqS+JTdHCcsxgCOoHaqKcBM4eHrK/fyorDMwJ0DNty0ji6GbOhaHgEsRhUvAh+8hWqEdtp0+luwBolePN6lAG/G01nx84jfGCiFP2SKDtn7Mpzc2WwgXtCthQId7nniYqC1e4ekPMCXAbmRMQljaVwfTrtybTJK//qa4jaDltpBZlI+1DJEemiQpgNXgi1+p2ltnmlMvrgBlz/zhz1jPML9txw7bnQc4z5XfrFsE/4nPQb+yPmvi9vgBoWhQ6zvJcufwnuQeOw6lqaE8Zmbs2Ti3Tz53z6diksgmILoo8ikuEz97thP5Py8O0tLEW70hRKkc2NVosVlaHI2XHpssPEDQ0Kl/xn7f8qpgIYY6P2MtIpSzm074OGENrgK/RfQ2bp3PlQo4TCTHPSUe/FD+QLophA9b+wFWT2gAIRW7yJypfhi4IuA5lQa/Qb4ypgTSkHa3pdwNuY7o5fOLFElZimJvoJKeyYtIrNSAqBTgG7n1S7c8Y5VZvp4lflHUWyi+Q/oddJRIa3Zicx3u8L1yZ0ZwTjNRbBwygvtsgPHrhFzRlIO/p+hCtdlLr/qgaGzEtf0C0oz6ubc/RgK5PDHog5cGXyYt/b8kZ4NMujRrXHAbe/Rrevlj8yVp+7Wl4ue3EvOA6/kC1D6ntdd5o0vZVwMqbn7f9ZpCEGArLcCn8Hg6ndsKhJOk7ffD1WKU1nTl/R/ApUGE5O5da4JVeQ9Nt692X+S+n6YfgOcX47t4BeQmBVjZWquv8+nUr9n8olNDMkxjcs+Or6JGne6mlLq0kPkIDOCa6+F5TDCHlIEEGFCwoyU6uMZ8uJoZwkcqbgS++D8TN6hWLvlj7tR6q99avesrFSKEw5btrfshtiFbBkHHz1+6b2Pbq9jzMjn/mcl9necxnnqGPDrAEVx/LZL1SP4tCmhiLfeTje5itsqhU/4ZTJmu9NgdpbK9NtvvYOegNAHvEZkp8PIdcTDonaFZcR6Wvhrg30L3JTVFOsk7XVfgYPB4kJI/a0xJNPL/cVyqdsZhoSySJCfNl3qvDg+0bJ6hfYeak+x9WPZyoguBefY5sBdfFyioUBo35NkfTI4dr+wa69lbzOYRVl6e0U1r1W90KEIBp==", "Delete Resources:", ResourceIds.ResourceKey.const_1);
+            WipeHelpers.DecryptResource("arplSvOK2SEfRVfgmuCqoH+4ksLgZwOeKBYiG9SrgDDkvWgNKI29qAb/8tUS2gzvbdA3Akxm+unm+LNCwsQ2EuCoFVSF8PnfGNmKMeC1oWlRL/Gj4OamqW8Pk7n4waSwTK5fKFeJtZ3h4r3hNTF+BlaPGUY6bk4PwmweFB799RaBpoJmdp+moLn78dyvTchS6Zxpx5pdQ/g8A+ggakHjCIQoNBmtIJF8F8hi8S3mpl5QpovAPzwvllhYjxsJGMgVtIA4YFFTmtbF0T9Xc5eeN7Ap1Dp9Min15a5+466xo9j8xv+H049bggSUsb+Qgm35UjPhbLzHVFkkLaEDqD1s5k1Uu9o9WuI/PoA6EsNPMfAkbaO6zuGbXbcAI1+hIabejUGXCuz2dmPdwb/mdGw5LHyEEBvqBVbDOYIW5BsBv61Yv4D85ZxZAaFl3mu9p18nQ81vkHinuSPJNX64P4b77OC5fuAYKvFG52Rth1dp4Oz0p5UdwP86vaTEtGLJZjmxgwGjTjZEpLhYb+bvUfiWR6D8rhS4oNPEEGdclZi0CWz7PRGChNfbp4Jj+qt0ZkJYGeapRasr/L5U075+OllXT5N42EZXyphxe3GHrhbf2x2KMv9PooLV0npQXdXXQ3XrS6AlO335Mj1Z92qAl/LSU2IEL6NLk2MNDH9lSbWGip7MooDF9lP6sAlSRxErd0YHarKt0QIu9A1tzSaLSCECUnO43KFiQRsCALnsEzt722er2oNhmLdcJRb4EVqS+JTdHCcsxgCOoHaqKcBM4eHrK/fyorDMwJ0DNty0ji6GbOhaHgEsRhUvAh+8hWqEdtp0+luwBolePN6lAG/G01nx84jfGCiFP2SKDtn7Mpzc2WwgXtCthQId7nniYqC1e4ekPMCXAbmRMQljaVwfTrtybTJK//qa4jaDltpBZlI+1DJEemiQpgNXgi1+p2ltnmlMvrgBlz/zhz1jPML9txw7bnQc4z5XfrFsE/4nPQb+yPmvi9vgBoWhQ6zvJcufwnuQeOw6lqaE8Zmbs2Ti3Tz53z6diksgmILoo8ikuEz97thP5Py8O0tLEW70hRKkc2NVosVlaHI2XHpssPEDQ0Kl/xn7f8qpgIYY6P2MtIpSzm074OGENrgK/RfQ2bp3PlQo4TCTHPSUe/FD+QLophA9b+wFWT2gAIRW7yJypfhi4IuA5lQa/Qb4ypgTSkHa3pdwNuY7o5fOLFElZimJvoJKeyYtIrNSAqBTgG7n1S7c8Y5VZvp4lflHUWyi+Q/oddJRIa3Zicx3u8L1yZ0ZwTjNRbBwygvtsgPHrhFzRlIO/p+hCtdlLr/qgaGzEtf0C0oz6ubc/RgK5PDHog5cGXyYt/b8kZ4NMujRrXHAbe/Rrevlj8yVp+7Wl4ue3EvOA6/kC1D6ntdd5o0vZVwMqbn7f9ZpCEGArLcCn8Hg6ndsKhJOk7ffD1WKU1nTl/R/ApUGE5O5da4JVeQ9Nt692X+S+n6YfgOcX47t4BeQmBVjZWquv8+nUr9n8olNDMkxjcs+Or6JGne6mlLq0kPkIDOCa6+F5TDCHlIEEGFCwoyU6uMZ8uJoZwkcqbgS++D8TN6hWLvlj7tR6q99avesrFSKEw5btrfshtiFbBkHHz1+6b2Pbq9jzMjn/mcl9necxnnqGPDrAEVx/LZL1SP4tCmhiLfeTje5itsqhU/4ZTJmu9NgdpbK9NtvvYOegNAHvEZkp8PIdcTDonaFZcR6Wvhrg30L3JTVFOsk7XVfgYPB4kJI/a0xJNPL/cVyqdsZhoSySJCfNl3qvDg+0bJ6hfYeak+x9WPZyoguBefY5sBdfFyioUBo35NkfTI4dr+wa69lbzOYRVl6e0U1r1W90KEIBp==", "Delete Resources:", ResourceIds.ResourceKey.LicenseData);
             var licensePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}License.lic", Path.DirectorySeparatorChar));
             new ns9.LicenseContext();
             var registrationKey = new RegistrationKey("{A052F84F-09EC-4E09-8969-C4913217AD88}");
@@ -1030,7 +1030,7 @@ namespace ns15
 
         internal void OnJobsClick(Object sender, EventArgs e)
         {
-            if (WipeHelpers.smethod_219(licenseKey) == "c1Z+6NslNGFSViRNv04U409iAGU=") {
+            if (WipeHelpers.HashString(licenseKey) == "c1Z+6NslNGFSViRNv04U409iAGU=") {
                 Application.Exit();
             }
             var frmJobs = new frmJobs();

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+namespace XLDelete2.Tasks
+{
+    /// <summary>
+    /// One saved task: its name and its newline-separated arguments.
+    /// </summary>
+    sealed class SimpleTask
+    {
+        internal string Name;
+        internal string Command;
+    }
+
+    /// <summary>
+    /// The saved tasks of one Tasks.xml file: a Tasks root holding Task elements whose Name
+    /// attribute is the task's name and whose text is its command.
+    /// </summary>
+    sealed class TaskManager
+    {
+        internal readonly List<SimpleTask> Tasks = new List<SimpleTask>();
+        internal string FilePath;
+
+        internal static TaskManager LoadTasks(string path)
+        {
+            var manager = new TaskManager { FilePath = path };
+            if (File.Exists(path))
+            {
+                var document = new XmlDocument { XmlResolver = null };
+                document.Load(path);
+                foreach (XmlElement element in document.SelectNodes("/Tasks/Task"))
+                {
+                    manager.Tasks.Add(new SimpleTask { Name = element.GetAttribute("Name"), Command = element.InnerText });
+                }
+            }
+            return manager;
+        }
+
+        internal bool ContainsTask(string name)
+        {
+            return GetTask(name) != null;
+        }
+
+        internal SimpleTask GetTask(string name)
+        {
+            return Tasks.Find(task => task.Name == name);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ns0
+{
+    /// <summary>
+    /// A verified licence read from the licence file.
+    /// </summary>
+    sealed class LicenseInfo
+    {
+        internal string LicenseKey;
+    }
+}

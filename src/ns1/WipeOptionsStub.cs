@@ -1,9 +1,0 @@
-namespace ns1
-{
-    /// <summary>
-    /// Holds no members.
-    /// </summary>
-    sealed class WipeOptionsStub
-    {
-    }
-}

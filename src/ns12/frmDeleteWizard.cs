@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using DevComponents.DotNetBar;
+using XLDelete2.Engine3;
+
+namespace ns12
+{
+    internal sealed class frmDeleteWizard : Office2007Form
+    {
+        public frmDeleteWizard()
+        {
+            throw new NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+        }
+
+        internal List<string> method_0()
+        {
+            throw new NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+        }
+
+        internal List<string> method_2()
+        {
+            throw new NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+        }
+
+        internal WipeTypes method_4()
+        {
+            throw new NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+        }
+
+        internal string method_6()
+        {
+            throw new NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+        }
+
+    }
+}

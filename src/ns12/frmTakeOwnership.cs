@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using DevComponents.DotNetBar;
+using XLDelete2.Engine3;
+
+namespace ns12
+{
+    internal sealed class frmTakeOwnership : Office2007Form
+    {
+        public frmTakeOwnership()
+        {
+            throw new NotImplementedException("Long path tool, take ownership, about, log and help");
+        }
+
+    }
+}

@@ -1,9 +1,0 @@
-namespace ns3
-{
-    /// <summary>
-    /// Holds no members.
-    /// </summary>
-    sealed class WipeTaskStub
-    {
-    }
-}
