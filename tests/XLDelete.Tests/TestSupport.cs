@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
+using ns15;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace XLDelete.Tests
+{
+    /// <summary>
+    /// Reaches the program's private members the way the program itself joins them.
+    /// </summary>
+    static class TestSupport
+    {
+        private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static TestSupport()
+        {
+            // Every Windows has HKEY_CLASSES_ROOT\CLSID; Mono's store run as root has not.
+            Registry.ClassesRoot.CreateSubKey("CLSID").Close();
+        }
+
+        internal static T Field<T>(object target, string name)
+        {
+            return (T) target.GetType().GetField(name, AnyInstance).GetValue(target);
+        }
+
+        internal static object Call(object target, string name, params object[] args)
+        {
+            try
+            {
+                return target.GetType().GetMethod(name, AnyInstance).Invoke(target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// Runs switches through Form0.RunCommandLine, as a start with arguments does.
+        /// </summary>
+        internal static void RunCommandLine(params string[] args)
+        {
+            using (var form = new Form0())
+            {
+                Call(form, "RunCommandLine", new object[] { args });
+            }
+        }
+
+        /// <summary>
+        /// A fresh folder under the temp folder, removed by Dispose.
+        /// </summary>
+        internal sealed class TempFolder : IDisposable
+        {
+            internal readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "xltest-" + Guid.NewGuid().ToString("N"));
+
+            internal TempFolder()
+            {
+                Directory.CreateDirectory(Path);
+            }
+
+            internal string File(string name, int size)
+            {
+                var path = System.IO.Path.Combine(Path, name);
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                var data = new byte[size];
+                new Random(size).NextBytes(data);
+                System.IO.File.WriteAllBytes(path, data);
+                return path;
+            }
+
+            public void Dispose()
+            {
+                if (Directory.Exists(Path))
+                {
+                    Directory.Delete(Path, true);
+                }
+            }
+        }
+    }
+}
