@@ -13,7 +13,7 @@ namespace ns7
     /// </summary>
     sealed class CustomWipeStore
     {
-        public static string DefinitionsPath;
+        public static string DefinitionsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}CustomWipes.xml", Path.DirectorySeparatorChar));
 
         /// <summary>
         /// Save a Custom wipe definition (.xml file)

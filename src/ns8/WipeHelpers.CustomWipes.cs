@@ -1,43 +1,95 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using KellermanSoftware.NetLoggingLibrary;
+using ns7;
 
 namespace ns8
 {
     static partial class WipeHelpers
     {
+        /// <summary>
+        /// The names of the stored custom wipes, or null when there is no definitions file or no wipe.
+        /// </summary>
         internal static string[] GetCustomWipeNames()
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            try
+            {
+                if (!smethod_494())
+                {
+                    return null;
+                }
+                var names = LoadDefinitions().SelectNodes("//Wipe/Name").Cast<XmlNode>().Select(node => node.InnerText).Distinct().ToArray();
+                return names.Length == 0 ? null : names;
+            }
+            catch (Exception e)
+            {
+                Log.LogException(e);
+                return null;
+            }
         }
 
         internal static int GetCustomWipePassCount(string name)
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            var passes = CustomWipeStore.LoadCustomWipe(name);
+            return passes == null ? 0 : passes.Count;
         }
 
+        /// <summary>
+        /// Removes every stored wipe of that name and rewrites the file; false when none was removed.
+        /// </summary>
         internal static bool RemoveCustomWipe(string name)
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            try
+            {
+                if (!smethod_494())
+                {
+                    return false;
+                }
+                var document = LoadDefinitions();
+                var wipes = document.SelectNodes("//Wipe").Cast<XmlNode>().Where(wipe => wipe.SelectSingleNode("Name").InnerText == name).ToList();
+                foreach (var wipe in wipes)
+                {
+                    wipe.ParentNode.RemoveChild(wipe);
+                }
+                document.Save(CustomWipeStore.DefinitionsPath);
+                return wipes.Count > 0;
+            }
+            catch (Exception e)
+            {
+                Log.LogException(e);
+                return false;
+            }
+        }
+
+        private static XmlDocument LoadDefinitions()
+        {
+            var document = new XmlDocument();
+            document.XmlResolver = null;
+            document.LoadXml(File.ReadAllText(CustomWipeStore.DefinitionsPath));
+            return document;
         }
 
         internal static bool smethod_11(string name)
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            return CustomWipeStore.LoadCustomWipe(name) != null;
         }
 
         internal static bool smethod_494()
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            return File.Exists(CustomWipeStore.DefinitionsPath);
         }
 
         internal static Image GetWipeSettingsImage()
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            return BlankImage(16, 16);
         }
 
         internal static Image GetGeneralSettingsImage()
         {
-            throw new NotImplementedException("Preferences and custom wipe schemes");
+            return BlankImage(16, 16);
         }
     }
 }

@@ -107,6 +107,7 @@ namespace ns8
             settings.WarningSummary = this.chkVerify.Checked;
             settings.DynamicBuffer = this.chkAutoBuffer.Checked;
             settings.WipeSlack = this.chkFileSlack.Checked;
+            settings.AltStreams = (int) (this.optWipeAndDelete.Checked ? StreamCleanupMode.WipeAndDelete : (this.optDelete.Checked ? StreamCleanupMode.Delete : StreamCleanupMode.None));
             settings.AutoUpdate = this.chkAutoUpdate.Checked;
             if ((this.lstWipe.SelectedItems != null) && (this.lstWipe.SelectedItems.Count != 0))
             {
