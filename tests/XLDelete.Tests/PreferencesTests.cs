@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using App.WipeUi;
+using DevComponents.DotNetBar.Controls;
+using ns7;
+using ns8;
+using Xunit;
+using XLDelete2.Properties;
+using static XLDelete.Tests.TestSupport;
+
+namespace XLDelete.Tests
+{
+    public class PreferencesTests : IDisposable
+    {
+        private readonly TempFolder temp = new TempFolder();
+        private readonly string savedPath = CustomWipeStore.DefinitionsPath;
+        private readonly Dictionary<string, object> savedSettings = new Dictionary<string, object>();
+
+        [DllImport("libc")]
+        private static extern int link(string oldPath, string newPath);
+
+        public PreferencesTests()
+        {
+            CustomWipeStore.DefinitionsPath = Path.Combine(temp.Path, "store", "CustomWipes.xml");
+            foreach (SettingsProperty property in Settings.Default.Properties)
+            {
+                savedSettings[property.Name] = Settings.Default[property.Name];
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var setting in savedSettings)
+            {
+                Settings.Default[setting.Key] = setting.Value;
+            }
+            Settings.Default.Save();
+            CustomWipeStore.DefinitionsPath = savedPath;
+            temp.Dispose();
+        }
+
+        /// <summary>
+        /// Saves through frmCustomWipe as a user does: each pass typed and added, then Save.
+        /// </summary>
+        private static void SaveScheme(string name, string editing, params string[] passes)
+        {
+            using (var form = editing == null ? new frmCustomWipe() : new frmCustomWipe(editing))
+            {
+                Field<TextBox>(form, "txtName").Text = name;
+                Field<ListBox>(form, "lstPasses").Items.Clear();
+                foreach (var pass in passes)
+                {
+                    Field<TextBox>(form, "txtPattern").Text = pass;
+                    Call(form, "btnAdd_Click", form, EventArgs.Empty);
+                }
+                Call(form, "btnSave_Click", form, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void PreferencesOkStoresChoicesCancelKeepsThem()
+        {
+            SaveScheme("Mine", null, "5A");
+            Settings.Default.AltStreams = 0;
+            Settings.Default.WarningSummary = true;
+            Settings.Default.WipeType = 8;
+            Settings.Default.CustomWipe = "";
+            foreach (var ok in new[] { false, true })
+            {
+                using (var form = new frmPreferences())
+                {
+                    Call(form, "frmPreferences_Load", form, EventArgs.Empty);
+                    Field<CheckBoxX>(form, "optDelete").Checked = true;
+                    Field<CheckBoxX>(form, "chkVerify").Checked = false;
+                    var list = Field<ListViewEx>(form, "lstWipe");
+                    GC.KeepAlive(list.Handle);
+                    list.Items[list.Items.Count - 1].Selected = true;
+                    Call(form, ok ? "btnOk_Click" : "btnCancel_Click", form, EventArgs.Empty);
+                }
+                Settings.Default.Reload();
+                Assert.Equal(ok ? (int) StreamCleanupMode.Delete : 0, Settings.Default.AltStreams);
+                Assert.Equal(!ok, Settings.Default.WarningSummary);
+                Assert.Equal(ok ? 13 : 8, Settings.Default.WipeType);
+                Assert.Equal(ok ? "Mine" : "", Settings.Default.CustomWipe);
+            }
+            using (var form = new frmPreferences())
+            {
+                Call(form, "frmPreferences_Load", form, EventArgs.Empty);
+                GC.KeepAlive(Field<ListViewEx>(form, "lstWipe").Handle);
+                Call(form, "frmPreferences_Shown", form, EventArgs.Empty);
+                Assert.True(Field<CheckBoxX>(form, "optDelete").Checked);
+                Assert.Equal("Mine", Field<ListViewEx>(form, "lstWipe").SelectedItems[0].Text);
+            }
+        }
+
+        [Fact]
+        public void SavedSchemeWipesWithCustomSwitch()
+        {
+            SaveScheme("Three", null, "Random", "55 AA", "3c");
+            var file = temp.File("a.bin", 5000);
+            Assert.Equal(0, link(file, file + ".link"));
+            RunCommandLine("/custom", "Three", "/files", file, "/nodialog");
+            Assert.False(File.Exists(file));
+            var left = File.ReadAllBytes(file + ".link");
+            Assert.Equal(5000, left.Length);
+            Assert.All(left, b => Assert.Equal(0x3C, b));
+        }
+
+        [Fact]
+        public void RandomMarkerIsThreeZeroBytesOnly()
+        {
+            SaveScheme("Marks", null, "Random", "00 00 00", "00 00", "55 AA");
+            var passes = CustomWipeStore.LoadCustomWipe("Marks");
+            Assert.Equal(new[] { "000000", "000000", "0000", "55AA" }, passes.Select(p => BitConverter.ToString(p).Replace("-", "")));
+            Assert.Equal(new[] { "True", "True", "False", "False" }, File.ReadAllText(CustomWipeStore.DefinitionsPath).Split(new[] { "Random=\"" }, 0).Skip(1).Select(s => s.Substring(0, s.IndexOf('"'))));
+        }
+
+        [Fact]
+        public void EditedOrResavedNameReplacesTheEntry()
+        {
+            SaveScheme("A", null, "11");
+            SaveScheme("Other", null, "22");
+            SaveScheme("B", "A", "33", "44");
+            Assert.Equal(new[] { "Other", "B" }, WipeHelpers.GetCustomWipeNames());
+            SaveScheme("B", null, "55");
+            SaveScheme("B", "B", "66", "77", "88");
+            Assert.Equal(new[] { "Other", "B" }, WipeHelpers.GetCustomWipeNames());
+            Assert.Equal(3, WipeHelpers.GetCustomWipePassCount("B"));
+            Assert.Equal(1, File.ReadAllText(CustomWipeStore.DefinitionsPath).Split(new[] { ">B<" }, 0).Length - 1);
+        }
+
+        [Fact]
+        public void MissingFileAndUnknownNameFindNothing()
+        {
+            Assert.False(WipeHelpers.smethod_494());
+            Assert.Null(WipeHelpers.GetCustomWipeNames());
+            Assert.False(WipeHelpers.RemoveCustomWipe("Gone"));
+            SaveScheme("Known", null, "AA");
+            Assert.True(WipeHelpers.smethod_11("Known"));
+            Assert.False(WipeHelpers.smethod_11("Unknown"));
+            Assert.Equal(0, WipeHelpers.GetCustomWipePassCount("Unknown"));
+            Assert.False(WipeHelpers.RemoveCustomWipe("Unknown"));
+            var file = temp.File("keep.bin", 100);
+            RunCommandLine("/custom", "Unknown", "/files", file, "/nodialog");
+            Assert.True(File.Exists(file));
+            Assert.True(WipeHelpers.RemoveCustomWipe("Known"));
+            Assert.Null(WipeHelpers.GetCustomWipeNames());
+        }
+    }
+}
