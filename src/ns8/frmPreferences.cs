@@ -226,9 +226,9 @@ namespace ns8
             Settings settings = Settings.Default;
             string[] strArray = WipeHelpers.GetCustomWipeNames();
             WipeTypes wipeType = (WipeTypes) settings.WipeType;
-            // A custom type with no stored name, or with no custom wipes on disk, falls back to
-            // DoD3, so the selection never looks up a missing name.
-            if (((wipeType == WipeTypes.Custom) && ((settings.CustomWipe.Length == 0) || (strArray == null))) && (wipeType == WipeTypes.Custom))
+            // A custom type with no stored name, or whose name is no longer on disk, falls back
+            // to DoD3, so the selection never looks up a missing name.
+            if (((wipeType == WipeTypes.Custom) && ((settings.CustomWipe.Length == 0) || (strArray == null) || (Array.IndexOf<string>(strArray, settings.CustomWipe) < 0))) && (wipeType == WipeTypes.Custom))
             {
                 wipeType = WipeTypes.DoD3;
             }

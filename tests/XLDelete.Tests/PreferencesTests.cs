@@ -88,13 +88,19 @@ namespace XLDelete.Tests
                 Assert.Equal(ok ? 13 : 8, Settings.Default.WipeType);
                 Assert.Equal(ok ? "Mine" : "", Settings.Default.CustomWipe);
             }
-            using (var form = new frmPreferences())
+            // Reopened, it shows the stored choices; once the chosen scheme is removed, DoD-3.
+            foreach (var shown in new[] { "Mine", "DoD-3" })
             {
-                Call(form, "frmPreferences_Load", form, EventArgs.Empty);
-                GC.KeepAlive(Field<ListViewEx>(form, "lstWipe").Handle);
-                Call(form, "frmPreferences_Shown", form, EventArgs.Empty);
-                Assert.True(Field<CheckBoxX>(form, "optDelete").Checked);
-                Assert.Equal("Mine", Field<ListViewEx>(form, "lstWipe").SelectedItems[0].Text);
+                using (var form = new frmPreferences())
+                {
+                    Call(form, "frmPreferences_Load", form, EventArgs.Empty);
+                    GC.KeepAlive(Field<ListViewEx>(form, "lstWipe").Handle);
+                    Call(form, "frmPreferences_Shown", form, EventArgs.Empty);
+                    Assert.True(Field<CheckBoxX>(form, "optDelete").Checked);
+                    Assert.Equal(shown, Field<ListViewEx>(form, "lstWipe").SelectedItems[0].Text);
+                }
+                SaveScheme("Other", null, "01");
+                WipeHelpers.RemoveCustomWipe("Mine");
             }
         }
 
