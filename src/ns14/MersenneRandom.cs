@@ -24,5 +24,36 @@ namespace ns14
             // Seeded from the current millisecond, so only 1000 seeds are possible.
             WipeHelpers.smethod_284(this, (uint)DateTime.Now.Millisecond);
         }
+
+        internal uint NextUInt()
+        {
+            if (Index >= 624)
+            {
+                for (int i = 0; i < 624; i++)
+                {
+                    uint y = (State[i] & 0x80000000) | (State[(i + 1) % 624] & 0x7fffffff);
+                    State[i] = State[(i + 397) % 624] ^ (y >> 1) ^ Mag01[y & 1];
+                }
+
+                Index = 0;
+            }
+
+            uint r = State[Index++];
+            r ^= r >> 11;
+            r ^= (r << 7) & 0x9d2c5680;
+            r ^= (r << 15) & 0xefc60000;
+            return r ^ (r >> 18);
+        }
+
+        internal void NextBytes(byte[] buffer, int count)
+        {
+            for (int i = 0; i < count; i += 4)
+            {
+                uint r = NextUInt();
+
+                for (int j = i; j < i + 4 && j < count; j++, r >>= 8)
+                    buffer[j] = (byte)r;
+            }
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using ns8;
 using ns11;
 using ns14;
 using Engine3 = XLDelete2.Engine3;
@@ -15,14 +18,73 @@ namespace App.WipeUi
         internal bool WipeSlack;
         internal long ClusterSize;
 
+        private int passesWritten;
+        private long bytesWritten;
+
         internal virtual Engine3.WipeResult vmethod_0(string path, WipeDefinition definition)
         {
-            throw new System.NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+            passesWritten = 0;
+            bytesWritten = 0;
+
+            try
+            {
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None))
+                    method_0(stream, definition);
+
+                return Engine3.WipeResult.Success;
+            }
+            catch (Exception ex)
+            {
+                return WipeHelpers.ErrorResult(ex, Engine3.WipeResult.Failed);
+            }
+        }
+
+        /// <summary>
+        /// Writes every pass over the stream's whole length in place, each flushed to disk before the next.
+        /// </summary>
+        internal void method_0(FileStream stream, WipeDefinition definition)
+        {
+            long original = stream.Length;
+            long length = original;
+
+            if (WipeSlack && ClusterSize > 0)
+                length = (length + ClusterSize - 1) / ClusterSize * ClusterSize;
+
+            int size = DynamicBuffer ? (int)Math.Min(length, 1 << 20) : BufferSize;
+
+            foreach (byte[] pattern in definition.PassData)
+            {
+                bool random = pattern.Length == 3 && pattern[0] == 0 && pattern[1] == 0 && pattern[2] == 0;
+                // A whole number of patterns per buffer keeps the pattern running on across writes.
+                byte[] buffer = new byte[Math.Max(size - size % pattern.Length, pattern.Length)];
+
+                for (int i = 0; !random && i < buffer.Length; i++)
+                    buffer[i] = pattern[i % pattern.Length];
+
+                stream.Position = 0;
+
+                for (long done = 0; done < length; done += buffer.Length)
+                {
+                    int count = (int)Math.Min(buffer.Length, length - done);
+
+                    if (random)
+                        Random.NextBytes(buffer, count);
+
+                    stream.Write(buffer, 0, count);
+                }
+
+                stream.Flush(true);
+                passesWritten++;
+                bytesWritten += length;
+            }
+
+            if (length != original)
+                stream.SetLength(original);
         }
 
         internal object method_4()
         {
-            throw new System.NotImplementedException("Secure delete: the wipe engine, the delete dialog, the main window's list, the wizard and the command-line switches");
+            return string.Format("{0} passes, {1} bytes written", passesWritten, bytesWritten);
         }
     }
 
