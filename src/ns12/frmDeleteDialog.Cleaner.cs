@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using KellermanSoftware.NetLoggingLibrary;
+using Microsoft.Data.Sqlite;
+using Microsoft.Win32;
 using ns13;
 
 namespace ns12
@@ -22,11 +27,34 @@ namespace ns12
         internal void method_9(List<string> value) { historyCopies = value; }
 
         /// <summary>
-        /// Called once before the wipe starts.
+        /// Called once before the wipe starts: deletes the browsing history from each history
+        /// copy, keeping the bookmarks. A copy that cannot be cleaned is dropped.
         /// </summary>
         private void PrepareCleanerRun()
         {
-            throw new NotImplementedException("Recycle bin, cleaner, failed files and leftover temp folders");
+            for (var i = 0; i < historyCopies.Count; i++)
+            {
+                if (historyCopies[i].Length == 0)
+                {
+                    continue;
+                }
+                try
+                {
+                    SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_e_sqlite3());
+                    using (var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = historyCopies[i], Mode = SqliteOpenMode.ReadWrite, Pooling = false }.ToString()))
+                    {
+                        connection.Open();
+                        var command = connection.CreateCommand();
+                        command.CommandText = "DELETE FROM moz_historyvisits; DELETE FROM moz_places WHERE id NOT IN (SELECT fk FROM moz_bookmarks WHERE fk IS NOT NULL); VACUUM;";
+                        command.ExecuteNonQuery();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.LogException(ex);
+                    historyCopies[i] = string.Empty;
+                }
+            }
         }
 
         /// <summary>
@@ -34,7 +62,60 @@ namespace ns12
         /// </summary>
         private void FinishRun(List<WipeFailure> results)
         {
-            throw new NotImplementedException("Recycle bin, cleaner, failed files and leftover temp folders");
+            var moved = false;
+            foreach (var failure in results)
+            {
+                if (!failure.IsFile || !File.Exists(failure.Path))
+                {
+                    continue;
+                }
+                try
+                {
+                    var folder = Path.Combine(Path.GetPathRoot(failure.Path), "XLDelete.Temp");
+                    Directory.CreateDirectory(folder);
+                    var target = Path.Combine(folder, Path.GetFileName(failure.Path));
+                    File.Move(failure.Path, File.Exists(target) ? Path.Combine(folder, Path.GetRandomFileName()) : target);
+                    moved = true;
+                }
+                catch (Exception ex)
+                {
+                    Log.LogException(ex);
+                }
+            }
+            if (moved)
+            {
+                XLDelete2.Properties.Settings.Default.FailedFiles = true;
+                XLDelete2.Properties.Settings.Default.FailedFilesWipeType = (int) wipeType;
+                XLDelete2.Properties.Settings.Default.FailedFilesCustom = customWipe;
+                XLDelete2.Properties.Settings.Default.Save();
+            }
+            if (!cleanerRun)
+            {
+                return;
+            }
+            for (var i = 0; i < historyCopies.Count; i++)
+            {
+                if (historyCopies[i].Length == 0)
+                {
+                    continue;
+                }
+                try
+                {
+                    File.Move(historyCopies[i], historyFiles[i]);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogException(ex);
+                }
+            }
+            if (clearIEHistory)
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\Microsoft\Internet Explorer\TypedURLs", false);
+            }
+            if (clearClipboard)
+            {
+                Clipboard.Clear();
+            }
         }
     }
 }
