@@ -65,13 +65,13 @@ namespace ns12
             var moved = false;
             foreach (var failure in results)
             {
-                if (!failure.IsFile || !File.Exists(failure.Path))
-                {
-                    continue;
-                }
                 try
                 {
                     var folder = Path.Combine(Path.GetPathRoot(failure.Path), "XLDelete.Temp");
+                    if (!failure.IsFile || !File.Exists(failure.Path) || Path.GetDirectoryName(failure.Path) == folder)
+                    {
+                        continue;
+                    }
                     Directory.CreateDirectory(folder);
                     var target = Path.Combine(folder, Path.GetFileName(failure.Path));
                     File.Move(failure.Path, File.Exists(target) ? Path.Combine(folder, Path.GetRandomFileName()) : target);

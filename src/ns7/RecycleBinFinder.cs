@@ -84,10 +84,7 @@ namespace ns7
                     {
                         foreach (string item in Directory.GetDirectories(recyclerLocationAndSID))
                         {
-                            // Bin index entries (INFO2) and desktop.ini are kept out of the
-                            // results so the bin's own files are not wiped.
-                            if (!item.EndsWith("INFO2"))
-                                folders.Add(item);
+                            folders.Add(item);
                         }
                     }
                     catch (Exception ex)
@@ -99,7 +96,9 @@ namespace ns7
                     {
                         foreach (string item in Directory.GetFiles(recyclerLocationAndSID))
                         {
-                            if (!item.EndsWith("desktop.ini"))
+                            // Bin index entries (INFO2) and desktop.ini are kept out of the
+                            // results so the bin's own files are not wiped.
+                            if (!item.EndsWith("INFO2") && !item.EndsWith("desktop.ini"))
                                 files.Add(item);
                         } 
                     }
