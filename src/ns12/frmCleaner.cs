@@ -77,7 +77,12 @@ namespace ns12
             foreach (var historyFile in historyFiles)
             {
                 var copy = Path.GetTempFileName();
-                historyCopies.Add(WipeHelpers.smethod_130(copy, historyFile) ? copy : string.Empty);
+                if (!WipeHelpers.smethod_130(copy, historyFile))
+                {
+                    File.Delete(copy);
+                    copy = string.Empty;
+                }
+                historyCopies.Add(copy);
             }
         }
 
