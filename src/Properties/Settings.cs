@@ -17,6 +17,19 @@ namespace XLDelete2.Properties
         }
 
         /// <summary>
+        /// Mono writes a setting that was not changed as an empty value, which then replaces its
+        /// default; setting each one to itself writes it as it stands.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
+        /// <summary>
         /// Index into WipeMethodTable.PassNames; 13 means the CustomWipe scheme.
         /// </summary>
         [UserScopedSetting, DefaultSettingValue("8")]
