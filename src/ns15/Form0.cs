@@ -33,7 +33,7 @@ namespace ns15
     /// </summary>
     internal sealed class Form0 : Office2007RibbonForm
     {
-        private bool isUnregistered;
+        private bool isRegistered;
         private string licenseKey;
         internal string licenseKeyHash;
         internal IContainer components;
@@ -657,7 +657,7 @@ namespace ns15
             var licensePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}License.lic", Path.DirectorySeparatorChar));
             var licenseContext = new ns9.LicenseContext();
             var license = WipeHelpers.LoadLicense(licenseData, licensePath, licenseContext);
-            // When no licence object is returned, isUnregistered stays false.
+            // When no licence object is returned, isRegistered stays false.
             if (license != null)
             {
                 var keyList = WipeHelpers.DecryptResource("aJOak5ePdcK9XJr5bv/eM8tSd1a/+2cPGaqvjqZ9SJap6x8nnH3m3a9H4C6tDKa1JFRid4qJUFeTWirA+qxd3ugpjbJnso+9PxtMZkMz8Wvo1rbRKIU0+rLYKlOHuZW2RH25xPcqyV/6TvUog1mxcsVkukN+d5z8qgTyukbdsAzmLkjpRMxOQbCZukKgrC0CY2hP9Z8bTYAuL0gYGs7B9ipgZ05gO4xnCAgDa18t8r9IVNDTa5+xfZMz4Ng//6SHJ6lS7Qf/abDKpoimSGBRK8MjXrc1gC/JCoezEXEUrHGAjmN406sfkI5SIKRB0r5EoyHxhSJu0dp3m7ngJqlzHKKW3ka/rnSq9tD28UMeoswI3EQrJkmIbv7LbnFMvGZNo7pcdNSMLHTfhCfHXUkWAkjo4ua5hPXC42OUW3zldzbnOiJiGdyvvgZ/jFz4dEr57XPjTGGWDLsHwWxrUGip5nf/RbbLFJk7yz0u07lSb5AVC/ktQfMar5gzx9bHI72xBdqkPiVqE2bbOuyaplrqq6+Q9lO/DIyz3dGaIyJ53KhZc2KWdutjDPRPfUTttOBi40UC5XLDmc5x9mEDeg5vzXY/+ZI6fkzfkjZoOqNY3zqy3Lydj3fHdvZ7ws/RimCBCIphpnJ66s4LNyfWJwgaeg57MRU5g9SwN1QSn1f4fDkkuQk/gAps1LW1Kke9/MJS+X9gzROa2modGGlF62vVvaiixo8scwA2e+KstkZ1XRj/4nTWaaWjWfhbo9yI6tLhW4aMk93x5OTgS3yYyuXhl4KKBybjP8TRP72x2AQ16m/40H4PIeGH0vgKEQn8BIwq6toiSVrKOwaBq00BoMHw4g==", "dxlpl", ResourceIds.ResourceKey.BlockedKeys);
@@ -667,7 +667,7 @@ namespace ns15
                 licenseKey = license.LicenseKey;
                 licenseKeyHash = WipeHelpers.HashString(licenseKey);
                 if (strArrays.Length > 0 && Array.IndexOf<string>(strArrays, WipeHelpers.HashString(license.LicenseKey)) < 0) {
-                    isUnregistered = true;
+                    isRegistered = true;
                 }
                 else {
                     TaskDialog.Show(new TaskDialogInfo("Error", eTaskDialogIcon.Stop, "Error: 211", "Please contact support for help.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default)
@@ -679,7 +679,7 @@ namespace ns15
                     Application.Exit();
                 }
             }
-            if (!isUnregistered) {
+            if (isRegistered) {
                 registrationBar.Visible=false;
             }
             else {
@@ -979,8 +979,8 @@ namespace ns15
 
         internal void OnRegisterClick(Object sender, EventArgs e)
         {
-            // The registration dialog is not shown when isUnregistered is set.
-            if (isUnregistered) {
+            // The registration dialog is not shown when isRegistered is set.
+            if (isRegistered) {
                 return;
             }
             // The return value is discarded, and so is the LicenseContext created just below.

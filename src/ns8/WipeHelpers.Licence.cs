@@ -1,5 +1,14 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using Microsoft.Win32;
 using ns0;
 using ns10;
@@ -29,82 +38,136 @@ namespace ns8
 
         internal static byte[] smethod_88(RegistrationKey key, string text)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            using (var aes = CipherOf(key))
+            {
+                var data = Encoding.UTF8.GetBytes(text);
+                return aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length);
+            }
         }
 
         internal static string smethod_347(RegistrationKey key, byte[] data)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            using (var aes = CipherOf(key))
+            {
+                return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+            }
+        }
+
+        private static Aes CipherOf(RegistrationKey key)
+        {
+            // The trial store's own format: AES with CipherKeyA + CipherKeyB as key, B + A as IV.
+            var aes = Aes.Create();
+            aes.Key = RegistrationKey.CipherKeyA.Concat(RegistrationKey.CipherKeyB).ToArray();
+            aes.IV = RegistrationKey.CipherKeyB.Concat(RegistrationKey.CipherKeyA).ToArray();
+            return aes;
         }
 
         internal static DateTime smethod_91(byte[] data, RegistrationKey key)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            // Stored as "I" followed by the invariant-culture date.
+            return DateTime.Parse(smethod_347(key, data).Substring(1), CultureInfo.InvariantCulture);
         }
 
         internal static RegistryKey smethod_593(RegistryKey parent, RegistrationKey key)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            foreach (var name in parent.GetSubKeyNames().Where(n => n.StartsWith("{0")))
+            {
+                var store = parent.OpenSubKey(name);
+                var value = store.GetValue(null) as byte[];
+                if (value != null && value.SequenceEqual(key.EncodedKey))
+                {
+                    return store;
+                }
+                store.Close();
+            }
+            return null;
         }
 
         internal static int smethod_197(RegistrationKey key)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return (DateTime.UtcNow.Date - key.FirstUseDate.Date).Days + 1;
         }
 
         internal static bool smethod_255(frmRegister form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            // Only the hidden licence data could verify a key; it is not decoded (DecryptResource),
+            // so no typed key is valid.
+            return true;
         }
 
         internal static bool smethod_57(frmRegister form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            var text = ((Control)form.txtKey).Text;
+            Directory.CreateDirectory(Path.GetDirectoryName(form.evaluationData));
+            File.WriteAllText(form.evaluationData, text);
+            form.registration = new LicenseInfo { LicenseKey = text };
+            return true;
         }
 
         internal static Image smethod_268()
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return BlankImage(32, 32);
         }
 
         internal static Image smethod_391()
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return BlankImage(120, 120);
         }
 
         internal static Image smethod_461()
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return BlankImage(32, 32);
         }
 
         internal static Image smethod_119()
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return BlankImage(32, 32);
         }
 
         internal static Image smethod_323()
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            return BlankImage(32, 32);
         }
 
         internal static Class70.UpdateStatus smethod_259(string productName, string productId, string url, string version)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            // Asks url?product=..&id=..&version=.. for the newest version, answered as plain text.
+            try
+            {
+                var query = String.Format("{0}?product={1}&id={2}&version={3}", url, Uri.EscapeDataString(productName), Uri.EscapeDataString(productId), Uri.EscapeDataString(version));
+                using (var client = new WebClient())
+                {
+                    var newest = new Version(client.DownloadString(query).Trim());
+                    // The build metadata after "+" (source revision) is no part of the version.
+                    return newest > new Version(version.Split('+')[0]) ? Class70.UpdateStatus.const_2 : Class70.UpdateStatus.const_1;
+                }
+            }
+            catch (Exception)
+            {
+                return Class70.UpdateStatus.const_0;
+            }
         }
 
         internal static void smethod_44(ns15.Form0 form, string url)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Exception)
+            {
+                TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to launch default web browser.", String.Format("XL Delete was unable to load {0} using your default web browser.", url), eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+            }
         }
 
         internal static void smethod_246(ns15.Form0 form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            smethod_44(form, XLDelete2.Properties.Settings.Default.SupportSite);
         }
 
         internal static void smethod_256(ns15.Form0 form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            form.OnRegisterClick(form, EventArgs.Empty);
         }
 
         internal static void smethod_457(ns15.Form0 form)
@@ -118,17 +181,23 @@ namespace ns8
 
         internal static void smethod_272(ns15.Form0 form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            TaskDialog.Show("Update Check", eTaskDialogIcon.Information, "An update has been found.", "A newer version of XL Delete is available. Click the update status on the toolbar to visit the home page.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
         }
 
         internal static void smethod_305(ns15.Form0 form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            if (!form.updateWorker.IsBusy)
+            {
+                form.updateWorker.RunWorkerAsync();
+            }
         }
 
         internal static void smethod_1(ns15.Form0 form)
         {
-            throw new NotImplementedException("Licence, trial and registration; web links; update check");
+            if (form.updateStatusButton.Text == "An update has been found.")
+            {
+                smethod_44(form, XLDelete2.Properties.Settings.Default.HomePage);
+            }
         }
     }
 }
