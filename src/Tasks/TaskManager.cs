@@ -46,5 +46,23 @@ namespace XLDelete2.Tasks
         {
             return Tasks.Find(task => task.Name == name);
         }
+
+        /// <summary>
+        /// Writes the tasks back to FilePath, creating its folder when needed.
+        /// </summary>
+        internal void SaveTasks()
+        {
+            var document = new XmlDocument();
+            var root = document.AppendChild(document.CreateElement("Tasks"));
+            foreach (var task in Tasks)
+            {
+                var element = document.CreateElement("Task");
+                element.SetAttribute("Name", task.Name);
+                element.InnerText = task.Command;
+                root.AppendChild(element);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            document.Save(FilePath);
+        }
     }
 }

@@ -539,9 +539,8 @@ namespace ns0
                 {
                     stringBuilder.Append("\n/");
                     stringBuilder.Append("freespace");
-                    // This switch separates its drive letter with a space, while ftpurge puts it
-                    // on its own line.
-                    stringBuilder.Append(" ");
+                    // The drive letter goes on its own line, as for ftpurge.
+                    stringBuilder.Append("\n");
                     // Only the drive letter is stored, so "C:\" becomes "C". LoadTask adds ":\"
                     // back when it reads the task.
                     stringBuilder.Append(txtDrive.Text.Substring(0, 1));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace ns13
@@ -25,9 +26,33 @@ namespace ns13
 
         internal event DriveSelectedHandler DriveSelected;
 
+        public DriveList()
+        {
+            foreach (var drive in DriveInfo.GetDrives())
+            {
+                if ((drive.DriveType == DriveType.Fixed || drive.DriveType == DriveType.Removable) && drive.IsReady)
+                {
+                    Items.Add(drive.Name);
+                }
+            }
+            if (Items.Count > 0)
+            {
+                SelectedIndex = 0;
+            }
+        }
+
         internal string GetSelectedDrive()
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            return SelectedItem == null ? "" : SelectedItem.ToString();
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (SelectedItem != null && DriveSelected != null)
+            {
+                DriveSelected(this, new DriveChangedArgs(GetSelectedDrive()));
+            }
         }
     }
 }

@@ -5,6 +5,8 @@ using System.IO;
 using System.Drawing;
 using ns0;
 using ns13;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.SuperGrid;
 
 namespace ns8
 {
@@ -12,47 +14,90 @@ namespace ns8
     {
         internal static bool IsOnDeleteList(string path, frmTasks form)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            foreach (GridRow row in form.lstDelete.PrimaryGrid.Rows)
+            {
+                if (row.Cells[0].Value.ToString() == path)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         internal static string GetFileTypeName(string path)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            var extension = Path.GetExtension(path).TrimStart('.').ToUpperInvariant();
+            return extension.Length == 0 ? "File" : extension + " File";
         }
 
         internal static Image GetFileIcon(bool small, bool open, string path)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            return BlankImage(small ? 16 : 32, small ? 16 : 32);
         }
 
         internal static Image GetFolderIcon()
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            return BlankImage(16, 16);
         }
 
         internal static Image GetListBackground()
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            return BlankImage(16, 16);
         }
 
         internal static string GetDrivePath(DriveChangedArgs args)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            return args.Drive;
         }
 
         internal static void AttachDriveSelected(DriveList list, DriveList.DriveSelectedHandler handler)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            list.DriveSelected += handler;
+        }
+
+        /// <summary>
+        /// The Tasks.xml that RunCommandLine and smethod_616 read.
+        /// </summary>
+        internal static string GetTasksPath()
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}Tasks.xml", Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>
+        /// Asks for a new task with frmTasks; stores it when the dialog returns OK.
+        /// </summary>
+        internal static bool AddTask(IWin32Window owner, TaskManager manager)
+        {
+            using (var dialog = new frmTasks(manager.Tasks.ConvertAll(task => task.Name).ToArray()))
+            {
+                if (dialog.ShowDialog(owner) != DialogResult.OK)
+                {
+                    return false;
+                }
+                manager.Tasks.Add(new SimpleTask { Name = dialog.txtName.Text, Command = dialog.BuildArguments() });
+                manager.SaveTasks();
+                return true;
+            }
         }
 
         internal static void smethod_517(ns15.Form0 form)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            if (AddTask(form, TaskManager.LoadTasks(GetTasksPath())))
+            {
+                smethod_616(form);
+            }
         }
 
+        /// <summary>
+        /// The task menu's items are built now; the button drops them down after this click.
+        /// </summary>
         internal static void smethod_510(ns15.Form0 form)
         {
-            throw new NotImplementedException("Saved tasks: define, store, list, edit, remove and run them (New Task, task menu, Jobs dialog, /task)");
+            smethod_616(form);
+            if (form.taskMenuButton.SubItems.Count == 0)
+            {
+                TaskDialog.Show("Run Task", eTaskDialogIcon.Information, "There are no tasks defined.", "Use New Task to define a task first.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+            }
         }
 
         internal static void smethod_616(ns15.Form0 form)
