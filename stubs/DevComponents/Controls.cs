@@ -266,6 +266,7 @@ namespace DevComponents.DotNetBar.Controls
                 popup = new ToolStripDropDown();
                 popup.Padding = Padding.Empty;
                 dropDownControl.Visible = true;
+                dropDownControl.Location = Point.Empty;
                 ToolStripControlHost host = new ToolStripControlHost(dropDownControl);
                 host.Margin = Padding.Empty;
                 host.AutoSize = false;

@@ -73,7 +73,8 @@ namespace DevComponents.DotNetBar
 
         public BaseItem()
         {
-            SubItems = new SubItemsCollection(delegate { ParentCollection?.NotifyChanged(); });
+            // Only a container's items are laid out in its owner; other sub-items are a menu built when shown.
+            SubItems = new SubItemsCollection(delegate { if (this is ItemContainer) ParentCollection?.NotifyChanged(); });
         }
 
         public BaseItem(string name, string text) : this()
