@@ -1055,9 +1055,8 @@ namespace ns15
                     return;
                 } catch (Exception ex0) {
                     TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to open the log file.", ex0.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
-                    // The exception is rethrown after the error dialog, so it spreads out of the
-                    // click handler.
-                    throw;
+                    // The error dialog is the whole report; the click handler ends here.
+                    return;
                 }
             }
             TaskDialog.Show("No Log File", eTaskDialogIcon.Information, "The log file has not been created yet.", "The log file will be created when an unknown or severe error occurs.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
