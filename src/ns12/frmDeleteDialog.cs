@@ -26,6 +26,7 @@ namespace ns12
         private WipeTypes wipeType;
         private string customWipe;
         private WipeJob job;
+        internal List<WipeFailure> Failures = new List<WipeFailure>();
         private bool running;
         private bool completed;
         private bool closeWhenDone;
@@ -46,13 +47,10 @@ namespace ns12
             Controls.AddRange(new Control[] { txtLog, buttons, lblCurrent, progressBar });
             Text = "Secure Delete";
             ClientSize = new Size(600, 380);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             btnStop.Click += delegate
             {
-                if (job != null)
-                {
-                    job.StopOnError = true;
-                }
+                job.StopOnError = true;
                 btnStop.Enabled = false;
             };
             btnClose.Click += delegate { Close(); };
@@ -99,7 +97,7 @@ namespace ns12
                 }
                 OnUi(delegate { lblCurrent.Text = item; });
             };
-            job.ProgressUpdate = percent => OnUi(delegate { progressBar.Value = Math.Max(0, Math.Min(100, percent)); });
+            job.ProgressUpdate = percent => OnUi(delegate { progressBar.Value = percent; });
             job.WipeCompleted = delegate
             {
                 completed = true;
@@ -132,18 +130,21 @@ namespace ns12
         private void EndRun()
         {
             running = false;
-            var results = (job != null && job.Results != null) ? job.Results : new List<WipeFailure>();
-            FinishRun(results);
+            if (job != null)
+            {
+                Failures = job.Results;
+            }
+            FinishRun(Failures);
             var options = WipeHelpers.GetRegistration();
-            if (results.Count > 0 && !options.method_8())
+            if (Failures.Count > 0 && !options.method_8())
             {
                 var text = new StringBuilder();
-                foreach (var failure in results)
+                foreach (var failure in Failures)
                 {
-                    text.AppendLine(failure.Path + ": " + failure.Reason);
+                    text.AppendLine(failure.Path + ": " + failure.Reason + " " + WipeHelpers.smethod_0(failure.Result));
                 }
-                AddLine(results.Count + " item(s) could not be wiped:" + Environment.NewLine + text);
-                Report(results.Count + " item(s) could not be wiped.", text.ToString(), eTaskDialogIcon.Exclamation);
+                AddLine(Failures.Count + " item(s) could not be wiped:" + Environment.NewLine + text);
+                Report(Failures.Count + " item(s) could not be wiped.", text.ToString(), eTaskDialogIcon.Exclamation);
             }
             btnStop.Enabled = false;
             btnClose.Enabled = true;

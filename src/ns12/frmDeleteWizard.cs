@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
@@ -22,7 +21,7 @@ namespace ns12
 
         public frmDeleteWizard()
         {
-            var btnFiles = new ButtonX { Text = "Add Files..." , Width = 100 };
+            var btnFiles = new ButtonX { Text = "Add Files...", Width = 100 };
             var btnFolder = new ButtonX { Text = "Add Folder...", Width = 100 };
             var btnRemove = new ButtonX { Text = "Remove", Width = 100 };
             btnFiles.Click += delegate
@@ -62,7 +61,7 @@ namespace ns12
             Controls.AddRange(new Control[] { lstItems, schemeLabel, cboWipeType, frmVerify.OkCancel(this, "Next"), tools });
             Text = "Delete Wizard";
             ClientSize = new Size(520, 360);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
         }
 
         internal List<string> method_0()

@@ -31,10 +31,10 @@ namespace ns12
             FillSchemes(cboWipeType, wipeType, customWipe);
             var label = new LabelX { Dock = DockStyle.Top, Height = 40, Text = "These items will be wiped and cannot be recovered (" + files.Count + " file(s), " + folders.Count + " folder(s)):" };
             var schemeLabel = new LabelX { Dock = DockStyle.Bottom, Height = 20, Text = "Wipe method:" };
-            Controls.AddRange(new Control[] { lstItems, schemeLabel, cboWipeType, OkCancel(this, "Wipe") , label });
+            Controls.AddRange(new Control[] { lstItems, schemeLabel, cboWipeType, OkCancel(this, "Wipe"), label });
             Text = "Verify Secure Delete";
             ClientSize = new Size(520, 360);
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
         }
 
         internal WipeTypes method_0()

@@ -122,11 +122,13 @@ namespace ns8
             using (var dialog = new frmDeleteDialog(files, folders, wipeType, customWipe))
             {
                 dialog.ShowDialog(form);
-            }
-            foreach (GridRow row in form.fileGrid.PrimaryGrid.Rows)
-            {
-                var path = (string) row.Cells[0].Value;
-                row.Cells[2].Value = (File.Exists(path) || Directory.Exists(path)) ? "Not wiped" : "Wiped";
+                foreach (GridRow row in form.fileGrid.PrimaryGrid.Rows)
+                {
+                    // A renamed item is reported under its new name, with the old one in Reason.
+                    var path = (string) row.Cells[0].Value;
+                    row.Cells[2].Value = dialog.Failures.Exists(f => f.Path == path || f.Reason.EndsWith("Original Name: " + path)) ? "Failed"
+                        : (File.Exists(path) || Directory.Exists(path)) ? "Not wiped" : "Wiped";
+                }
             }
         }
 
