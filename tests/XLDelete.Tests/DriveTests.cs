@@ -137,18 +137,7 @@ namespace XLDelete.Tests
         [InlineData("/ftpurge", "/", "Specified drive is not formatted using NTFS.")]
         public void DriveSwitchesRefuseDrivesTheyCannotWork(string option, string drive, string message)
         {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                TestSupport.RunCommandLine(option, drive, "/nodialog", "/verbose");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Equal(message, output.ToString().Trim());
+            Assert.Equal(message, TestSupport.RunCommandLineOutput(option, drive, "/nodialog", "/verbose").Trim());
         }
     }
 }

@@ -15,14 +15,6 @@ namespace XLDelete.Tests
 {
     public class EngineTests
     {
-        private static string HardLink(string file)
-        {
-            var link = file + ".link";
-            Process.Start(new ProcessStartInfo("ln", "\"" + file + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
-            Assert.True(File.Exists(link));
-            return link;
-        }
-
         [Fact]
         public void JobWipesFilesAndNestedFolderInPlace()
         {
@@ -30,7 +22,7 @@ namespace XLDelete.Tests
             {
                 var files = new List<string> { temp.File("a/empty", 0), temp.File("a/one", 1), temp.File("a/big", 300000) };
                 var original = File.ReadAllBytes(files[2]);
-                var link = HardLink(files[2]);
+                var link = TestSupport.HardLink(files[2]);
                 temp.File("dir/x.txt", 5000);
                 temp.File("dir/sub/y.txt", 70000);
                 Directory.CreateDirectory(Path.Combine(temp.Path, "dir/sub/deeper"));
@@ -110,7 +102,7 @@ namespace XLDelete.Tests
             {
                 var file = temp.File("f", 5000);
                 var original = File.ReadAllBytes(file);
-                var link = HardLink(file);
+                var link = TestSupport.HardLink(file);
                 var job = new WipeJob(WipeTypes.DeleteOnly, new List<string> { file }, new List<string>());
                 job.Run();
                 Assert.Empty(job.Results);

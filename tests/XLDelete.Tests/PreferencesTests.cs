@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App.WipeUi;
 using DevComponents.DotNetBar.Controls;
@@ -20,9 +19,6 @@ namespace XLDelete.Tests
         private readonly TempFolder temp = new TempFolder();
         private readonly string savedPath = CustomWipeStore.DefinitionsPath;
         private readonly Dictionary<string, object> savedSettings = new Dictionary<string, object>();
-
-        [DllImport("libc")]
-        private static extern int link(string oldPath, string newPath);
 
         public PreferencesTests()
         {
@@ -109,10 +105,10 @@ namespace XLDelete.Tests
         {
             SaveScheme("Three", null, "Random", "55 AA", "3c");
             var file = temp.File("a.bin", 5000);
-            Assert.Equal(0, link(file, file + ".link"));
+            var link = HardLink(file);
             RunCommandLine("/custom", "Three", "/files", file, "/nodialog");
             Assert.False(File.Exists(file));
-            var left = File.ReadAllBytes(file + ".link");
+            var left = File.ReadAllBytes(link);
             Assert.Equal(5000, left.Length);
             Assert.All(left, b => Assert.Equal(0x3C, b));
         }

@@ -128,7 +128,7 @@ namespace XLDelete.Tests
             using (var temp = new TestSupport.TempFolder())
             {
                 var file = temp.File("a.txt", 10);
-                var output = Run(args.Select(a => string.Format(a, file)).ToArray());
+                var output = TestSupport.RunCommandLineOutput(args.Select(a => string.Format(a, file)).ToArray());
                 Assert.Contains(expected, output);
                 Assert.All(ArgumentsRegistry.TaskArgumentSet.Keys, name => Assert.Contains("/" + name + " ", output));
                 Assert.True(File.Exists(file));
@@ -143,25 +143,10 @@ namespace XLDelete.Tests
             using (var temp = new TestSupport.TempFolder())
             {
                 var file = temp.File("a.txt", 10);
-                Assert.Contains(expected, Run("/files", file, name, value, "/nowarn", "/nodialog", "/verbose"));
+                Assert.Contains(expected, TestSupport.RunCommandLineOutput("/files", file, name, value, "/nowarn", "/nodialog", "/verbose"));
                 Assert.True(File.Exists(file));
             }
         }
 
-        private static string Run(params string[] args)
-        {
-            var old = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                TestSupport.RunCommandLine(args);
-            }
-            finally
-            {
-                Console.SetOut(old);
-            }
-            return output.ToString();
-        }
     }
 }

@@ -178,18 +178,7 @@ namespace XLDelete.Tests
             {
                 Store("Known", "/help");
             }
-            var console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                RunCommandLine("/task", "Unknown", "/nodialog");
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains(message, output.ToString());
+            Assert.Contains(message, RunCommandLineOutput("/task", "Unknown", "/nodialog"));
         }
     }
 }

@@ -51,6 +51,36 @@ namespace XLDelete.Tests
         }
 
         /// <summary>
+        /// RunCommandLine, returning what the run wrote to the console.
+        /// </summary>
+        internal static string RunCommandLineOutput(params string[] args)
+        {
+            var console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                RunCommandLine(args);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        /// <summary>
+        /// A hard link beside the file: it keeps the file's bytes after the file's name is gone.
+        /// </summary>
+        internal static string HardLink(string file)
+        {
+            var link = file + ".link";
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ln", "\"" + file + "\" \"" + link + "\"") { UseShellExecute = false }).WaitForExit();
+            Assert.True(System.IO.File.Exists(link));
+            return link;
+        }
+
+        /// <summary>
         /// A fresh folder under the temp folder, removed by Dispose.
         /// </summary>
         internal sealed class TempFolder : IDisposable
