@@ -104,8 +104,7 @@ namespace ns8
         {
             // The task menu holds one item per saved task; the task rides along in Tag.
             form.taskMenuButton.SubItems.Clear();
-            var tasksPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}Tasks.xml", Path.DirectorySeparatorChar));
-            foreach (var task in TaskManager.LoadTasks(tasksPath).Tasks)
+            foreach (var task in TaskManager.LoadTasks(GetTasksPath()).Tasks)
             {
                 var item = new ButtonItem("task" + form.taskMenuButton.SubItems.Count, task.Name) { Tag = task };
                 item.Click += form.OnTaskItemClick;
