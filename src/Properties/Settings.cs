@@ -86,13 +86,13 @@ namespace XLDelete2.Properties
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool DynamicBuffer { get { return (bool) this["DynamicBuffer"]; } set { this["DynamicBuffer"] = value; } }
 
-        [UserScopedSetting, DefaultSettingValue("False")]
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool WipeSlack { get { return (bool) this["WipeSlack"]; } set { this["WipeSlack"] = value; } }
 
         /// <summary>
-        /// The write buffer in kilobytes.
+        /// The write buffer in bytes.
         /// </summary>
-        [UserScopedSetting, DefaultSettingValue("64")]
+        [UserScopedSetting, DefaultSettingValue("4096")]
         public int BufferSize { get { return (int) this["BufferSize"]; } set { this["BufferSize"] = value; } }
 
         [UserScopedSetting, DefaultSettingValue("False")]
@@ -107,7 +107,7 @@ namespace XLDelete2.Properties
         /// <summary>
         /// A StreamCleanupMode value.
         /// </summary>
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("2")]
         public int AltStreams { get { return (int) this["AltStreams"]; } set { this["AltStreams"] = value; } }
     }
 }

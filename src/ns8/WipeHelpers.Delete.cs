@@ -54,12 +54,17 @@ namespace ns8
         };
 
         /// <summary>
-        /// Whether the run writes to a console: a Mono run on Unix has its terminal; a Windows
-        /// program of this kind has none.
+        /// Whether the run writes to a console: a Mono run on Unix has its terminal; on Windows the
+        /// program attaches to the console of the command prompt that started it, and has none
+        /// when started from Explorer or a shortcut.
         /// </summary>
         internal static bool smethod_102()
         {
-            return Environment.OSVersion.Platform == PlatformID.Unix;
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                return true;
+            }
+            return AttachConsole(-1);
         }
 
         /// <summary>

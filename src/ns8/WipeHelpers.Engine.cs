@@ -33,6 +33,9 @@ namespace ns8
         [DllImport("kernel32.dll", SetLastError = true)]
         internal static extern bool CloseHandle(IntPtr handle);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool AttachConsole(int processId);
+
         [DllImport("kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         private static extern bool DeleteFile(string fileName);
 
@@ -66,7 +69,7 @@ namespace ns8
             Settings settings = Settings.Default;
             job.Definition = new WipeDefinition();
             job.Wiper = new FileWiper();
-            job.Wiper.BufferSize = settings.BufferSize * 1024;
+            job.Wiper.BufferSize = settings.BufferSize;
             job.Wiper.DynamicBuffer = settings.DynamicBuffer;
             job.Wiper.WipeSlack = settings.WipeSlack;
             job.cleanupMode = (StreamCleanupMode)settings.AltStreams;

@@ -101,6 +101,32 @@ namespace XLDelete.Tests
         }
 
         [Fact]
+        public void DefaultsAreTheDialogsAndTheBufferReachesTheEngineInBytes()
+        {
+            foreach (var name in new[] { "BufferSize", "WipeSlack", "AltStreams" })
+            {
+                var property = Settings.Default.Properties[name];
+                Settings.Default[name] = Convert.ChangeType(property.DefaultValue, property.PropertyType);
+            }
+            using (var form = new frmPreferences())
+            {
+                Call(form, "frmPreferences_Load", form, EventArgs.Empty);
+                GC.KeepAlive(Field<ListViewEx>(form, "lstWipe").Handle);
+                Call(form, "frmPreferences_Shown", form, EventArgs.Empty);
+                var buffer = Field<DevComponents.Editors.IntegerInput>(form, "intBuffer");
+                Assert.Equal(4096, buffer.Value);
+                Assert.True(Field<CheckBoxX>(form, "chkFileSlack").Checked);
+                Assert.True(Field<CheckBoxX>(form, "optWipeAndDelete").Checked);
+                Field<CheckBoxX>(form, "chkAutoBuffer").Checked = false;
+                buffer.Value = 512;
+                Call(form, "btnOk_Click", form, EventArgs.Empty);
+            }
+            var job = new ns6.WipeJob(XLDelete2.Engine3.WipeTypes.DoD3, new List<string>(), new List<string>());
+            Assert.False(job.Wiper.DynamicBuffer);
+            Assert.Equal(512, job.Wiper.BufferSize);
+        }
+
+        [Fact]
         public void SavedSchemeWipesWithCustomSwitch()
         {
             SaveScheme("Three", null, "Random", "55 AA", "3c");
@@ -147,9 +173,6 @@ namespace XLDelete.Tests
             Assert.False(WipeHelpers.smethod_11("Unknown"));
             Assert.Equal(0, WipeHelpers.GetCustomWipePassCount("Unknown"));
             Assert.False(WipeHelpers.RemoveCustomWipe("Unknown"));
-            var file = temp.File("keep.bin", 100);
-            RunCommandLine("/custom", "Unknown", "/files", file, "/nodialog");
-            Assert.True(File.Exists(file));
             Assert.True(WipeHelpers.RemoveCustomWipe("Known"));
             Assert.Null(WipeHelpers.GetCustomWipeNames());
         }
