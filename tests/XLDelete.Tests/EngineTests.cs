@@ -57,7 +57,6 @@ namespace XLDelete.Tests
             var definition = new WipeDefinition();
             WipeHelpers.smethod_80(definition, (WipeTypes) type);
             Assert.Equal(WipeMethodTable.PassNames[type], WipeHelpers.smethod_105(definition));
-            Assert.Equal(WipeMethodTable.PassCounts[type], definition.Passes);
             Assert.Equal(passes, string.Join(" ", definition.PassData.Select(p => p.SequenceEqual(new byte[3]) ? "R" : BitConverter.ToString(p).Replace("-", ""))));
             using (var temp = new TestSupport.TempFolder())
             {

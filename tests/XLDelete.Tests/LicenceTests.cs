@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -75,35 +76,53 @@ namespace XLDelete.Tests
             }
         }
 
-        // ShowTrialDialog leaves 16 - used days, none after 15 used; the start ends after 15.
-        [Theory]
-        [InlineData(0, 1)]
-        [InlineData(14, 15)]
-        [InlineData(15, 16)]
-        public void DaysUsedCountTheFirstDayAsOne(int daysBack, int used)
+        // The program's own store: its first-use date is put back, or the store is removed if this test made it.
+        [Fact]
+        public void StartGateRunsOnTheFifteenthDayAndEndsOnTheSixteenth()
         {
-            var first = new RegistrationKey(KeyText);
+            var before = Registry.ClassesRoot.OpenSubKey("CLSID").GetSubKeyNames();
+            var key = new RegistrationKey("{A052F84F-09EC-4E09-8969-C4913217AD88}");
+            var firstUse = @"CLSID\" + Field<RegistryKey>(key, "storeKey").Name.Split('\\').Last() + @"\" + Field<string>(key, "firstUseKeyName");
+            ((IDisposable)key).Dispose();
+            var created = !before.Contains(firstUse.Split('\\')[1], StringComparer.OrdinalIgnoreCase);
+            var saved = Registry.ClassesRoot.OpenSubKey(firstUse).GetValue(null);
+            var gate = typeof(XLDelete2.Program).GetMethod("TrialAllowsStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             try
             {
-                SetDate(first, "firstUseKeyName", DateTime.UtcNow.AddDays(-daysBack));
-                using (var again = new RegistrationKey(KeyText))
-                {
-                    Assert.Equal(used, WipeHelpers.smethod_197(again));
-                }
+                Registry.ClassesRoot.OpenSubKey(firstUse, true).SetValue(null, WipeHelpers.smethod_88(key, "I" + DateTime.UtcNow.AddDays(-14).ToString(CultureInfo.InvariantCulture)));
+                WhenShown<frmRegister>(trial => Call(trial, "btnContinueTrial_Click", trial, EventArgs.Empty));
+                Assert.True((bool) gate.Invoke(null, null));
+                Registry.ClassesRoot.OpenSubKey(firstUse, true).SetValue(null, WipeHelpers.smethod_88(key, "I" + DateTime.UtcNow.AddDays(-15).ToString(CultureInfo.InvariantCulture)));
+                string shown = null;
+                WhenShown<Form>(box => { shown = box.Text; box.Close(); WhenShown<frmRegister>(trial => trial.Close()); });
+                Assert.False((bool) gate.Invoke(null, null));
+                Assert.Equal("Thank you for trying XL Delete", shown);
             }
             finally
             {
-                DeleteStore(first);
+                if (created)
+                {
+                    Registry.ClassesRoot.DeleteSubKeyTree(firstUse.Substring(0, firstUse.LastIndexOf('\\')));
+                }
+                else
+                {
+                    Registry.ClassesRoot.OpenSubKey(firstUse, true).SetValue(null, saved);
+                }
             }
         }
 
         [Fact]
-        public void TypedKeyIsRefused()
+        public void UnlockRefusesATypedKey()
         {
-            using (var form = new frmRegister("License.lic", 1, false))
+            using (var temp = new TempFolder())
+            using (var form = new frmRegister(Path.Combine(temp.Path, "License.lic"), 1, false))
             {
                 ((Control)form.txtKey).Text = "ABCD-1234-EFGH-5678";
-                Assert.True(WipeHelpers.smethod_255(form));
+                string shown = null;
+                WhenShown<Form>(box => { shown = box.Text; box.Close(); });
+                Call(form, "btnRegister_Click", form, EventArgs.Empty);
+                Assert.Equal("Registration Error", shown);
+                Assert.False(File.Exists(Path.Combine(temp.Path, "License.lic")));
                 Assert.Null(form.registration);
             }
         }

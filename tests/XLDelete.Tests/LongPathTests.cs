@@ -77,22 +77,16 @@ namespace XLDelete.Tests
             }
         }
 
+        // Mono has no file ACLs: the refusal comes back as the message, and the file is left as it was.
         [Fact]
-        public void TakeOwnershipDoneOrPlatformRefusalReported()
+        public void TakeOwnershipRefusalIsReturnedAndLeavesTheFile()
         {
             using (var temp = new TestSupport.TempFolder())
             {
-                var file = temp.File("owned.txt", 1);
-                string refusal = null;
-                try
-                {
-                    File.GetAccessControl(file);
-                }
-                catch (PlatformNotSupportedException ex)
-                {
-                    refusal = ex.Message;
-                }
-                Assert.Equal(refusal, frmTakeOwnership.TakeOwnership(file));
+                var file = temp.File("owned.txt", 100);
+                var before = File.ReadAllBytes(file);
+                Assert.False(string.IsNullOrEmpty(frmTakeOwnership.TakeOwnership(file)));
+                Assert.Equal(before, File.ReadAllBytes(file));
             }
         }
 

@@ -52,22 +52,6 @@ namespace XLDelete.Tests
             return TaskManager.LoadTasks(WipeHelpers.GetTasksPath()).Tasks.Select(t => t.Name + "=" + t.Command).ToArray();
         }
 
-        /// <summary>Runs act on the first window of type T once a modal loop shows it.</summary>
-        private static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form != null)
-                {
-                    timer.Dispose();
-                    act(form);
-                }
-            };
-            timer.Start();
-        }
-
         private static void Check(frmTasks dialog, string name)
         {
             Field<CheckBoxX>(dialog, name).Checked = true;

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using ns15;
 using Xunit;
@@ -67,6 +69,22 @@ namespace XLDelete.Tests
                 Console.SetOut(console);
             }
             return output.ToString();
+        }
+
+        /// <summary>Runs act on the first window of type T once a modal loop shows it.</summary>
+        internal static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    act(form);
+                }
+            };
+            timer.Start();
         }
 
         /// <summary>
