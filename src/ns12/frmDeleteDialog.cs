@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using App.WipeUi;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using KellermanSoftware.NetLoggingLibrary;
@@ -21,20 +22,43 @@ namespace ns12
     /// </summary>
     internal sealed partial class frmDeleteDialog : Office2007Form
     {
+        #region Delegate
+
+        private delegate void TextUpdateDelegate(string text);
+
+        private delegate void ProgressUpdateDelegate(int percent);
+
+        #endregion
+
         private readonly List<string> files;
+
         private readonly List<string> folders;
+
         private WipeTypes wipeType;
+
         private string customWipe;
+
         private WipeJob job;
+
         internal List<WipeFailure> Failures = new List<WipeFailure>();
+
         private bool running;
+
         private bool completed;
+
         private bool closeWhenDone;
-        private readonly ProgressBarX progressBar = new ProgressBarX { Dock = DockStyle.Top, Height = 22 };
-        private readonly LabelX lblCurrent = new LabelX { Dock = DockStyle.Top, Height = 22, AutoEllipsis = true };
-        private readonly TextBoxX txtLog = new TextBoxX { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
-        private readonly ButtonX btnStop = new ButtonX { Text = "Stop", Width = 90 };
-        private readonly ButtonX btnClose = new ButtonX { Text = "Close", Width = 90, Enabled = false };
+
+        private ProgressBarX progressBar;
+
+        private LabelX lblCurrent;
+
+        private TextBoxX txtLog;
+
+        private FlowLayoutPanel pnlButtons;
+
+        private ButtonX btnStop;
+
+        private ButtonX btnClose;
 
         public frmDeleteDialog(List<string> files, List<string> folders, WipeTypes wipeType, string customWipe)
         {
@@ -42,34 +66,41 @@ namespace ns12
             this.folders = folders;
             this.wipeType = wipeType;
             this.customWipe = customWipe;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            buttons.Controls.AddRange(new Control[] { btnClose, btnStop });
-            Controls.AddRange(new Control[] { txtLog, buttons, lblCurrent, progressBar });
-            Text = "Secure Delete";
-            ClientSize = new Size(600, 380);
-            StartPosition = FormStartPosition.CenterScreen;
-            btnStop.Click += delegate
-            {
-                job.StopOnError = true;
-                btnStop.Enabled = false;
-            };
-            btnClose.Click += delegate { Close(); };
-            Shown += delegate { StartRun(); };
-            // While the wipe runs, closing only asks it to stop; the dialog closes once it has.
-            FormClosing += delegate(object sender, FormClosingEventArgs e)
-            {
-                if (running)
-                {
-                    e.Cancel = true;
-                    closeWhenDone = true;
-                    btnStop.PerformClick();
-                }
-            };
+            InitializeComponent();
         }
 
         internal bool method_10()
         {
             return completed;
+        }
+
+        private void btnStop_Click(object sender, EventArgs e)
+        {
+            job.StopOnError = true;
+            btnStop.Enabled = false;
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void frmDeleteDialog_Shown(object sender, EventArgs e)
+        {
+            StartRun();
+        }
+
+        /// <summary>
+        /// While the wipe runs, closing only asks it to stop; the dialog closes once it has.
+        /// </summary>
+        private void frmDeleteDialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (running)
+            {
+                e.Cancel = true;
+                closeWhenDone = true;
+                btnStop.PerformClick();
+            }
         }
 
         private void StartRun()
@@ -78,7 +109,14 @@ namespace ns12
             PrepareCleanerRun();
             try
             {
-                job = string.IsNullOrEmpty(customWipe) ? new WipeJob(wipeType, files, folders) : new WipeJob(customWipe, files, folders);
+                if (string.IsNullOrEmpty(customWipe))
+                {
+                    job = new WipeJob(wipeType, files, folders);
+                }
+                else
+                {
+                    job = new WipeJob(customWipe, files, folders);
+                }
             }
             catch (Exception ex)
             {
@@ -88,39 +126,67 @@ namespace ns12
                 EndRun();
                 return;
             }
-            job.OutputUpdate = AddLine;
-            job.UpdateLastFileWiped = delegate(string item)
-            {
-                if (WipeHelpers.GetRegistration().method_4())
-                {
-                    Console.WriteLine("Wiping: " + item);
-                }
-                OnUi(delegate { lblCurrent.Text = item; });
-            };
-            job.ProgressUpdate = percent => OnUi(delegate { progressBar.Value = percent; });
-            job.WipeCompleted = delegate
-            {
-                completed = true;
-                AddLine("Wipe completed in " + job.FormatElapsed());
-            };
-            job.WipeCancelled = delegate { AddLine("Wipe stopped."); };
+            job.OutputUpdate = new WipeJob.MessageHandler(AddLine);
+            job.UpdateLastFileWiped = new WipeJob.MessageHandler(job_UpdateLastFileWiped);
+            job.ProgressUpdate = new WipeBuffer.PassProgressHandler(ShowProgress);
+            job.WipeCompleted = new WipeBuffer.StageCallback(job_WipeCompleted);
+            job.WipeCancelled = new WipeBuffer.StageCallback(job_WipeCancelled);
             if (Settings.Default.EnableFileLogging)
             {
-                job.ReportEntryAdded = (item, details) => AddLine(details == null ? "Removed: " + item : "Wiped: " + item + " " + details);
+                job.ReportEntryAdded = new WipeJob.ItemWipedHandler(job_ReportEntryAdded);
             }
-            new Thread(delegate()
+            Thread thread = new Thread(RunJob);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>
+        /// Runs on the wipe thread; the end of the run goes back to the dialog's thread.
+        /// </summary>
+        private void RunJob()
+        {
+            try
             {
-                try
-                {
-                    job.Run();
-                }
-                catch (Exception ex)
-                {
-                    Log.LogException(ex);
-                    AddLine("ERROR: " + ex.Message);
-                }
-                OnUi(EndRun);
-            }) { IsBackground = true }.Start();
+                job.Run();
+            }
+            catch (Exception ex)
+            {
+                Log.LogException(ex);
+                AddLine("ERROR: " + ex.Message);
+            }
+            OnUi(new MethodInvoker(EndRun));
+        }
+
+        private void job_UpdateLastFileWiped(string item)
+        {
+            if (WipeHelpers.GetRegistration().method_4())
+            {
+                Console.WriteLine("Wiping: " + item);
+            }
+            ShowCurrent(item);
+        }
+
+        private void job_WipeCompleted()
+        {
+            completed = true;
+            AddLine("Wipe completed in " + job.FormatElapsed());
+        }
+
+        private void job_WipeCancelled()
+        {
+            AddLine("Wipe stopped.");
+        }
+
+        private void job_ReportEntryAdded(string item, string details)
+        {
+            if (details == null)
+            {
+                AddLine("Removed: " + item);
+            }
+            else
+            {
+                AddLine("Wiped: " + item + " " + details);
+            }
         }
 
         /// <summary>
@@ -148,7 +214,14 @@ namespace ns12
             }
             btnStop.Enabled = false;
             btnClose.Enabled = true;
-            lblCurrent.Text = completed ? "Done." : "Stopped.";
+            if (completed)
+            {
+                lblCurrent.Text = "Done.";
+            }
+            else
+            {
+                lblCurrent.Text = "Stopped.";
+            }
             if (closeWhenDone || options.method_10() || options.method_2())
             {
                 Close();
@@ -169,12 +242,50 @@ namespace ns12
         /// </summary>
         private void AddLine(string line)
         {
-            var stamp = (Settings.Default.DateStamp ? DateTime.Now.ToShortDateString() + " " : "") + (Settings.Default.TimeStamp ? DateTime.Now.ToLongTimeString() + " " : "");
+            string stamp = "";
+            if (Settings.Default.DateStamp)
+            {
+                stamp += DateTime.Now.ToShortDateString() + " ";
+            }
+            if (Settings.Default.TimeStamp)
+            {
+                stamp += DateTime.Now.ToLongTimeString() + " ";
+            }
             if (WipeHelpers.GetRegistration().method_4())
             {
                 Console.WriteLine(line);
             }
-            OnUi(delegate { txtLog.AppendText(stamp + line + Environment.NewLine); });
+            AppendLog(stamp + line + Environment.NewLine);
+        }
+
+        private void AppendLog(string text)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new TextUpdateDelegate(AppendLog), text);
+                return;
+            }
+            txtLog.AppendText(text);
+        }
+
+        private void ShowCurrent(string item)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new TextUpdateDelegate(ShowCurrent), item);
+                return;
+            }
+            lblCurrent.Text = item;
+        }
+
+        private void ShowProgress(int percent)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new ProgressUpdateDelegate(ShowProgress), percent);
+                return;
+            }
+            progressBar.Value = percent;
         }
 
         private void OnUi(MethodInvoker action)
@@ -187,6 +298,93 @@ namespace ns12
             {
                 action();
             }
+        }
+
+        private void InitializeComponent()
+        {
+            progressBar = new ProgressBarX();
+            lblCurrent = new LabelX();
+            txtLog = new TextBoxX();
+            pnlButtons = new FlowLayoutPanel();
+            btnClose = new ButtonX();
+            btnStop = new ButtonX();
+            pnlButtons.SuspendLayout();
+            SuspendLayout();
+            // 
+            // progressBar
+            // 
+            progressBar.Dock = DockStyle.Top;
+            progressBar.Location = new Point(0, 0);
+            progressBar.Name = "progressBar";
+            progressBar.Size = new Size(600, 22);
+            progressBar.TabIndex = 3;
+            // 
+            // lblCurrent
+            // 
+            lblCurrent.AutoEllipsis = true;
+            lblCurrent.Dock = DockStyle.Top;
+            lblCurrent.Location = new Point(0, 22);
+            lblCurrent.Name = "lblCurrent";
+            lblCurrent.Size = new Size(600, 22);
+            lblCurrent.TabIndex = 2;
+            // 
+            // txtLog
+            // 
+            txtLog.Dock = DockStyle.Fill;
+            txtLog.Location = new Point(0, 44);
+            txtLog.Multiline = true;
+            txtLog.Name = "txtLog";
+            txtLog.ReadOnly = true;
+            txtLog.ScrollBars = ScrollBars.Both;
+            txtLog.Size = new Size(600, 300);
+            txtLog.TabIndex = 0;
+            txtLog.WordWrap = false;
+            // 
+            // pnlButtons
+            // 
+            pnlButtons.Controls.Add(btnClose);
+            pnlButtons.Controls.Add(btnStop);
+            pnlButtons.Dock = DockStyle.Bottom;
+            pnlButtons.FlowDirection = FlowDirection.RightToLeft;
+            pnlButtons.Location = new Point(0, 344);
+            pnlButtons.Name = "pnlButtons";
+            pnlButtons.Size = new Size(600, 36);
+            pnlButtons.TabIndex = 1;
+            // 
+            // btnClose
+            // 
+            btnClose.Enabled = false;
+            btnClose.Location = new Point(507, 3);
+            btnClose.Name = "btnClose";
+            btnClose.Size = new Size(90, 23);
+            btnClose.TabIndex = 0;
+            btnClose.Text = "Close";
+            btnClose.Click += new EventHandler(btnClose_Click);
+            // 
+            // btnStop
+            // 
+            btnStop.Location = new Point(411, 3);
+            btnStop.Name = "btnStop";
+            btnStop.Size = new Size(90, 23);
+            btnStop.TabIndex = 1;
+            btnStop.Text = "Stop";
+            btnStop.Click += new EventHandler(btnStop_Click);
+            // 
+            // frmDeleteDialog
+            // 
+            ClientSize = new Size(600, 380);
+            Controls.Add(txtLog);
+            Controls.Add(pnlButtons);
+            Controls.Add(lblCurrent);
+            Controls.Add(progressBar);
+            Name = "frmDeleteDialog";
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = "Secure Delete";
+            FormClosing += new FormClosingEventHandler(frmDeleteDialog_FormClosing);
+            Shown += new EventHandler(frmDeleteDialog_Shown);
+            pnlButtons.ResumeLayout(false);
+            ResumeLayout(false);
+            PerformLayout();
         }
     }
 }
