@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using KellermanSoftware.NetLoggingLibrary;
 using Microsoft.Data.Sqlite;
 using Microsoft.Win32;
@@ -87,7 +88,15 @@ namespace ns12
                 XLDelete2.Properties.Settings.Default.FailedFiles = true;
                 XLDelete2.Properties.Settings.Default.FailedFilesWipeType = (int) wipeType;
                 XLDelete2.Properties.Settings.Default.FailedFilesCustom = customWipe;
-                XLDelete2.Properties.Settings.Default.Save();
+                try
+                {
+                    XLDelete2.Properties.Settings.Default.Save();
+                }
+                catch (Exception ex)
+                {
+                    Log.LogException(ex);
+                    TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to save settings file.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                }
             }
             if (!cleanerRun)
             {
