@@ -1,9 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using ns1;
 using ns8;
 using XLDelete2.Engine3;
 
@@ -17,43 +19,59 @@ namespace ns12
     internal sealed class frmDrive : Office2007Form
     {
         internal readonly WipeTypes WipeType;
+
         internal readonly string CustomWipe;
+
         internal volatile bool Cancelled;
+
         internal volatile int Percent;
+
         internal volatile string Status = "";
+
         private volatile bool finished;
+
         private string title;
+
         private string error;
+
         private bool running;
+
         private bool closeWhenDone;
-        private readonly ComboBox cboDrive = new ComboBox { Bounds = new Rectangle(60, 12, 308, 21), DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly Button btnWipe = new Button { Bounds = new Rectangle(12, 44, 115, 25), Text = "Wipe Free Space" };
-        private readonly Button btnPurge = new Button { Bounds = new Rectangle(133, 44, 115, 25), Text = "Purge File Table" };
-        private readonly Button btnCancel = new Button { Bounds = new Rectangle(268, 44, 100, 25), Text = "Close" };
-        private readonly ProgressBar progressBar = new ProgressBar { Bounds = new Rectangle(12, 80, 356, 20) };
-        private readonly Label lblStatus = new Label { Bounds = new Rectangle(12, 106, 356, 34), Text = "Choose a drive." };
-        private readonly Timer timer = new Timer { Interval = 200 };
+
+        private IContainer components;
+
+        private LabelX lblDrive;
+
+        private ComboBoxEx cboDrive;
+
+        private ButtonX btnWipe;
+
+        private ButtonX btnPurge;
+
+        private ButtonX btnCancel;
+
+        private ProgressBar progressBar;
+
+        private LabelX lblStatus;
+
+        private Timer timer;
 
         public frmDrive(WipeTypes wipeType, string customWipe)
         {
             WipeType = wipeType;
             CustomWipe = customWipe;
-            Text = "Drive Tools";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(380, 146);
-            cboDrive.Items.AddRange(DriveInfo.GetDrives().Where(d => d.IsReady && (d.DriveType == DriveType.Fixed || d.DriveType == DriveType.Removable)).Select(d => (object) d.Name).ToArray());
+            InitializeComponent();
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                if (drive.IsReady && (drive.DriveType == DriveType.Fixed || drive.DriveType == DriveType.Removable))
+                {
+                    cboDrive.Items.Add(drive.Name);
+                }
+            }
             if (cboDrive.Items.Count > 0)
             {
                 cboDrive.SelectedIndex = 0;
             }
-            Controls.AddRange(new Control[] { new Label { Bounds = new Rectangle(12, 15, 45, 18), Text = "Drive:" }, cboDrive, btnWipe, btnPurge, btnCancel, progressBar, lblStatus });
-            btnWipe.Click += (s, e) => { if (cboDrive.SelectedItem != null) WipeHelpers.smethod_597(this, cboDrive.Text); };
-            btnPurge.Click += (s, e) => { if (cboDrive.SelectedItem != null) WipeHelpers.smethod_554(this, cboDrive.Text); };
-            btnCancel.Click += (s, e) => { if (running) Cancelled = true; else Close(); };
-            FormClosing += (s, e) => { if (running) { Cancelled = closeWhenDone = e.Cancel = true; } };
-            timer.Tick += OnTimerTick;
         }
 
         internal void Begin(string jobTitle, string drive)
@@ -62,9 +80,12 @@ namespace ns12
             Text = "Drive Tools - " + drive;
             cboDrive.SelectedIndex = cboDrive.FindString(drive);
             error = null;
-            Cancelled = finished = false;
+            finished = false;
+            Cancelled = false;
             running = true;
-            btnWipe.Enabled = btnPurge.Enabled = cboDrive.Enabled = false;
+            cboDrive.Enabled = false;
+            btnPurge.Enabled = false;
+            btnWipe.Enabled = false;
             btnCancel.Text = "Cancel";
             timer.Start();
         }
@@ -78,7 +99,49 @@ namespace ns12
             finished = true;
         }
 
-        private void OnTimerTick(object sender, EventArgs e)
+        private void btnWipe_Click(object sender, EventArgs e)
+        {
+            if (cboDrive.SelectedItem != null)
+            {
+                WipeHelpers.smethod_597(this, cboDrive.Text);
+            }
+        }
+
+        private void btnPurge_Click(object sender, EventArgs e)
+        {
+            if (cboDrive.SelectedItem != null)
+            {
+                WipeHelpers.smethod_554(this, cboDrive.Text);
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            if (running)
+            {
+                Cancelled = true;
+            }
+            else
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// A running job is cancelled rather than left behind: the form stays open until the work
+        /// thread has ended, then closes itself.
+        /// </summary>
+        private void frmDrive_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (running)
+            {
+                Cancelled = true;
+                closeWhenDone = true;
+                e.Cancel = true;
+            }
+        }
+
+        private void timer_Tick(object sender, EventArgs e)
         {
             progressBar.Style = Percent < 0 ? ProgressBarStyle.Marquee : ProgressBarStyle.Continuous;
             progressBar.Value = Math.Max(0, Math.Min(100, Percent));
@@ -89,10 +152,10 @@ namespace ns12
             }
             timer.Stop();
             running = false;
-            var text = error != null ? title + " failed: " + error : title + (Cancelled ? " was cancelled." : " completed.");
+            string text = error != null ? title + " failed: " + error : title + (Cancelled ? " was cancelled." : " completed.");
             lblStatus.Text = text;
             progressBar.Style = ProgressBarStyle.Continuous;
-            var options = WipeHelpers.GetRegistration();
+            WipeOptions options = WipeHelpers.GetRegistration();
             if (options.method_4())
             {
                 Console.WriteLine(text);
@@ -106,8 +169,115 @@ namespace ns12
                 Close();
                 return;
             }
-            btnWipe.Enabled = btnPurge.Enabled = cboDrive.Enabled = true;
+            cboDrive.Enabled = true;
+            btnPurge.Enabled = true;
+            btnWipe.Enabled = true;
             btnCancel.Text = "Close";
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            components = new Container();
+            lblDrive = new LabelX();
+            cboDrive = new ComboBoxEx();
+            btnWipe = new ButtonX();
+            btnPurge = new ButtonX();
+            btnCancel = new ButtonX();
+            progressBar = new ProgressBar();
+            lblStatus = new LabelX();
+            timer = new Timer(components);
+            SuspendLayout();
+            // 
+            // lblDrive
+            // 
+            lblDrive.Location = new Point(12, 15);
+            lblDrive.Name = "lblDrive";
+            lblDrive.Size = new Size(45, 18);
+            lblDrive.TabIndex = 0;
+            lblDrive.Text = "Drive:";
+            // 
+            // cboDrive
+            // 
+            cboDrive.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboDrive.Location = new Point(60, 12);
+            cboDrive.Name = "cboDrive";
+            cboDrive.Size = new Size(308, 21);
+            cboDrive.TabIndex = 1;
+            // 
+            // btnWipe
+            // 
+            btnWipe.Location = new Point(12, 44);
+            btnWipe.Name = "btnWipe";
+            btnWipe.Size = new Size(115, 25);
+            btnWipe.TabIndex = 2;
+            btnWipe.Text = "Wipe Free Space";
+            btnWipe.Click += new EventHandler(btnWipe_Click);
+            // 
+            // btnPurge
+            // 
+            btnPurge.Location = new Point(133, 44);
+            btnPurge.Name = "btnPurge";
+            btnPurge.Size = new Size(115, 25);
+            btnPurge.TabIndex = 3;
+            btnPurge.Text = "Purge File Table";
+            btnPurge.Click += new EventHandler(btnPurge_Click);
+            // 
+            // btnCancel
+            // 
+            btnCancel.Location = new Point(268, 44);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(100, 25);
+            btnCancel.TabIndex = 4;
+            btnCancel.Text = "Close";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+            // 
+            // progressBar
+            // 
+            progressBar.Location = new Point(12, 80);
+            progressBar.Name = "progressBar";
+            progressBar.Size = new Size(356, 20);
+            progressBar.TabIndex = 5;
+            // 
+            // lblStatus
+            // 
+            lblStatus.Location = new Point(12, 106);
+            lblStatus.Name = "lblStatus";
+            lblStatus.Size = new Size(356, 34);
+            lblStatus.TabIndex = 6;
+            lblStatus.Text = "Choose a drive.";
+            // 
+            // timer
+            // 
+            timer.Interval = 200;
+            timer.Tick += new EventHandler(timer_Tick);
+            // 
+            // frmDrive
+            // 
+            ClientSize = new Size(380, 146);
+            Controls.Add(lblDrive);
+            Controls.Add(cboDrive);
+            Controls.Add(btnWipe);
+            Controls.Add(btnPurge);
+            Controls.Add(btnCancel);
+            Controls.Add(progressBar);
+            Controls.Add(lblStatus);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "frmDrive";
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Drive Tools";
+            FormClosing += new FormClosingEventHandler(frmDrive_FormClosing);
+            ResumeLayout(false);
         }
     }
 }

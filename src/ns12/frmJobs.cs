@@ -15,39 +15,26 @@ namespace ns12
     {
         private readonly TaskManager manager = TaskManager.LoadTasks(WipeHelpers.GetTasksPath());
 
-        internal readonly ListBox lstTasks = new ListBox();
+        internal ListBox lstTasks;
+
+        private ButtonX btnAdd;
+
+        private ButtonX btnEdit;
+
+        private ButtonX btnRemove;
+
+        private ButtonX btnClose;
 
         public frmJobs()
         {
-            Text = "Jobs";
-            ClientSize = new Size(380, 250);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            lstTasks.SetBounds(8, 8, 270, 234);
-            lstTasks.DoubleClick += OnEditClick;
-            Controls.Add(lstTasks);
-            AddButton("Add...", 8, OnAddClick);
-            AddButton("Edit...", 38, OnEditClick);
-            AddButton("Remove", 68, OnRemoveClick);
-            CancelButton = AddButton("Close", 219, delegate { Close(); });
+            InitializeComponent();
             FillList();
-        }
-
-        private ButtonX AddButton(string text, int top, EventHandler handler)
-        {
-            var button = new ButtonX { Text = text };
-            button.SetBounds(286, top, 86, 23);
-            button.Click += handler;
-            Controls.Add(button);
-            return button;
         }
 
         private void FillList()
         {
             lstTasks.Items.Clear();
-            foreach (var task in manager.Tasks)
+            foreach (SimpleTask task in manager.Tasks)
             {
                 lstTasks.Items.Add(task.Name);
             }
@@ -67,8 +54,13 @@ namespace ns12
             {
                 return;
             }
-            var task = manager.Tasks[lstTasks.SelectedIndex];
-            using (var dialog = new frmTasks(manager.Tasks.ConvertAll(item => item.Name).ToArray()))
+            SimpleTask task = manager.Tasks[lstTasks.SelectedIndex];
+            string[] taskNames = new string[manager.Tasks.Count];
+            for (int i = 0; i < taskNames.Length; i++)
+            {
+                taskNames[i] = manager.Tasks[i].Name;
+            }
+            using (frmTasks dialog = new frmTasks(taskNames))
             {
                 if (dialog.LoadTask(task.Name, task.Command.Split('\n')) && dialog.ShowDialog(this) == DialogResult.OK)
                 {
@@ -88,6 +80,82 @@ namespace ns12
                 manager.SaveTasks();
                 FillList();
             }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void InitializeComponent()
+        {
+            lstTasks = new ListBox();
+            btnAdd = new ButtonX();
+            btnEdit = new ButtonX();
+            btnRemove = new ButtonX();
+            btnClose = new ButtonX();
+            SuspendLayout();
+            // 
+            // lstTasks
+            // 
+            lstTasks.Location = new Point(8, 8);
+            lstTasks.Name = "lstTasks";
+            lstTasks.Size = new Size(270, 234);
+            lstTasks.TabIndex = 0;
+            lstTasks.DoubleClick += new EventHandler(OnEditClick);
+            // 
+            // btnAdd
+            // 
+            btnAdd.Location = new Point(286, 8);
+            btnAdd.Name = "btnAdd";
+            btnAdd.Size = new Size(86, 23);
+            btnAdd.TabIndex = 1;
+            btnAdd.Text = "Add...";
+            btnAdd.Click += new EventHandler(OnAddClick);
+            // 
+            // btnEdit
+            // 
+            btnEdit.Location = new Point(286, 38);
+            btnEdit.Name = "btnEdit";
+            btnEdit.Size = new Size(86, 23);
+            btnEdit.TabIndex = 2;
+            btnEdit.Text = "Edit...";
+            btnEdit.Click += new EventHandler(OnEditClick);
+            // 
+            // btnRemove
+            // 
+            btnRemove.Location = new Point(286, 68);
+            btnRemove.Name = "btnRemove";
+            btnRemove.Size = new Size(86, 23);
+            btnRemove.TabIndex = 3;
+            btnRemove.Text = "Remove";
+            btnRemove.Click += new EventHandler(OnRemoveClick);
+            // 
+            // btnClose
+            // 
+            btnClose.Location = new Point(286, 219);
+            btnClose.Name = "btnClose";
+            btnClose.Size = new Size(86, 23);
+            btnClose.TabIndex = 4;
+            btnClose.Text = "Close";
+            btnClose.Click += new EventHandler(btnClose_Click);
+            // 
+            // frmJobs
+            // 
+            CancelButton = btnClose;
+            ClientSize = new Size(380, 250);
+            Controls.Add(lstTasks);
+            Controls.Add(btnAdd);
+            Controls.Add(btnEdit);
+            Controls.Add(btnRemove);
+            Controls.Add(btnClose);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "frmJobs";
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Jobs";
+            ResumeLayout(false);
         }
     }
 }
