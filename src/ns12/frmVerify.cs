@@ -75,28 +75,6 @@ namespace ns12
             return combo.SelectedIndex < WipeMethodTable.PassNames.Length ? (WipeTypes) combo.SelectedIndex : WipeTypes.Custom;
         }
 
-        /// <summary>
-        /// Adds an OK (with the given text) and a Cancel button at the bottom of a dialog.
-        /// </summary>
-        internal static Control OkCancel(Form form, string okText)
-        {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.Dock = DockStyle.Bottom;
-            panel.Height = 36;
-            panel.FlowDirection = FlowDirection.RightToLeft;
-            ButtonX btnCancel = new ButtonX();
-            btnCancel.Text = "Cancel";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            ButtonX btnOk = new ButtonX();
-            btnOk.Text = okText;
-            btnOk.DialogResult = DialogResult.OK;
-            panel.Controls.Add(btnCancel);
-            panel.Controls.Add(btnOk);
-            form.AcceptButton = btnOk;
-            form.CancelButton = btnCancel;
-            return panel;
-        }
-
         private void InitializeComponent()
         {
             lstItems = new ListBox();
