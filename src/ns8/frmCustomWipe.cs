@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
 using ns7;
 
 namespace ns8
@@ -15,10 +16,32 @@ namespace ns8
     internal sealed class frmCustomWipe : Office2007Form
     {
         private const string RandomPass = "Random";
+
         private readonly string originalName;
-        private readonly TextBox txtName = new TextBox { Location = new Point(100, 12), Width = 245 };
-        private readonly TextBox txtPattern = new TextBox { Location = new Point(100, 42), Width = 150 };
-        private readonly ListBox lstPasses = new ListBox { Location = new Point(12, 75), Size = new Size(238, 180) };
+
+        private LabelX lblName;
+
+        private LabelX lblPattern;
+
+        private TextBoxX txtName;
+
+        private TextBoxX txtPattern;
+
+        private ListBox lstPasses;
+
+        private ButtonX btnAdd;
+
+        private ButtonX btnAddRandom;
+
+        private ButtonX btnRemove;
+
+        private ButtonX btnMoveUp;
+
+        private ButtonX btnMoveDown;
+
+        private ButtonX btnSave;
+
+        private ButtonX btnCancel;
 
         public frmCustomWipe() : this(null)
         {
@@ -29,38 +52,21 @@ namespace ns8
         /// </summary>
         public frmCustomWipe(string name)
         {
-            Text = name == null ? "Add Custom Wipe" : "Edit Custom Wipe";
-            ClientSize = new Size(357, 300);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(new Label { Text = "Name:", Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(new Label { Text = "Pattern (hex):", Location = new Point(12, 45), AutoSize = true });
-            Controls.AddRange(new Control[] { txtName, txtPattern, lstPasses });
-            AddButton("Add Pattern", 260, 41, btnAdd_Click);
-            AddButton("Add Random", 260, 75, (s, e) => lstPasses.Items.Add(RandomPass));
-            AddButton("Remove", 260, 105, btnRemove_Click);
-            AddButton("Move Up", 260, 135, (s, e) => MovePass(-1));
-            AddButton("Move Down", 260, 165, (s, e) => MovePass(1));
-            AcceptButton = AddButton("Save", 170, 265, btnSave_Click);
-            CancelButton = AddButton("Cancel", 260, 265, (s, e) => Close());
+            InitializeComponent();
             originalName = name;
             if (name != null)
             {
+                Text = "Edit Custom Wipe";
                 txtName.Text = name;
-                foreach (byte[] pass in CustomWipeStore.LoadCustomWipe(name) ?? new List<byte[]>())
+                List<byte[]> passes = CustomWipeStore.LoadCustomWipe(name);
+                if (passes != null)
                 {
-                    lstPasses.Items.Add(FormatPass(pass));
+                    foreach (byte[] pass in passes)
+                    {
+                        lstPasses.Items.Add(FormatPass(pass));
+                    }
                 }
             }
-        }
-
-        private Button AddButton(string text, int x, int y, EventHandler click)
-        {
-            var button = new Button { Text = text, Location = new Point(x, y), Size = new Size(85, 23) };
-            button.Click += click;
-            Controls.Add(button);
-            return button;
         }
 
         /// <summary>
@@ -68,7 +74,11 @@ namespace ns8
         /// </summary>
         private static string FormatPass(byte[] pass)
         {
-            return (pass.Length == 3 && pass[0] == 0 && pass[1] == 0 && pass[2] == 0) ? RandomPass : BitConverter.ToString(pass).Replace('-', ' ');
+            if (pass.Length == 3 && pass[0] == 0 && pass[1] == 0 && pass[2] == 0)
+            {
+                return RandomPass;
+            }
+            return BitConverter.ToString(pass).Replace('-', ' ');
         }
 
         private static byte[] ParsePass(string text)
@@ -77,12 +87,17 @@ namespace ns8
             {
                 return new byte[3];
             }
-            string[] parts = text.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0)
             {
                 throw new FormatException();
             }
-            return Array.ConvertAll(parts, part => Convert.ToByte(part, 16));
+            byte[] pass = new byte[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                pass[i] = Convert.ToByte(parts[i], 16);
+            }
+            return pass;
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -98,12 +113,27 @@ namespace ns8
             }
         }
 
+        private void btnAddRandom_Click(object sender, EventArgs e)
+        {
+            lstPasses.Items.Add(RandomPass);
+        }
+
         private void btnRemove_Click(object sender, EventArgs e)
         {
             if (lstPasses.SelectedIndex >= 0)
             {
                 lstPasses.Items.RemoveAt(lstPasses.SelectedIndex);
             }
+        }
+
+        private void btnMoveUp_Click(object sender, EventArgs e)
+        {
+            MovePass(-1);
+        }
+
+        private void btnMoveDown_Click(object sender, EventArgs e)
+        {
+            MovePass(1);
         }
 
         private void MovePass(int step)
@@ -130,7 +160,7 @@ namespace ns8
                 TaskDialog.Show("Invalid Custom Wipe", eTaskDialogIcon.Warning, "The custom wipe is incomplete.", "Enter a name and add at least one pass.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.White);
                 return;
             }
-            var passes = new List<byte[]>();
+            List<byte[]> passes = new List<byte[]>();
             foreach (string item in lstPasses.Items)
             {
                 passes.Add(ParsePass(item));
@@ -150,6 +180,154 @@ namespace ns8
             {
                 TaskDialog.Show("Error", eTaskDialogIcon.Error, "Failed to save the custom wipe.", "Please check the application log for error details.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.White);
             }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void InitializeComponent()
+        {
+            lblName = new LabelX();
+            lblPattern = new LabelX();
+            txtName = new TextBoxX();
+            txtPattern = new TextBoxX();
+            lstPasses = new ListBox();
+            btnAdd = new ButtonX();
+            btnAddRandom = new ButtonX();
+            btnRemove = new ButtonX();
+            btnMoveUp = new ButtonX();
+            btnMoveDown = new ButtonX();
+            btnSave = new ButtonX();
+            btnCancel = new ButtonX();
+            SuspendLayout();
+            // 
+            // lblName
+            // 
+            lblName.AutoSize = true;
+            lblName.Location = new Point(12, 15);
+            lblName.Name = "lblName";
+            lblName.TabIndex = 0;
+            lblName.Text = "Name:";
+            // 
+            // lblPattern
+            // 
+            lblPattern.AutoSize = true;
+            lblPattern.Location = new Point(12, 45);
+            lblPattern.Name = "lblPattern";
+            lblPattern.TabIndex = 1;
+            lblPattern.Text = "Pattern (hex):";
+            // 
+            // txtName
+            // 
+            txtName.Location = new Point(100, 12);
+            txtName.Name = "txtName";
+            txtName.Size = new Size(245, 20);
+            txtName.TabIndex = 2;
+            // 
+            // txtPattern
+            // 
+            txtPattern.Location = new Point(100, 42);
+            txtPattern.Name = "txtPattern";
+            txtPattern.Size = new Size(150, 20);
+            txtPattern.TabIndex = 3;
+            // 
+            // lstPasses
+            // 
+            lstPasses.Location = new Point(12, 75);
+            lstPasses.Name = "lstPasses";
+            lstPasses.Size = new Size(238, 180);
+            lstPasses.TabIndex = 4;
+            // 
+            // btnAdd
+            // 
+            btnAdd.Location = new Point(260, 41);
+            btnAdd.Name = "btnAdd";
+            btnAdd.Size = new Size(85, 23);
+            btnAdd.TabIndex = 5;
+            btnAdd.Text = "Add Pattern";
+            btnAdd.Click += new EventHandler(btnAdd_Click);
+            // 
+            // btnAddRandom
+            // 
+            btnAddRandom.Location = new Point(260, 75);
+            btnAddRandom.Name = "btnAddRandom";
+            btnAddRandom.Size = new Size(85, 23);
+            btnAddRandom.TabIndex = 6;
+            btnAddRandom.Text = "Add Random";
+            btnAddRandom.Click += new EventHandler(btnAddRandom_Click);
+            // 
+            // btnRemove
+            // 
+            btnRemove.Location = new Point(260, 105);
+            btnRemove.Name = "btnRemove";
+            btnRemove.Size = new Size(85, 23);
+            btnRemove.TabIndex = 7;
+            btnRemove.Text = "Remove";
+            btnRemove.Click += new EventHandler(btnRemove_Click);
+            // 
+            // btnMoveUp
+            // 
+            btnMoveUp.Location = new Point(260, 135);
+            btnMoveUp.Name = "btnMoveUp";
+            btnMoveUp.Size = new Size(85, 23);
+            btnMoveUp.TabIndex = 8;
+            btnMoveUp.Text = "Move Up";
+            btnMoveUp.Click += new EventHandler(btnMoveUp_Click);
+            // 
+            // btnMoveDown
+            // 
+            btnMoveDown.Location = new Point(260, 165);
+            btnMoveDown.Name = "btnMoveDown";
+            btnMoveDown.Size = new Size(85, 23);
+            btnMoveDown.TabIndex = 9;
+            btnMoveDown.Text = "Move Down";
+            btnMoveDown.Click += new EventHandler(btnMoveDown_Click);
+            // 
+            // btnSave
+            // 
+            btnSave.Location = new Point(170, 265);
+            btnSave.Name = "btnSave";
+            btnSave.Size = new Size(85, 23);
+            btnSave.TabIndex = 10;
+            btnSave.Text = "Save";
+            btnSave.Click += new EventHandler(btnSave_Click);
+            // 
+            // btnCancel
+            // 
+            btnCancel.Location = new Point(260, 265);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(85, 23);
+            btnCancel.TabIndex = 11;
+            btnCancel.Text = "Cancel";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
+            // 
+            // frmCustomWipe
+            // 
+            AcceptButton = btnSave;
+            CancelButton = btnCancel;
+            ClientSize = new Size(357, 300);
+            Controls.Add(lblName);
+            Controls.Add(lblPattern);
+            Controls.Add(txtName);
+            Controls.Add(txtPattern);
+            Controls.Add(lstPasses);
+            Controls.Add(btnAdd);
+            Controls.Add(btnAddRandom);
+            Controls.Add(btnRemove);
+            Controls.Add(btnMoveUp);
+            Controls.Add(btnMoveDown);
+            Controls.Add(btnSave);
+            Controls.Add(btnCancel);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "frmCustomWipe";
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Add Custom Wipe";
+            ResumeLayout(false);
+            PerformLayout();
         }
     }
 }
