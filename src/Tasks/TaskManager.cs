@@ -24,14 +24,19 @@ namespace XLDelete2.Tasks
 
         internal static TaskManager LoadTasks(string path)
         {
-            var manager = new TaskManager { FilePath = path };
+            var manager = new TaskManager();
+            manager.FilePath = path;
             if (File.Exists(path))
             {
-                var document = new XmlDocument { XmlResolver = null };
+                var document = new XmlDocument();
+                document.XmlResolver = null;
                 document.Load(path);
                 foreach (XmlElement element in document.SelectNodes("/Tasks/Task"))
                 {
-                    manager.Tasks.Add(new SimpleTask { Name = element.GetAttribute("Name"), Command = element.InnerText });
+                    SimpleTask task = new SimpleTask();
+                    task.Name = element.GetAttribute("Name");
+                    task.Command = element.InnerText;
+                    manager.Tasks.Add(task);
                 }
             }
             return manager;
@@ -44,7 +49,14 @@ namespace XLDelete2.Tasks
 
         internal SimpleTask GetTask(string name)
         {
-            return Tasks.Find(task => task.Name == name);
+            foreach (SimpleTask task in Tasks)
+            {
+                if (task.Name == name)
+                {
+                    return task;
+                }
+            }
+            return null;
         }
 
         /// <summary>

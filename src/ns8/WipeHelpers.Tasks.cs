@@ -1,12 +1,12 @@
 using System;
-using XLDelete2.Tasks;
-using DevComponents.DotNetBar;
-using System.IO;
 using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.SuperGrid;
 using ns0;
 using ns13;
-using System.Windows.Forms;
-using DevComponents.DotNetBar.SuperGrid;
+using XLDelete2.Tasks;
 
 namespace ns8
 {
@@ -68,13 +68,21 @@ namespace ns8
         /// </summary>
         internal static bool AddTask(IWin32Window owner, TaskManager manager)
         {
-            using (var dialog = new frmTasks(manager.Tasks.ConvertAll(task => task.Name).ToArray()))
+            string[] names = new string[manager.Tasks.Count];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i] = manager.Tasks[i].Name;
+            }
+            using (var dialog = new frmTasks(names))
             {
                 if (dialog.ShowDialog(owner) != DialogResult.OK)
                 {
                     return false;
                 }
-                manager.Tasks.Add(new SimpleTask { Name = dialog.txtName.Text, Command = dialog.BuildArguments() });
+                SimpleTask task = new SimpleTask();
+                task.Name = dialog.txtName.Text;
+                task.Command = dialog.BuildArguments();
+                manager.Tasks.Add(task);
                 manager.SaveTasks();
                 return true;
             }
@@ -106,7 +114,8 @@ namespace ns8
             form.taskMenuButton.SubItems.Clear();
             foreach (var task in TaskManager.LoadTasks(GetTasksPath()).Tasks)
             {
-                var item = new ButtonItem("task" + form.taskMenuButton.SubItems.Count, task.Name) { Tag = task };
+                var item = new ButtonItem("task" + form.taskMenuButton.SubItems.Count, task.Name);
+                item.Tag = task;
                 item.Click += form.OnTaskItemClick;
                 form.taskMenuButton.SubItems.Add(item);
             }
