@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Xml;
 using KellermanSoftware.NetLoggingLibrary;
 using ns7;
@@ -21,8 +21,15 @@ namespace ns8
                 {
                     return null;
                 }
-                var names = LoadDefinitions().SelectNodes("//Wipe/Name").Cast<XmlNode>().Select(node => node.InnerText).Distinct().ToArray();
-                return names.Length == 0 ? null : names;
+                List<string> names = new List<string>();
+                foreach (XmlNode node in LoadDefinitions().SelectNodes("//Wipe/Name"))
+                {
+                    if (!names.Contains(node.InnerText))
+                    {
+                        names.Add(node.InnerText);
+                    }
+                }
+                return names.Count == 0 ? null : names.ToArray();
             }
             catch (Exception e)
             {
@@ -49,8 +56,15 @@ namespace ns8
                     return false;
                 }
                 var document = LoadDefinitions();
-                var wipes = document.SelectNodes("//Wipe").Cast<XmlNode>().Where(wipe => wipe.SelectSingleNode("Name").InnerText == name).ToList();
-                foreach (var wipe in wipes)
+                List<XmlNode> wipes = new List<XmlNode>();
+                foreach (XmlNode wipe in document.SelectNodes("//Wipe"))
+                {
+                    if (wipe.SelectSingleNode("Name").InnerText == name)
+                    {
+                        wipes.Add(wipe);
+                    }
+                }
+                foreach (XmlNode wipe in wipes)
                 {
                     wipe.ParentNode.RemoveChild(wipe);
                 }

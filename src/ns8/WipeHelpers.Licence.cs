@@ -70,8 +70,12 @@ namespace ns8
 
         internal static RegistryKey smethod_593(RegistryKey parent, RegistrationKey key)
         {
-            foreach (var name in parent.GetSubKeyNames().Where(n => n.StartsWith("{0")))
+            foreach (string name in parent.GetSubKeyNames())
             {
+                if (!name.StartsWith("{0"))
+                {
+                    continue;
+                }
                 var store = parent.OpenSubKey(name);
                 var value = store.GetValue(null) as byte[];
                 if (value != null && value.SequenceEqual(key.EncodedKey))
@@ -100,7 +104,9 @@ namespace ns8
             var text = ((Control)form.txtKey).Text;
             Directory.CreateDirectory(Path.GetDirectoryName(form.evaluationData));
             File.WriteAllText(form.evaluationData, text);
-            form.registration = new LicenseInfo { LicenseKey = text };
+            LicenseInfo registration = new LicenseInfo();
+            registration.LicenseKey = text;
+            form.registration = registration;
             return true;
         }
 
