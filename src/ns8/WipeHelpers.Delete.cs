@@ -5,9 +5,10 @@ using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
-using ns3;
 using ns12;
+using ns13;
 using ns14;
+using ns3;
 using XLDelete2.Engine3;
 using XLDelete2.Properties;
 
@@ -104,7 +105,14 @@ namespace ns8
             foreach (GridRow row in form.fileGrid.PrimaryGrid.Rows)
             {
                 // Folders carry "-" as their size.
-                ((string) row.Cells[1].Value == "-" ? folders : files).Add((string) row.Cells[0].Value);
+                if ((string) row.Cells[1].Value == "-")
+                {
+                    folders.Add((string) row.Cells[0].Value);
+                }
+                else
+                {
+                    files.Add((string) row.Cells[0].Value);
+                }
             }
             if (files.Count == 0 && folders.Count == 0)
             {
@@ -131,10 +139,35 @@ namespace ns8
                 {
                     // A renamed item is reported under its new name, with the old one in Reason.
                     var path = (string) row.Cells[0].Value;
-                    row.Cells[2].Value = dialog.Failures.Exists(f => f.Path == path || f.Reason.EndsWith("Original Name: " + path)) ? "Failed"
-                        : (File.Exists(path) || Directory.Exists(path)) ? "Not wiped" : "Wiped";
+                    if (HasFailed(dialog.Failures, path))
+                    {
+                        row.Cells[2].Value = "Failed";
+                    }
+                    else if (File.Exists(path) || Directory.Exists(path))
+                    {
+                        row.Cells[2].Value = "Not wiped";
+                    }
+                    else
+                    {
+                        row.Cells[2].Value = "Wiped";
+                    }
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether a failure names the path, as it stands or as the original name of a renamed item.
+        /// </summary>
+        private static bool HasFailed(List<WipeFailure> failures, string path)
+        {
+            foreach (WipeFailure failure in failures)
+            {
+                if (failure.Path == path || failure.Reason.EndsWith("Original Name: " + path))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
