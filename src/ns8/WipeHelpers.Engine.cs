@@ -5,11 +5,11 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using App.WipeUi;
 using Microsoft.Win32.SafeHandles;
+using ns11;
+using ns14;
 using ns2;
 using ns5;
 using ns6;
-using ns11;
-using ns14;
 using ns7;
 using XLDelete2.Properties;
 using Engine3 = XLDelete2.Engine3;
@@ -86,7 +86,9 @@ namespace ns8
                 byte[] data = new byte[pass == "R" ? 3 : pass.Length / 2];
 
                 for (int i = 0; pass != "R" && i < data.Length; i++)
+                {
                     data[i] = Convert.ToByte(pass.Substring(i * 2, 2), 16);
+                }
 
                 definition.PassData.Add(data);
             }
@@ -97,7 +99,9 @@ namespace ns8
             List<byte[]> passes = CustomWipeStore.LoadCustomWipe(name);
 
             if (passes == null)
+            {
                 return false;
+            }
 
             definition.Name = name;
             definition.Passes = passes.Count;
@@ -115,7 +119,9 @@ namespace ns8
             random.State[0] = seed;
 
             for (int i = 1; i < 624; i++)
+            {
                 random.State[i] = 1812433253 * (random.State[i - 1] ^ (random.State[i - 1] >> 30)) + (uint)i;
+            }
 
             random.Index = 624;
         }
@@ -135,7 +141,9 @@ namespace ns8
                 uint sectors, bytes, free, total;
 
                 if (GetDiskFreeSpace(drive, out sectors, out bytes, out free, out total))
+                {
                     return (long)sectors * bytes;
+                }
             }
             catch (Exception)
             {
@@ -185,14 +193,20 @@ namespace ns8
                         char[] name = new char[Path.GetFileName(path).Length];
 
                         for (int j = 0; j < name.Length; j++)
+                        {
                             name[j] = pool[NameRandom.Next(pool.Length)];
+                        }
 
                         string target = Path.Combine(Path.GetDirectoryName(path), new string(name));
 
                         if (isFolder)
+                        {
                             Directory.Move(path, target);
+                        }
                         else
+                        {
                             File.Move(path, target);
+                        }
 
                         displayName = target;
                     }
@@ -205,9 +219,13 @@ namespace ns8
                 try
                 {
                     if (delete && isFolder)
+                    {
                         Directory.Delete(displayName);
+                    }
                     else if (delete)
+                    {
                         File.Delete(displayName);
+                    }
 
                     return Engine3.WipeResult.Success;
                 }
@@ -223,16 +241,26 @@ namespace ns8
         internal static Engine3.WipeResult ErrorResult(Exception ex, Engine3.WipeResult other)
         {
             if (ex is FileNotFoundException)
+            {
                 return Engine3.WipeResult.Failed_FileNotFound;
+            }
             if (ex is DirectoryNotFoundException)
+            {
                 return Engine3.WipeResult.Failed_DirectoryNotFound;
+            }
             if (ex is PathTooLongException)
+            {
                 return Engine3.WipeResult.Failed_PathTooLong;
+            }
             if (ex is UnauthorizedAccessException || ex is System.Security.SecurityException)
+            {
                 return Engine3.WipeResult.Failed_NoAccess;
+            }
             // ERROR_SHARING_VIOLATION and ERROR_LOCK_VIOLATION
             if (ex is IOException && ((ex.HResult & 0xFFFF) == 32 || (ex.HResult & 0xFFFF) == 33))
+            {
                 return Engine3.WipeResult.Failed_FileInUse;
+            }
 
             return other;
         }
@@ -270,7 +298,9 @@ namespace ns8
                     if (handle.ToInt64() != -1)
                     {
                         using (FileStream stream = new FileStream(new SafeFileHandle(handle, true), FileAccess.Write))
+                        {
                             job.Wiper.method_0(stream, job.Definition);
+                        }
                     }
                 }
 
@@ -294,7 +324,14 @@ namespace ns8
             try
             {
                 // Links are not followed, so nothing outside the folder is wiped.
-                List<FileInfo> files = folder.Info.GetFiles().Where(f => (f.Attributes & FileAttributes.ReparsePoint) == 0).ToList();
+                List<FileInfo> files = new List<FileInfo>();
+                foreach (FileInfo file in folder.Info.GetFiles())
+                {
+                    if ((file.Attributes & FileAttributes.ReparsePoint) == 0)
+                    {
+                        files.Add(file);
+                    }
+                }
                 List<ScannedFolder> subFolders = new List<ScannedFolder>();
 
                 foreach (DirectoryInfo info in folder.Info.GetDirectories())
