@@ -12,7 +12,9 @@ namespace ns8
         {
             // Only Windows knows the "\\?\" long-path prefix; elsewhere the path behind it is read.
             if (Path.DirectorySeparatorChar != '\\' && path.StartsWith(@"\\?\"))
+            {
                 path = path.Substring(4);
+            }
             files.AddRange(Directory.GetFiles(path, "*", SearchOption.AllDirectories));
             folders.AddRange(Directory.GetDirectories(path, "*", SearchOption.AllDirectories));
         }
@@ -22,9 +24,13 @@ namespace ns8
             return LongPathCall(delegate
             {
                 if (Directory.Exists(from))
+                {
                     Directory.Move(from, to);
+                }
                 else
+                {
                     File.Move(from, to);
+                }
             });
         }
 
@@ -39,7 +45,9 @@ namespace ns8
             {
                 // File.Delete passes over a missing file silently; here that is a failure.
                 if (!File.Exists(file))
+                {
                     throw new FileNotFoundException("Could not find file.", file);
+                }
                 File.Delete(file);
             });
         }
