@@ -172,7 +172,6 @@ namespace DevComponents.DotNetBar.Controls
 
     public enum eCircularProgressType
     {
-        Line,
         Spoke
     }
 

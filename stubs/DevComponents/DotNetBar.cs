@@ -17,14 +17,11 @@ namespace DevComponents.DotNetBar
 
     public enum eStyle
     {
-        Office2007Blue,
-        Office2010Silver,
-        Windows7Blue
+        Office2007Blue
     }
 
     public enum eColorSchemePart
     {
-        None,
         PanelBackground,
         PanelBackground2,
         PanelBorder,
@@ -33,32 +30,26 @@ namespace DevComponents.DotNetBar
 
     public enum eBorderType
     {
-        None,
         SingleLine
     }
 
     [Flags]
     public enum eBorderSide
     {
-        None = 0,
         Left = 1,
         Right = 2,
-        Top = 4,
-        Bottom = 8,
-        All = Left | Right | Top | Bottom
+        Bottom = 4
     }
 
     public enum eStyleBorderType
     {
-        None,
         Solid
     }
 
     public enum eStyleTextAlignment
     {
         Near,
-        Center,
-        Far
+        Center
     }
 
     public enum eCornerType
@@ -78,8 +69,7 @@ namespace DevComponents.DotNetBar
     public enum eButtonTextAlignment
     {
         Center,
-        Left,
-        Right
+        Left
     }
 
     public enum eCheckBoxStyle
@@ -90,7 +80,6 @@ namespace DevComponents.DotNetBar
 
     public enum eShortcut
     {
-        None,
         F2
     }
 
@@ -159,10 +148,6 @@ namespace DevComponents.DotNetBar
     /// <summary>Sets the colour theme of the suite; kept only as a value here.</summary>
     public class StyleManager : Component
     {
-        public StyleManager()
-        {
-        }
-
         public StyleManager(IContainer container)
         {
             container?.Add(this);
@@ -193,8 +178,7 @@ namespace DevComponents.DotNetBar
             set
             {
                 textAlignment = value;
-                ContentAlignment align = value == eButtonTextAlignment.Left ? ContentAlignment.MiddleLeft
-                    : value == eButtonTextAlignment.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleCenter;
+                ContentAlignment align = value == eButtonTextAlignment.Left ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter;
                 TextAlign = align;
                 ImageAlign = align;
             }
@@ -277,10 +261,6 @@ namespace DevComponents.DotNetBar
         private string text = "";
 
         private Control attachedControl;
-
-        public TabItem()
-        {
-        }
 
         public TabItem(IContainer container)
         {

@@ -13,10 +13,6 @@ namespace DevComponents.Editors
 
         private bool visible;
 
-        public InputButtonSettings()
-        {
-        }
-
         internal InputButtonSettings(Action changed)
         {
             this.changed = changed;
@@ -42,7 +38,7 @@ namespace DevComponents.Editors
 
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
 
-        public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings();
+        public InputButtonSettings ButtonFreeText { get; } = new InputButtonSettings(null);
 
         public bool ShowUpDown { get; set; }
 

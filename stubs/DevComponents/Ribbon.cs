@@ -64,10 +64,6 @@ namespace DevComponents.DotNetBar
         internal readonly List<object> Views = new List<object>();
         internal SubItemsCollection ParentCollection;
         private string text = "";
-        private string tooltip = "";
-        private Image image;
-        private bool visible = true;
-        private bool enabled = true;
         private bool isChecked;
         private ContextMenuStrip dropDown;
 
@@ -75,12 +71,6 @@ namespace DevComponents.DotNetBar
         {
             // Only a container's items are laid out in its owner; other sub-items are a menu built when shown.
             SubItems = new SubItemsCollection(delegate { if (this is ItemContainer) ParentCollection?.NotifyChanged(); });
-        }
-
-        public BaseItem(string name, string text) : this()
-        {
-            Name = name;
-            this.text = text ?? "";
         }
 
         public event EventHandler Click;
@@ -96,39 +86,6 @@ namespace DevComponents.DotNetBar
         {
             get { return text; }
             set { text = value ?? ""; UpdateViews(); }
-        }
-
-        public string Tooltip
-        {
-            get { return tooltip; }
-            set { tooltip = value ?? ""; UpdateViews(); }
-        }
-
-        public Image Image
-        {
-            get { return image; }
-            set { image = value; UpdateViews(); }
-        }
-
-        /// <summary>Hiding a container hides the items in it too.</summary>
-        public bool Visible
-        {
-            get { return visible; }
-            set
-            {
-                visible = value;
-                UpdateViews();
-                foreach (BaseItem item in SubItems)
-                {
-                    item.UpdateViews();
-                }
-            }
-        }
-
-        public bool Enabled
-        {
-            get { return enabled; }
-            set { enabled = value; UpdateViews(); }
         }
 
         public bool Checked
@@ -155,10 +112,6 @@ namespace DevComponents.DotNetBar
         /// <summary>A click by the user: raises Click, then drops down the sub-items as they are now.</summary>
         internal void UserClick(Control owner, Point menuLocation)
         {
-            if (!enabled)
-            {
-                return;
-            }
             RaiseClick();
             if (SubItems.Count > 0 && !owner.IsDisposed)
             {
@@ -184,8 +137,10 @@ namespace DevComponents.DotNetBar
         {
         }
 
-        public ButtonItem(string name, string text) : base(name, text)
+        public ButtonItem(string name, string text)
         {
+            Name = name;
+            Text = text;
         }
     }
 
@@ -241,17 +196,9 @@ namespace DevComponents.DotNetBar
                 return;
             }
             stripItem.Text = item.Text;
-            stripItem.Image = item.Image;
-            stripItem.ToolTipText = item.Tooltip;
-            stripItem.Available = item.Visible;
-            stripItem.Enabled = item.Enabled;
             if (stripItem is ToolStripButton)
             {
                 ((ToolStripButton)stripItem).Checked = item.Checked;
-            }
-            else if (stripItem is ToolStripMenuItem)
-            {
-                ((ToolStripMenuItem)stripItem).Checked = item.Checked;
             }
         }
 
@@ -260,15 +207,8 @@ namespace DevComponents.DotNetBar
         {
             Flatten(items, null, delegate(BaseItem item, BaseItem container)
             {
-                ToolStripMenuItem menuItem = new ToolStripMenuItem();
-                Apply(item, menuItem);
-                menuItem.Click += delegate
-                {
-                    if (item.Enabled)
-                    {
-                        item.RaiseClick();
-                    }
-                };
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Text);
+                menuItem.Click += delegate { item.RaiseClick(); };
                 FillMenu(menuItem.DropDownItems, item.SubItems);
                 target.Add(menuItem);
             });
@@ -311,52 +251,33 @@ namespace DevComponents.DotNetBar
 
     }
 
-    /// <summary>A flat button showing one item: large (image above text) or small (image before text).</summary>
+    /// <summary>A flat button showing one item: large (text at the bottom) or small (text at the left).</summary>
     internal sealed class ItemButton : Button
     {
         internal readonly BaseItem Item;
         internal readonly BaseItem Group;
         internal readonly bool Small;
-        private readonly ToolTip tips;
 
-        internal ItemButton(BaseItem item, BaseItem group, bool small, ToolTip tips)
+        internal ItemButton(BaseItem item, BaseItem group, bool small)
         {
             Item = item;
             Group = group;
             Small = small;
-            this.tips = tips;
             FlatStyle = FlatStyle.Flat;
             FlatAppearance.BorderSize = 0;
-            TextImageRelation = small ? TextImageRelation.ImageBeforeText : TextImageRelation.ImageAboveText;
             TextAlign = small ? ContentAlignment.MiddleLeft : ContentAlignment.BottomCenter;
-            ImageAlign = small ? ContentAlignment.MiddleLeft : ContentAlignment.TopCenter;
             item.Views.Add(this);
             Sync();
         }
 
-        internal bool Shown
-        {
-            get { return Item.Visible && (Group == null || Group.Visible); }
-        }
-
         internal int PreferredWidth
         {
-            get
-            {
-                int textWidth = TextRenderer.MeasureText(Item.Text, Font).Width;
-                int imageWidth = Item.Image == null ? 0 : Item.Image.Width;
-                return Math.Max(24, (Small ? textWidth + imageWidth + 4 : Math.Max(textWidth, imageWidth)) + 12);
-            }
+            get { return Math.Max(24, TextRenderer.MeasureText(Item.Text, Font).Width + (Small ? 16 : 12)); }
         }
 
         internal void Sync()
         {
             Text = Item.Text;
-            Image = Item.Image;
-            Enabled = Item.Enabled;
-            Visible = Shown;
-            BackColor = Item.Checked ? SystemColors.GradientInactiveCaption : SystemColors.Control;
-            tips.SetToolTip(this, Item.Tooltip);
             Parent?.PerformLayout();
         }
 
@@ -381,7 +302,6 @@ namespace DevComponents.DotNetBar
             Items = new SubItemsCollection(Rebuild);
             QuickToolbarItems = new SubItemsCollection(Rebuild);
             header.GripStyle = ToolStripGripStyle.Hidden;
-            Dock = DockStyle.Top;
             Controls.Add(header);
         }
 
@@ -405,7 +325,6 @@ namespace DevComponents.DotNetBar
             base.OnControlAdded(e);
             if (e.Control != header)
             {
-                e.Control.Dock = DockStyle.Fill;
                 // Docking starts from the back, so the header goes last to take the top.
                 header.SendToBack();
                 ShowSelected();
@@ -454,17 +373,9 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A ribbon tab's page. Its RibbonBars dock Left (set here if undocked): the bar added last is leftmost.</summary>
+    /// <summary>A ribbon tab's page, filling the ribbon below its tabs.</summary>
     public class RibbonPanel : Panel
     {
-        protected override void OnControlAdded(ControlEventArgs e)
-        {
-            base.OnControlAdded(e);
-            if (e.Control.Dock == DockStyle.None)
-            {
-                e.Control.Dock = DockStyle.Left;
-            }
-        }
     }
 
     /// <summary>
@@ -475,7 +386,6 @@ namespace DevComponents.DotNetBar
     {
         private readonly Label caption = new Label();
         private readonly Button launcher = new Button();
-        private readonly ToolTip tips = new ToolTip();
         private readonly List<ItemButton> buttons = new List<ItemButton>();
         private bool launcherVisible;
 
@@ -542,10 +452,6 @@ namespace DevComponents.DotNetBar
             BaseItem column = null;
             foreach (ItemButton button in buttons)
             {
-                if (!button.Shown)
-                {
-                    continue;
-                }
                 // A new column starts for a large button, another container, or a full column.
                 if (columnWidth > 0 && (!button.Small || button.Group != column || y + rowHeight > bottom))
                 {
@@ -567,7 +473,7 @@ namespace DevComponents.DotNetBar
                 }
             }
             int wanted = Math.Max(x + columnWidth + 3, TextRenderer.MeasureText(Text, caption.Font).Width + (launcherVisible ? 24 : 8));
-            if (Width != wanted && (Dock == DockStyle.None || Dock == DockStyle.Left || Dock == DockStyle.Right))
+            if (Width != wanted)
             {
                 Width = wanted;
             }
@@ -583,7 +489,7 @@ namespace DevComponents.DotNetBar
             buttons.Clear();
             ItemViews.Flatten(Items, null, delegate(BaseItem item, BaseItem container)
             {
-                ItemButton button = new ItemButton(item, container, container != null, tips);
+                ItemButton button = new ItemButton(item, container, container != null);
                 buttons.Add(button);
                 Controls.Add(button);
             });

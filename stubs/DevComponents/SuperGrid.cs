@@ -11,14 +11,12 @@ namespace DevComponents.DotNetBar.SuperGrid.Style
 {
     public enum Tbool
     {
-        NotSet,
-        True,
-        False
+        True
     }
 
     public class CellVisualStyle
     {
-        /// <summary>Drawn at the left of the cell, before its text.</summary>
+        /// <summary>Kept only: the cell shows its text alone.</summary>
         public Image Image { get; set; }
 
         public Tbool AllowWrap { get; set; }
@@ -39,15 +37,11 @@ namespace DevComponents.DotNetBar.SuperGrid
 {
     public enum ColumnAutoSizeMode
     {
-        NotSet,
-        None,
-        AllCells,
-        Fill
+        AllCells
     }
 
     public enum ColumnHeaderClickBehavior
     {
-        Select,
         None
     }
 
@@ -58,13 +52,11 @@ namespace DevComponents.DotNetBar.SuperGrid
 
     public enum SelectionGranularity
     {
-        Cell,
         Row
     }
 
     public enum TabSelection
     {
-        Cell,
         CellSameRow
     }
 
@@ -164,7 +156,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         private object value;
         internal GridRow Row;
 
-        public GridCell(object value)
+        internal GridCell(object value)
         {
             this.value = value;
         }
@@ -303,11 +295,8 @@ namespace DevComponents.DotNetBar.SuperGrid
             set { grid.RowHeadersVisible = value; }
         }
 
-        public SelectionGranularity SelectionGranularity
-        {
-            get { return grid.SelectionMode == DataGridViewSelectionMode.CellSelect ? SelectionGranularity.Cell : SelectionGranularity.Row; }
-            set { grid.SelectionMode = value == SelectionGranularity.Cell ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect; }
-        }
+        /// <summary>Kept only: the grid always selects whole rows.</summary>
+        public SelectionGranularity SelectionGranularity { get; set; }
 
         /// <summary>The rows the user has selected, in list order (a copy, safe to remove from).</summary>
         public List<GridElement> GetSelectedRows()
@@ -386,14 +375,9 @@ namespace DevComponents.DotNetBar.SuperGrid
             index = Math.Min(index, Rows.Count);
             Rows.Insert(index, 1);
             DataGridViewRow view = Rows[index];
-            view.Tag = row;
             for (int i = 0; i < ColumnCount && i < row.Cells.Count; i++)
             {
                 view.Cells[i].Value = row.Cells[i].Value;
-                if (row.Cells[i].CellStyles.Default.Image != null)
-                {
-                    view.Cells[i].Style.Padding = new Padding(20, 0, 0, 0);
-                }
             }
             row.View = view;
             row.Grid = this;
@@ -407,32 +391,6 @@ namespace DevComponents.DotNetBar.SuperGrid
             }
             row.View = null;
             row.Grid = null;
-        }
-
-        /// <summary>Draws a cell's image, when it has one, before its text.</summary>
-        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
-        {
-            base.OnCellPainting(e);
-            if (e.Handled || e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex >= Rows.Count)
-            {
-                return;
-            }
-            GridRow row = Rows[e.RowIndex].Tag as GridRow;
-            if (row == null || e.ColumnIndex >= row.Cells.Count || row.Cells[e.ColumnIndex].CellStyles.Default.Image == null)
-            {
-                return;
-            }
-            Image image = row.Cells[e.ColumnIndex].CellStyles.Default.Image;
-            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
-            e.PaintBackground(e.ClipBounds, selected);
-            Rectangle bounds = e.CellBounds;
-            int size = Math.Min(16, bounds.Height - 2);
-            e.Graphics.DrawImage(image, bounds.Left + 2, bounds.Top + (bounds.Height - size) / 2, size, size);
-            Rectangle textBounds = Rectangle.FromLTRB(bounds.Left + size + 5, bounds.Top, bounds.Right, bounds.Bottom);
-            TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, textBounds,
-                selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
-                TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-            e.Handled = true;
         }
     }
 }

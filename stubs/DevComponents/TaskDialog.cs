@@ -7,7 +7,6 @@ namespace DevComponents.DotNetBar
 {
     public enum eTaskDialogIcon
     {
-        None,
         Accept,
         CheckMark,
         CheckMark2,
@@ -29,8 +28,7 @@ namespace DevComponents.DotNetBar
         OK = Ok,
         Yes = 2,
         No = 4,
-        YesNo = Yes | No,
-        Cancel = 8
+        YesNo = Yes | No
     }
 
     public enum eTaskDialogResult
@@ -38,8 +36,7 @@ namespace DevComponents.DotNetBar
         None,
         Ok,
         Yes,
-        No,
-        Cancel
+        No
     }
 
     public enum eTaskDialogBackgroundColor
@@ -58,20 +55,17 @@ namespace DevComponents.DotNetBar
             Header = header;
             Text = text;
             DialogButtons = buttons;
-            DialogColor = color;
         }
 
-        public string Title { get; set; }
+        public string Title { get; }
 
-        public eTaskDialogIcon TaskDialogIcon { get; set; }
+        public eTaskDialogIcon TaskDialogIcon { get; }
 
-        public string Header { get; set; }
+        public string Header { get; }
 
-        public string Text { get; set; }
+        public string Text { get; }
 
-        public eTaskDialogButton DialogButtons { get; set; }
-
-        public eTaskDialogBackgroundColor DialogColor { get; set; }
+        public eTaskDialogButton DialogButtons { get; }
 
         /// <summary>Kept only: the message box is modal to the active window anyway.</summary>
         public bool TopMost { get; set; }
@@ -88,15 +82,10 @@ namespace DevComponents.DotNetBar
         /// <summary>The header is shown above the text, separated by an empty line.</summary>
         public static eTaskDialogResult Show(TaskDialogInfo info)
         {
-            eTaskDialogButton pressable = info.DialogButtons;
             MessageBoxButtons buttons = MessageBoxButtons.OK;
-            if ((pressable & eTaskDialogButton.YesNo) == eTaskDialogButton.YesNo)
+            if ((info.DialogButtons & eTaskDialogButton.YesNo) == eTaskDialogButton.YesNo)
             {
-                buttons = (pressable & eTaskDialogButton.Cancel) != 0 ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo;
-            }
-            else if ((pressable & eTaskDialogButton.Cancel) != 0)
-            {
-                buttons = MessageBoxButtons.OKCancel;
+                buttons = MessageBoxButtons.YesNo;
             }
             string message = string.IsNullOrEmpty(info.Header) ? info.Text : info.Header + Environment.NewLine + Environment.NewLine + info.Text;
             switch (MessageBox.Show(message, info.Title, buttons, ToMessageBoxIcon(info.TaskDialogIcon)))
@@ -107,8 +96,6 @@ namespace DevComponents.DotNetBar
                     return eTaskDialogResult.Yes;
                 case DialogResult.No:
                     return eTaskDialogResult.No;
-                case DialogResult.Cancel:
-                    return eTaskDialogResult.Cancel;
                 default:
                     return eTaskDialogResult.None;
             }
@@ -118,8 +105,6 @@ namespace DevComponents.DotNetBar
         {
             switch (icon)
             {
-                case eTaskDialogIcon.None:
-                    return MessageBoxIcon.None;
                 case eTaskDialogIcon.Error:
                 case eTaskDialogIcon.NoEntry:
                 case eTaskDialogIcon.Stop:
