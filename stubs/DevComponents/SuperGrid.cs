@@ -372,14 +372,15 @@ namespace DevComponents.DotNetBar.SuperGrid
             {
                 return;
             }
-            index = Math.Min(index, Rows.Count);
-            Rows.Insert(index, 1);
-            DataGridViewRow view = Rows[index];
-            for (int i = 0; i < ColumnCount && i < row.Cells.Count; i++)
+            // Inserted with its values, so that columns sized to their cells fit them.
+            object[] values = new object[Math.Min(ColumnCount, row.Cells.Count)];
+            for (int i = 0; i < values.Length; i++)
             {
-                view.Cells[i].Value = row.Cells[i].Value;
+                values[i] = row.Cells[i].Value;
             }
-            row.View = view;
+            index = Math.Min(index, Rows.Count);
+            Rows.Insert(index, values);
+            row.View = Rows[index];
             row.Grid = this;
         }
 
