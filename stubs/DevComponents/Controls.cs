@@ -73,7 +73,7 @@ namespace DevComponents.DotNetBar.Controls
 
         public GroupPanel()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
             content.Dock = DockStyle.Fill;
             Controls.Add(content);
             UpdateCaptionSpace();

@@ -192,11 +192,6 @@ namespace DevComponents.DotNetBar
 
     public class PanelEx : Panel
     {
-        public PanelEx()
-        {
-            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-        }
-
         public Color CanvasColor { get; set; }
 
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
