@@ -156,7 +156,7 @@ namespace DevComponents.DotNetBar
         public eStyle ManagerStyle { get; set; }
     }
 
-    /// <summary>Rich tooltips; items show their plain Tooltip text instead.</summary>
+    /// <summary>Rich tooltips; kept empty, as no item here has one.</summary>
     public class SuperTooltip : Component
     {
     }
