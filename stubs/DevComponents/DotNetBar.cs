@@ -17,14 +17,11 @@ namespace DevComponents.DotNetBar
 
     public enum eStyle
     {
-        Office2007Blue,
-        Office2010Silver,
-        Windows7Blue
+        Office2007Blue
     }
 
     public enum eColorSchemePart
     {
-        None,
         PanelBackground,
         PanelBackground2,
         PanelBorder,
@@ -33,32 +30,26 @@ namespace DevComponents.DotNetBar
 
     public enum eBorderType
     {
-        None,
         SingleLine
     }
 
     [Flags]
     public enum eBorderSide
     {
-        None = 0,
         Left = 1,
         Right = 2,
-        Top = 4,
-        Bottom = 8,
-        All = Left | Right | Top | Bottom
+        Bottom = 4
     }
 
     public enum eStyleBorderType
     {
-        None,
         Solid
     }
 
     public enum eStyleTextAlignment
     {
         Near,
-        Center,
-        Far
+        Center
     }
 
     public enum eCornerType
@@ -78,8 +69,7 @@ namespace DevComponents.DotNetBar
     public enum eButtonTextAlignment
     {
         Center,
-        Left,
-        Right
+        Left
     }
 
     public enum eCheckBoxStyle
@@ -90,7 +80,6 @@ namespace DevComponents.DotNetBar
 
     public enum eShortcut
     {
-        None,
         F2
     }
 
@@ -159,10 +148,6 @@ namespace DevComponents.DotNetBar
     /// <summary>Sets the colour theme of the suite; kept only as a value here.</summary>
     public class StyleManager : Component
     {
-        public StyleManager()
-        {
-        }
-
         public StyleManager(IContainer container)
         {
             container?.Add(this);
@@ -171,7 +156,7 @@ namespace DevComponents.DotNetBar
         public eStyle ManagerStyle { get; set; }
     }
 
-    /// <summary>Rich tooltips; items show their plain Tooltip text instead.</summary>
+    /// <summary>Rich tooltips; kept empty, as no item here has one.</summary>
     public class SuperTooltip : Component
     {
     }
@@ -193,8 +178,7 @@ namespace DevComponents.DotNetBar
             set
             {
                 textAlignment = value;
-                ContentAlignment align = value == eButtonTextAlignment.Left ? ContentAlignment.MiddleLeft
-                    : value == eButtonTextAlignment.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleCenter;
+                ContentAlignment align = value == eButtonTextAlignment.Left ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter;
                 TextAlign = align;
                 ImageAlign = align;
             }
@@ -208,11 +192,6 @@ namespace DevComponents.DotNetBar
 
     public class PanelEx : Panel
     {
-        public PanelEx()
-        {
-            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-        }
-
         public Color CanvasColor { get; set; }
 
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
@@ -277,10 +256,6 @@ namespace DevComponents.DotNetBar
         private string text = "";
 
         private Control attachedControl;
-
-        public TabItem()
-        {
-        }
 
         public TabItem(IContainer container)
         {
