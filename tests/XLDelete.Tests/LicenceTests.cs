@@ -21,9 +21,18 @@ namespace XLDelete.Tests
         // Not the program's GUID: the program's own trial store stays untouched.
         private const string KeyText = "{0E57AB1E-0000-4000-8000-0000000000AA}";
 
-        private static void SetDate(RegistrationKey key, string keyNameField, DateTime date)
+        /// <summary>
+        /// One of the store's subkeys (keyNameField) as a path below its root, good after the key is closed.
+        /// </summary>
+        private static string SubKey(RegistrationKey key, string keyNameField)
         {
-            using (var sub = Field<RegistryKey>(key, "storeKey").OpenSubKey(Field<string>(key, keyNameField), true))
+            var root = Field<RegistryKey>(key, "rootKey");
+            return Field<RegistryKey>(key, "storeKey").Name.Substring(root.Name.Length + 1) + @"\" + Field<string>(key, keyNameField);
+        }
+
+        private static void SetDate(RegistrationKey key, string subKey, DateTime date)
+        {
+            using (var sub = Field<RegistryKey>(key, "rootKey").OpenSubKey(subKey, true))
             {
                 sub.SetValue(null, WipeHelpers.smethod_88(key, "I" + date.ToString(CultureInfo.InvariantCulture)));
             }
@@ -44,7 +53,7 @@ namespace XLDelete.Tests
             {
                 Assert.Equal(1, WipeHelpers.smethod_197(first));
                 Assert.Equal(1, Field<int>(first, "usageCount"));
-                SetDate(first, "firstUseKeyName", DateTime.UtcNow.AddDays(-20));
+                SetDate(first, SubKey(first, "firstUseKeyName"), DateTime.UtcNow.AddDays(-20));
                 using (var again = new RegistrationKey(KeyText))
                 {
                     Assert.False(again.TamperDetected);
@@ -64,7 +73,7 @@ namespace XLDelete.Tests
             var first = new RegistrationKey(KeyText);
             try
             {
-                SetDate(first, "lastCheckKeyName", DateTime.UtcNow.AddDays(1));
+                SetDate(first, SubKey(first, "lastCheckKeyName"), DateTime.UtcNow.AddDays(1));
                 using (var again = new RegistrationKey(KeyText))
                 {
                     Assert.True(again.TamperDetected);
@@ -82,17 +91,17 @@ namespace XLDelete.Tests
         {
             var before = Registry.ClassesRoot.OpenSubKey("CLSID").GetSubKeyNames();
             var key = new RegistrationKey("{A052F84F-09EC-4E09-8969-C4913217AD88}");
-            var firstUse = @"CLSID\" + Field<RegistryKey>(key, "storeKey").Name.Split('\\').Last() + @"\" + Field<string>(key, "firstUseKeyName");
+            var firstUse = SubKey(key, "firstUseKeyName");
             ((IDisposable)key).Dispose();
             var created = !before.Contains(firstUse.Split('\\')[1], StringComparer.OrdinalIgnoreCase);
             var saved = Registry.ClassesRoot.OpenSubKey(firstUse).GetValue(null);
             var gate = typeof(XLDelete2.Program).GetMethod("TrialAllowsStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             try
             {
-                Registry.ClassesRoot.OpenSubKey(firstUse, true).SetValue(null, WipeHelpers.smethod_88(key, "I" + DateTime.UtcNow.AddDays(-14).ToString(CultureInfo.InvariantCulture)));
+                SetDate(key, firstUse, DateTime.UtcNow.AddDays(-14));
                 WhenShown<frmRegister>(trial => Call(trial, "btnContinueTrial_Click", trial, EventArgs.Empty));
                 Assert.True((bool) gate.Invoke(null, null));
-                Registry.ClassesRoot.OpenSubKey(firstUse, true).SetValue(null, WipeHelpers.smethod_88(key, "I" + DateTime.UtcNow.AddDays(-15).ToString(CultureInfo.InvariantCulture)));
+                SetDate(key, firstUse, DateTime.UtcNow.AddDays(-15));
                 string shown = null;
                 WhenShown<Form>(box => { shown = box.Text; box.Close(); WhenShown<frmRegister>(trial => trial.Close()); });
                 Assert.False((bool) gate.Invoke(null, null));
