@@ -21,6 +21,12 @@ namespace XLDelete.Tests
         // Not the program's GUID: the program's own trial store stays untouched.
         private const string KeyText = "{0E57AB1E-0000-4000-8000-0000000000AA}";
 
+        public LicenceTests()
+        {
+            // Every Windows has HKEY_CLASSES_ROOT\CLSID; Mono's store run as root has not.
+            Registry.ClassesRoot.CreateSubKey("CLSID").Close();
+        }
+
         /// <summary>
         /// One of the store's subkeys (keyNameField) as a path below its root, good after the key is closed.
         /// </summary>

@@ -66,6 +66,7 @@ namespace XLDelete.Tests
             Settings.Default.WarningSummary = true;
             Settings.Default.WipeType = 8;
             Settings.Default.CustomWipe = "";
+            Settings.Default.Save();
             foreach (var ok in new[] { false, true })
             {
                 using (var form = new frmPreferences())

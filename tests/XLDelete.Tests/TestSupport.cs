@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using ns15;
 using Xunit;
 
@@ -17,12 +16,6 @@ namespace XLDelete.Tests
     static class TestSupport
     {
         private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        static TestSupport()
-        {
-            // Every Windows has HKEY_CLASSES_ROOT\CLSID; Mono's store run as root has not.
-            Registry.ClassesRoot.CreateSubKey("CLSID").Close();
-        }
 
         internal static T Field<T>(object target, string name)
         {
