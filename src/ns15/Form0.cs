@@ -35,6 +35,7 @@ namespace ns15
     {
         private bool isRegistered;
         private string licenseKey;
+        private readonly List<string> runningTasks = new List<string>();
         internal string licenseKeyHash;
         internal IContainer components;
         internal RibbonControl ribbonControl;
@@ -214,6 +215,11 @@ namespace ns15
             // it is ignored, because the saved task's own arguments are run instead.
             if (arguments.ContainsKey("task")) {
                 var taskName = arguments["task"].ToString();
+                // A task that names itself, directly or through another task, is not run again.
+                if (runningTasks.Contains(taskName)) {
+                    WipeHelpers.smethod_559(this, "The specified task runs itself.", consoleMode);
+                    return;
+                }
                 if (arguments.ContainsKey("prompt")) {
                     var runResult = TaskDialog.Show("Confirm", eTaskDialogIcon.Exclamation, "Run Task", String.Format("Run the task named: {0}?", taskName), eTaskDialogButton.Yes | eTaskDialogButton.No, eTaskDialogBackgroundColor.Default);
                     if (runResult != eTaskDialogResult.Yes) {
@@ -233,9 +239,14 @@ namespace ns15
                     // A saved task stores its arguments one per line. Splitting on '\n' turns them
                     // back into the argv-style array this method expects.
                     var taskArgs = task.Command.Split('\n');
-                    // This is a recursive call. A saved task whose command names itself through
-                    // the task switch would recurse without end.
-                    RunCommandLine(taskArgs);
+                    // This is a recursive call. The running task's name is kept in runningTasks
+                    // until it returns, so a task that names itself stops at the check above.
+                    runningTasks.Add(taskName);
+                    try {
+                        RunCommandLine(taskArgs);
+                    } finally {
+                        runningTasks.Remove(taskName);
+                    }
                     return;
                 }
                 WipeHelpers.smethod_559(this, "The specified task does not exist.", consoleMode);
@@ -363,6 +374,7 @@ namespace ns15
                         if (!options.method_2()) {
                             TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to access the file list.", String.Format("An error occurred while accessing the file list. Details: {0}", ex1.Message), eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
+                        return;
                     }
                 }
 
@@ -723,10 +735,9 @@ namespace ns15
                 }
                 else {
                     var lastPoint = XLDelete2.Properties.Settings.Default.LastPoint;
-                    // && binds tighter than ||. So the MonitorCount check applies only to the
-                    // negative-Y test, and the other three bounds reset the location regardless of
-                    // monitor count.
-                    if (lastPoint.X > SystemInformation.PrimaryMonitorSize.Width || lastPoint.Y > SystemInformation.PrimaryMonitorSize.Height || lastPoint.X < 0 || lastPoint.Y < 0 && SystemInformation.MonitorCount == 1) {
+                    // A point off the primary monitor resets the location only when there is one
+                    // monitor; with more, it may lie on another one.
+                    if ((lastPoint.X > SystemInformation.PrimaryMonitorSize.Width || lastPoint.Y > SystemInformation.PrimaryMonitorSize.Height || lastPoint.X < 0 || lastPoint.Y < 0) && SystemInformation.MonitorCount == 1) {
                         lastPoint=new Point(0, 0);
                     }
                     Location=(lastPoint);
@@ -925,8 +936,8 @@ namespace ns15
 
         internal void ScanTempFilesCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
-            // A cancelled scan leaves Result unset, so it must return before the cast.
-            if (e.Cancelled) {
+            // A cancelled or failed scan leaves Result unset, so it must return before the cast.
+            if (e.Cancelled || e.Error != null) {
                 return;
             }
             var scanResult = (TempFileScanResult) e.Result;

@@ -16,9 +16,9 @@ namespace ns5
 
             public long ToInt64()
             {
-                // Joins two 32-bit halves; LowPart is signed, so a low value of 0x80000000 or more
-                // comes out negative, e.g. High=1, Low=-1 gives 4294967295.
-                return HighPart * 4294967296L + LowPart;
+                // Joins two 32-bit halves; LowPart is read unsigned, e.g. High=1, Low=-1 gives
+                // 8589934591.
+                return HighPart * 4294967296L + (uint) LowPart;
             }
         }
 

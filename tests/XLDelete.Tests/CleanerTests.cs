@@ -202,6 +202,8 @@ namespace XLDelete.Tests
                     var result = (TempFileScanResult) e.Result;
                     Assert.True(result.method_2());
                     Assert.Contains("/X.W.Temp", WipeHelpers.smethod_106(result));
+                    // A scan that failed asks nothing and does not throw.
+                    form.ScanTempFilesCompleted(null, new RunWorkerCompletedEventArgs(null, new UnauthorizedAccessException(), false));
                 }
             }
             finally

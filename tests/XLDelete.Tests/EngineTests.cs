@@ -16,6 +16,13 @@ namespace XLDelete.Tests
     public class EngineTests
     {
         [Fact]
+        public void StreamSizeReadsTheLowHalfUnsigned()
+        {
+            var size = new ns5.NativeTypes.LargeInteger { LowPart = unchecked((int) 0x80000000), HighPart = 1 };
+            Assert.Equal(0x180000000L, size.ToInt64());
+        }
+
+        [Fact]
         public void JobWipesFilesAndNestedFolderInPlace()
         {
             using (var temp = new TestSupport.TempFolder())

@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
+using KellermanSoftware.NetLoggingLibrary;
 using ns15;
 using Xunit;
 
@@ -30,6 +33,28 @@ namespace XLDelete.Tests
                 form.fileGrid.PrimaryGrid.Rows.Add(new GridRow("a", "1", ""));
                 form.cleanupButton.RaiseClick();
                 Assert.Equal(0, form.fileGrid.PrimaryGrid.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ViewLogReportsALogThatCannotBeOpened()
+        {
+            var saved = Log.Config.LogFileName;
+            using (var temp = new TestSupport.TempFolder())
+            using (var form = new Form0())
+            {
+                Log.Config.LogFileName = temp.File("XLDelete.log", 10);
+                string shown = null;
+                TestSupport.WhenShown<Form>(box => { shown = box.Text; box.Close(); });
+                try
+                {
+                    form.OnViewLogClick(form, EventArgs.Empty);
+                }
+                finally
+                {
+                    Log.Config.LogFileName = saved;
+                }
+                Assert.Equal("Error", shown);
             }
         }
     }
