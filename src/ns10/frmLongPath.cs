@@ -116,6 +116,7 @@ namespace ns10
                         , eTaskDialogButton.OK, eTaskDialogBackgroundColor.Default);
                 }
 			}
+            frmMoveTo.Dispose();
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -41,12 +41,12 @@ namespace ns5
             if (filehandle.ToInt32() == -1)
                 return;
             
+            int context = 0;
             try
             {
                 //Set up buffers & flags
                 NativeTypes.BackupStreamHeader sid = new NativeTypes.BackupStreamHeader();	
                 int sidSize = Marshal.SizeOf(sid);
-                int context = 0;
                 //scan
                 bool readSuccess = true;
                 int bytesRead;
@@ -123,6 +123,9 @@ namespace ns5
             catch { }
             finally
             {
+                // A read with abort set releases the context that BackupRead allocated.
+                int abortRead = 0;
+                WipeHelpers.BackupRead_1(filehandle, IntPtr.Zero, 0, ref abortRead, true, false, ref context);
                 WipeHelpers.CloseHandle(filehandle);
             }
         } 

@@ -59,7 +59,7 @@ namespace ns6
         public string FormatElapsed()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(totalTime.Hours.ToString());
+            sb.Append(((int) totalTime.TotalHours).ToString());
             sb.Append(" Hours, ");
             sb.Append(totalTime.Minutes.ToString());
             sb.Append(" Minutes, ");
@@ -172,6 +172,7 @@ namespace ns6
                     if (OutputUpdate != null)
                         OutputUpdate("ERROR: Failed to scan directory: " + item + " Reason: " + ex.Message);
 
+                    Results.Add(new WipeFailure(item, Engine3.WipeResult.Failed, wipeType, "Failed to scan folder.", false, false, false));
                     continue;
                 }
 

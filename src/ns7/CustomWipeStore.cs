@@ -32,12 +32,13 @@ namespace ns7
                 if (File.Exists(DefinitionsPath))
                 {
                     //Read the file into the XML document
-                    StreamReader textReader = File.OpenText(DefinitionsPath);
-                    // An existing file is reloaded so earlier wipes are kept; a file without a
-                    // CustomWipes element makes rootNode null, and the append below throws into
-                    // the catch.
-                    xmlDoc.LoadXml(textReader.ReadToEnd());
-                    textReader.Close();
+                    using (StreamReader textReader = File.OpenText(DefinitionsPath))
+                    {
+                        // An existing file is reloaded so earlier wipes are kept; a file without a
+                        // CustomWipes element makes rootNode null, and the append below throws into
+                        // the catch.
+                        xmlDoc.LoadXml(textReader.ReadToEnd());
+                    }
                 }
                 else
                 {
@@ -102,11 +103,12 @@ namespace ns7
                 rootNode.AppendChild(newNode);
 
                 //Create the stream writer, write the file, close the stream
-                StreamWriter textWriter = File.CreateText(DefinitionsPath);
-                // File.CreateText truncates the file, so a failure while writing can leave it
-                // partly written.
-                xmlDoc.Save(textWriter);
-                textWriter.Close();
+                using (StreamWriter textWriter = File.CreateText(DefinitionsPath))
+                {
+                    // File.CreateText truncates the file, so a failure while writing can leave it
+                    // partly written.
+                    xmlDoc.Save(textWriter);
+                }
                 return true;
             }
             catch (Exception e)
@@ -136,9 +138,10 @@ namespace ns7
                 //Read the file into the XML document
                 List<byte[]> passes = null;
 
-                StreamReader textReader = File.OpenText(DefinitionsPath);
-                xmlDoc.LoadXml(textReader.ReadToEnd());
-                textReader.Close();
+                using (StreamReader textReader = File.OpenText(DefinitionsPath))
+                {
+                    xmlDoc.LoadXml(textReader.ReadToEnd());
+                }
                 
                 //Get all the wipes
                 XmlNodeList tempNodeList = xmlDoc.SelectNodes("//Wipe");
