@@ -4,9 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
-using ns12;
-using ns15;
-using ns8;
+using XLDelete2;
 using XLDelete2.Properties;
 using Xunit;
 

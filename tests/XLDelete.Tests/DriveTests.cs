@@ -5,8 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using ns8;
-using ns12;
+using XLDelete2;
 using XLDelete2.Engine3;
 using Xunit;
 

@@ -4,10 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using App.WipeUi;
-using ns6;
-using ns8;
-using ns11;
-using ns14;
+using XLDelete2;
 using XLDelete2.Engine3;
 using Xunit;
 
@@ -18,7 +15,7 @@ namespace XLDelete.Tests
         [Fact]
         public void StreamSizeReadsTheLowHalfUnsigned()
         {
-            var size = new ns5.NativeTypes.LargeInteger { LowPart = unchecked((int) 0x80000000), HighPart = 1 };
+            var size = new NativeTypes.LargeInteger { LowPart = unchecked((int) 0x80000000), HighPart = 1 };
             Assert.Equal(0x180000000L, size.ToInt64());
         }
 

@@ -8,9 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using ns10;
-using ns12;
-using ns8;
+using XLDelete2;
 using Xunit;
 using static XLDelete.Tests.TestSupport;
 

@@ -4,9 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using ns10;
-using ns12;
-using ns8;
+using XLDelete2;
 using Xunit;
 
 namespace XLDelete.Tests

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using KellermanSoftware.NetLoggingLibrary;
-using ns15;
+using XLDelete2;
 using Xunit;
 
 namespace XLDelete.Tests

@@ -6,8 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using App.WipeUi;
 using DevComponents.DotNetBar.Controls;
-using ns7;
-using ns8;
+using XLDelete2;
 using Xunit;
 using XLDelete2.Properties;
 using static XLDelete.Tests.TestSupport;
@@ -122,7 +121,7 @@ namespace XLDelete.Tests
                 buffer.Value = 512;
                 Call(form, "btnOk_Click", form, EventArgs.Empty);
             }
-            var job = new ns6.WipeJob(XLDelete2.Engine3.WipeTypes.DoD3, new List<string>(), new List<string>());
+            var job = new WipeJob(XLDelete2.Engine3.WipeTypes.DoD3, new List<string>(), new List<string>());
             Assert.False(job.Wiper.DynamicBuffer);
             Assert.Equal(512, job.Wiper.BufferSize);
         }

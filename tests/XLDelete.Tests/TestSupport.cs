@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using ns15;
+using XLDelete2;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using ns8;
-using ns11;
-using ns14;
+using XLDelete2;
 using Engine3 = XLDelete2.Engine3;
 
 namespace App.WipeUi

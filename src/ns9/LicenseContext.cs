@@ -1,9 +1,0 @@
-namespace ns9
-{
-    /// <summary>
-    /// The context a licence file is verified in; it carries no data of its own.
-    /// </summary>
-    sealed class LicenseContext
-    {
-    }
-}
