@@ -27,7 +27,7 @@ namespace XLDelete2
         public override string ToString()
         {
             // For example, container "a.txt" and stream "s" give "a.txt:s:$DATA".
-            return string.Format("{1}{0}{2}{0}$DATA", ':', WipeHelpers.smethod_213(container), Name);
+            return string.Format("{1}{0}{2}{0}$DATA", ':', WipeHelpers.GetSourcePath(container), Name);
         }  
 
         /// <summary>

@@ -206,7 +206,7 @@ namespace XLDelete2
                 AlternateStream fs = (AlternateStream)value;
 
                 if (fs != null)
-                    WipeHelpers.smethod_464(fs);
+                    WipeHelpers.DeleteStream(fs);
             }
             catch { }
         }

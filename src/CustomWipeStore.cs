@@ -130,7 +130,7 @@ namespace XLDelete2
             try
             {
                 // Returns null without reading the file when this check fails.
-                if (WipeHelpers.smethod_494() == false)
+                if (WipeHelpers.HasCustomWipeFile() == false)
                 {
                     return null;
                 }

@@ -21,7 +21,7 @@ namespace XLDelete2
         public MersenneRandom()
         {
             // Seeded from the current millisecond, so only 1000 seeds are possible.
-            WipeHelpers.smethod_284(this, (uint)DateTime.Now.Millisecond);
+            WipeHelpers.SeedRandom(this, (uint)DateTime.Now.Millisecond);
         }
 
         internal uint NextUInt()

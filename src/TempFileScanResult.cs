@@ -12,11 +12,11 @@ namespace XLDelete2
         private bool purgeFilesFound;
         internal List<string> Folders = new List<string>();
 
-        internal bool method_0() { return failedFilesFound; }
-        internal void method_1(bool value) { failedFilesFound = value; }
-        internal bool method_2() { return freeSpaceFilesFound; }
-        internal void method_3(bool value) { freeSpaceFilesFound = value; }
-        internal bool method_4() { return purgeFilesFound; }
-        internal void method_5(bool value) { purgeFilesFound = value; }
+        internal bool GetFailedFilesFound() { return failedFilesFound; }
+        internal void SetFailedFilesFound(bool value) { failedFilesFound = value; }
+        internal bool GetFreeSpaceFilesFound() { return freeSpaceFilesFound; }
+        internal void SetFreeSpaceFilesFound(bool value) { freeSpaceFilesFound = value; }
+        internal bool GetPurgeFilesFound() { return purgeFilesFound; }
+        internal void SetPurgeFilesFound(bool value) { purgeFilesFound = value; }
     }
 }

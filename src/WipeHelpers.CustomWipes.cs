@@ -16,7 +16,7 @@ namespace XLDelete2
         {
             try
             {
-                if (!smethod_494())
+                if (!HasCustomWipeFile())
                 {
                     return null;
                 }
@@ -50,7 +50,7 @@ namespace XLDelete2
         {
             try
             {
-                if (!smethod_494())
+                if (!HasCustomWipeFile())
                 {
                     return false;
                 }
@@ -85,12 +85,12 @@ namespace XLDelete2
             return document;
         }
 
-        internal static bool smethod_11(string name)
+        internal static bool CustomWipeExists(string name)
         {
             return CustomWipeStore.LoadCustomWipe(name) != null;
         }
 
-        internal static bool smethod_494()
+        internal static bool HasCustomWipeFile()
         {
             return File.Exists(CustomWipeStore.DefinitionsPath);
         }

@@ -55,7 +55,7 @@ namespace XLDelete2
         /// program attaches to the console of the command prompt that started it, and has none
         /// when started from Explorer or a shortcut.
         /// </summary>
-        internal static bool smethod_102()
+        internal static bool HasConsole()
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
@@ -67,7 +67,7 @@ namespace XLDelete2
         /// <summary>
         /// Shows the message (if any) followed by the usage text, on the console or in a dialog.
         /// </summary>
-        internal static void smethod_559(Form0 form, string message, bool consoleMode)
+        internal static void ShowUsage(frmMain form, string message, bool consoleMode)
         {
             var usage = new StringBuilder("Usage: XLDelete.exe /switch [values] ..." + Environment.NewLine);
             foreach (var name in ArgumentsRegistry.TaskArgumentSet.Keys)
@@ -94,7 +94,7 @@ namespace XLDelete2
         /// <summary>
         /// Wipes what is on the main list with the saved scheme and shows each row's outcome.
         /// </summary>
-        internal static void smethod_195(Form0 form)
+        internal static void WipeListedItems(frmMain form)
         {
             var files = new List<string>();
             var folders = new List<string>();
@@ -124,8 +124,8 @@ namespace XLDelete2
                     {
                         return;
                     }
-                    wipeType = verify.method_0();
-                    customWipe = verify.method_2();
+                    wipeType = verify.GetWipeType();
+                    customWipe = verify.GetCustomWipe();
                 }
             }
             using (var dialog = new frmDeleteDialog(files, folders, wipeType, customWipe))
@@ -169,7 +169,7 @@ namespace XLDelete2
         /// <summary>
         /// Adds files picked by the user to the main list.
         /// </summary>
-        internal static void smethod_392(Form0 form)
+        internal static void AddFilesToList(frmMain form)
         {
             form.openFileDialog.Multiselect = true;
             form.openFileDialog.Title = "Select File(s) to delete";
@@ -185,7 +185,7 @@ namespace XLDelete2
         /// <summary>
         /// Adds a folder picked by the user to the main list.
         /// </summary>
-        internal static void smethod_222(Form0 form)
+        internal static void AddFolderToList(frmMain form)
         {
             form.folderDialog.Description = "Select folder to Secure Delete:";
             if (form.folderDialog.ShowDialog(form) == DialogResult.OK)
@@ -197,7 +197,7 @@ namespace XLDelete2
         /// <summary>
         /// Adds dropped files (with their size) and folders to the main list.
         /// </summary>
-        internal static void smethod_466(Form0 form, Array paths)
+        internal static void AddDroppedPaths(frmMain form, Array paths)
         {
             foreach (string path in paths)
             {
@@ -205,7 +205,7 @@ namespace XLDelete2
             }
         }
 
-        private static void AddListRow(Form0 form, string path, string size)
+        private static void AddListRow(frmMain form, string path, string size)
         {
             foreach (GridRow row in form.fileGrid.PrimaryGrid.Rows)
             {

@@ -18,7 +18,7 @@ namespace XLDelete2
         /// Free-space wipe: fills the drive with files in X.W.Temp, each written with every pass of
         /// the scheme (the first pass until the drive is full), then removes them.
         /// </summary>
-        internal static void smethod_597(frmDrive form, string drive)
+        internal static void StartFreeSpaceWipe(frmDrive form, string drive)
         {
             RunDriveJob(form, drive, "X.W.Temp", "Free space wipe", new DriveWork(WipeFreeSpace));
         }
@@ -28,9 +28,9 @@ namespace XLDelete2
             var definition = new WipeDefinition();
             if (String.IsNullOrEmpty(form.CustomWipe))
             {
-                smethod_80(definition, form.WipeType);
+                LoadWipeType(definition, form.WipeType);
             }
-            else if (!smethod_383(form.CustomWipe, definition))
+            else if (!LoadCustomWipe(form.CustomWipe, definition))
             {
                 throw new Exception("The specified custom wipe name is not valid");
             }
@@ -89,7 +89,7 @@ namespace XLDelete2
         /// File-table purge: creates small files in X.P.Temp until no more can be made (the free
         /// records are used or the drive is full), then removes them.
         /// </summary>
-        internal static void smethod_554(frmDrive form, string drive)
+        internal static void StartFileTablePurge(frmDrive form, string drive)
         {
             RunDriveJob(form, drive, "X.P.Temp", "File table purge", new DriveWork(PurgeFileTable));
         }

@@ -58,7 +58,7 @@ namespace XLDelete2
 
         private static readonly Random NameRandom = new Random();
 
-        internal static void smethod_448(WipeJob job)
+        internal static void InitializeWipeJob(WipeJob job)
         {
             Settings settings = Settings.Default;
             job.Definition = new WipeDefinition();
@@ -69,7 +69,7 @@ namespace XLDelete2
             job.cleanupMode = (StreamCleanupMode)settings.AltStreams;
         }
 
-        internal static void smethod_80(WipeDefinition definition, Engine3.WipeTypes wipeType)
+        internal static void LoadWipeType(WipeDefinition definition, Engine3.WipeTypes wipeType)
         {
             definition.Name = WipeMethodTable.PassNames[(int)wipeType];
             definition.Passes = WipeMethodTable.PassCounts[(int)wipeType];
@@ -88,7 +88,7 @@ namespace XLDelete2
             }
         }
 
-        internal static bool smethod_383(string name, WipeDefinition definition)
+        internal static bool LoadCustomWipe(string name, WipeDefinition definition)
         {
             List<byte[]> passes = CustomWipeStore.LoadCustomWipe(name);
 
@@ -103,12 +103,12 @@ namespace XLDelete2
             return true;
         }
 
-        internal static string smethod_105(WipeDefinition definition)
+        internal static string GetWipeName(WipeDefinition definition)
         {
             return definition.Name;
         }
 
-        internal static void smethod_284(MersenneRandom random, uint seed)
+        internal static void SeedRandom(MersenneRandom random, uint seed)
         {
             random.State[0] = seed;
 
@@ -120,7 +120,7 @@ namespace XLDelete2
             random.Index = 624;
         }
 
-        internal static void smethod_169(FileWiper wiper, long clusterSize)
+        internal static void SetClusterSize(FileWiper wiper, long clusterSize)
         {
             wiper.ClusterSize = clusterSize;
         }
@@ -128,7 +128,7 @@ namespace XLDelete2
         /// <summary>
         /// The drive's cluster size; 4096 where Windows cannot be asked.
         /// </summary>
-        internal static long smethod_177(string drive)
+        internal static long GetClusterSize(string drive)
         {
             try
             {
@@ -146,7 +146,7 @@ namespace XLDelete2
             return 4096;
         }
 
-        internal static string smethod_216(string drive)
+        internal static string GetDriveFormat(string drive)
         {
             try
             {
@@ -158,12 +158,12 @@ namespace XLDelete2
             }
         }
 
-        internal static Engine3.WipeResult smethod_138(string path, out string displayName, int tries)
+        internal static Engine3.WipeResult RemoveFile(string path, out string displayName, int tries)
         {
             return RemoveItem(path, out displayName, tries, true, true, false);
         }
 
-        internal static Engine3.WipeResult smethod_360(string folder, out string displayName, bool rename, bool delete)
+        internal static Engine3.WipeResult RemoveFolder(string folder, out string displayName, bool rename, bool delete)
         {
             return RemoveItem(folder, out displayName, 3, rename, delete, true);
         }
@@ -259,12 +259,12 @@ namespace XLDelete2
             return other;
         }
 
-        internal static bool smethod_77(Engine3.WipeResult result)
+        internal static bool IsAccessDenied(Engine3.WipeResult result)
         {
             return result == Engine3.WipeResult.Failed_NoAccess;
         }
 
-        internal static string smethod_0(Engine3.WipeResult result)
+        internal static string GetResultText(Engine3.WipeResult result)
         {
             switch (result)
             {
@@ -279,7 +279,7 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_415(string path, WipeJob job)
+        internal static void CleanAlternateStreams(string path, WipeJob job)
         {
             AlternateStreamCollection streams = new AlternateStreamCollection(path);
 
@@ -293,7 +293,7 @@ namespace XLDelete2
                     {
                         using (FileStream stream = new FileStream(new SafeFileHandle(handle, true), FileAccess.Write))
                         {
-                            job.Wiper.method_0(stream, job.Definition);
+                            job.Wiper.WritePasses(stream, job.Definition);
                         }
                     }
                 }
@@ -303,17 +303,17 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_464(AlternateStream stream)
+        internal static void DeleteStream(AlternateStream stream)
         {
             DeleteFile(stream.ToString());
         }
 
-        internal static string smethod_213(AlternateStreamCollection collection)
+        internal static string GetSourcePath(AlternateStreamCollection collection)
         {
             return collection.SourceFile.FullName;
         }
 
-        internal static void smethod_386(ScannedFolder folder)
+        internal static void ScanFolder(ScannedFolder folder)
         {
             try
             {
@@ -333,7 +333,7 @@ namespace XLDelete2
                     if ((info.Attributes & FileAttributes.ReparsePoint) == 0)
                     {
                         ScannedFolder subFolder = new ScannedFolder(info.FullName);
-                        smethod_386(subFolder);
+                        ScanFolder(subFolder);
                         subFolders.Add(subFolder);
                     }
                 }
@@ -348,17 +348,17 @@ namespace XLDelete2
             }
         }
 
-        internal static DirectoryInfo smethod_410(ScannedFolder folder)
+        internal static DirectoryInfo GetFolderInfo(ScannedFolder folder)
         {
             return folder.Info;
         }
 
-        internal static List<FileInfo> smethod_258(ScannedFolder folder)
+        internal static List<FileInfo> GetFolderFiles(ScannedFolder folder)
         {
             return folder.Files;
         }
 
-        internal static List<ScannedFolder> smethod_638(ScannedFolder folder)
+        internal static List<ScannedFolder> GetSubFolders(ScannedFolder folder)
         {
             return folder.SubFolders;
         }

@@ -107,32 +107,32 @@ namespace XLDelete2
             return true;
         }
 
-        internal static Image smethod_268()
+        internal static Image GetRegisterButtonImage()
         {
             return BlankImage(32, 32);
         }
 
-        internal static Image smethod_391()
+        internal static Image GetRegisterPicture()
         {
             return BlankImage(120, 120);
         }
 
-        internal static Image smethod_461()
+        internal static Image GetExitButtonImage()
         {
             return BlankImage(32, 32);
         }
 
-        internal static Image smethod_119()
+        internal static Image GetContinueTrialButtonImage()
         {
             return BlankImage(32, 32);
         }
 
-        internal static Image smethod_323()
+        internal static Image GetBuyNowButtonImage()
         {
             return BlankImage(32, 32);
         }
 
-        internal static Class70.UpdateStatus smethod_259(string productName, string productId, string url, string version)
+        internal static UpdateCheck.UpdateStatus CheckForUpdate(string productName, string productId, string url, string version)
         {
             // Asks url?product=..&id=..&version=.. for the newest version, answered as plain text.
             try
@@ -142,16 +142,16 @@ namespace XLDelete2
                 {
                     var newest = new Version(client.DownloadString(query).Trim());
                     // The build metadata after "+" (source revision) is no part of the version.
-                    return newest > new Version(version.Split('+')[0]) ? Class70.UpdateStatus.const_2 : Class70.UpdateStatus.const_1;
+                    return newest > new Version(version.Split('+')[0]) ? UpdateCheck.UpdateStatus.UpdateFound : UpdateCheck.UpdateStatus.UpToDate;
                 }
             }
             catch (Exception)
             {
-                return Class70.UpdateStatus.const_0;
+                return UpdateCheck.UpdateStatus.Failed;
             }
         }
 
-        internal static void smethod_44(Form0 form, string url)
+        internal static void OpenUrl(frmMain form, string url)
         {
             try
             {
@@ -163,17 +163,17 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_246(Form0 form)
+        internal static void OpenSupportSite(frmMain form)
         {
-            smethod_44(form, XLDelete2.Properties.Settings.Default.SupportSite);
+            OpenUrl(form, XLDelete2.Properties.Settings.Default.SupportSite);
         }
 
-        internal static void smethod_256(Form0 form)
+        internal static void ShowRegistration(frmMain form)
         {
             form.OnRegisterClick(form, EventArgs.Empty);
         }
 
-        internal static void smethod_457(Form0 form)
+        internal static void StartWeeklyUpdateCheck(frmMain form)
         {
             // The automatic check runs at most once a week.
             if (XLDelete2.Properties.Settings.Default.LastUpdate.AddDays(7) <= DateTime.Today && !form.updateWorker.IsBusy)
@@ -182,12 +182,12 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_272(Form0 form)
+        internal static void ShowUpdateFound(frmMain form)
         {
             TaskDialog.Show("Update Check", eTaskDialogIcon.Information, "An update has been found.", "A newer version of XL Delete is available. Click the update status on the toolbar to visit the home page.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
         }
 
-        internal static void smethod_305(Form0 form)
+        internal static void StartUpdateCheck(frmMain form)
         {
             if (!form.updateWorker.IsBusy)
             {
@@ -195,11 +195,11 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_1(Form0 form)
+        internal static void OpenHomePageIfUpdateFound(frmMain form)
         {
             if (form.updateStatusButton.Text == "An update has been found.")
             {
-                smethod_44(form, XLDelete2.Properties.Settings.Default.HomePage);
+                OpenUrl(form, XLDelete2.Properties.Settings.Default.HomePage);
             }
         }
     }

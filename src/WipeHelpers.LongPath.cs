@@ -7,7 +7,7 @@ namespace XLDelete2
 {
     static partial class WipeHelpers
     {
-        internal static void smethod_32(List<string> files, string path, List<string> folders)
+        internal static void ListLongPathContents(List<string> files, string path, List<string> folders)
         {
             // Only Windows knows the "\\?\" long-path prefix; elsewhere the path behind it is read.
             if (Path.DirectorySeparatorChar != '\\' && path.StartsWith(@"\\?\"))
@@ -18,7 +18,7 @@ namespace XLDelete2
             folders.AddRange(Directory.GetDirectories(path, "*", SearchOption.AllDirectories));
         }
 
-        internal static bool smethod_400(string from, string to)
+        internal static bool MoveLongPath(string from, string to)
         {
             return LongPathCall(delegate
             {
@@ -33,12 +33,12 @@ namespace XLDelete2
             });
         }
 
-        internal static bool smethod_73(string folder)
+        internal static bool DeleteLongPathFolder(string folder)
         {
             return LongPathCall(delegate { Directory.Delete(folder, true); });
         }
 
-        internal static bool smethod_334(string file)
+        internal static bool DeleteLongPathFile(string file)
         {
             return LongPathCall(delegate
             {
@@ -66,13 +66,13 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_528(frmLongPath form, bool enabled)
+        internal static void EnableLongPathForm(frmLongPath form, bool enabled)
         {
             form.Enabled = enabled;
             form.progress.IsRunning = !enabled;
         }
 
-        internal static string smethod_236(frmMoveTo form)
+        internal static string GetDestination(frmMoveTo form)
         {
             return form.txtPath.Text;
         }

@@ -11,13 +11,13 @@ namespace XLDelete2
     static partial class WipeHelpers
     {
         /// <summary>
-        /// Form0's InitializeComponent: the ribbon with its two tabs, the status bar, the context
+        /// frmMain's InitializeComponent: the ribbon with its two tabs, the status bar, the context
         /// menu and the file list, with every handler wired.
         /// </summary>
-        internal static void smethod_490(Form0 form)
+        internal static void InitializeMainWindow(frmMain form)
         {
             form.components = new Container();
-            var resources = new ComponentResourceManager(typeof(Form0));
+            var resources = new ComponentResourceManager(typeof(frmMain));
             form.styleManager = new StyleManager(form.components) { ManagerStyle = eStyle.Office2007Blue };
             form.tooltip = new SuperTooltip();
             form.openFileDialog = new OpenFileDialog();
@@ -133,7 +133,7 @@ namespace XLDelete2
             form.AllowDrop = true;
             form.ClientSize = new Size(980, 600);
             form.Icon = (Icon) resources.GetObject("$this.Icon");
-            form.Name = "Form0";
+            form.Name = "frmMain";
             form.Text = "XL Delete";
             form.Load += form.OnFormLoad;
             form.Shown += form.OnFormShown;
@@ -167,7 +167,7 @@ namespace XLDelete2
         /// <summary>
         /// Interactive start: shows the default wipe scheme on the ribbon.
         /// </summary>
-        internal static void smethod_218(Form0 form)
+        internal static void ShowDefaultWipeType(frmMain form)
         {
             var wipeType = Settings.Default.WipeType;
             var scheme = (wipeType >= 0 && wipeType < WipeMethodTable.PassNames.Length) ? WipeMethodTable.PassNames[wipeType] : Settings.Default.CustomWipe;
@@ -177,7 +177,7 @@ namespace XLDelete2
         /// <summary>
         /// Exit, from the list's context menu.
         /// </summary>
-        internal static void smethod_454(Form0 form)
+        internal static void CloseMainWindow(frmMain form)
         {
             form.Close();
         }

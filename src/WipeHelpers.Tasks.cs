@@ -54,7 +54,7 @@ namespace XLDelete2
         }
 
         /// <summary>
-        /// The Tasks.xml that RunCommandLine and smethod_616 read.
+        /// The Tasks.xml that RunCommandLine and BuildTaskMenu read.
         /// </summary>
         internal static string GetTasksPath()
         {
@@ -86,27 +86,27 @@ namespace XLDelete2
             }
         }
 
-        internal static void smethod_517(Form0 form)
+        internal static void DefineNewTask(frmMain form)
         {
             if (AddTask(form, TaskManager.LoadTasks(GetTasksPath())))
             {
-                smethod_616(form);
+                BuildTaskMenu(form);
             }
         }
 
         /// <summary>
         /// The task menu's items are built now; the button drops them down after this click.
         /// </summary>
-        internal static void smethod_510(Form0 form)
+        internal static void ShowTaskMenu(frmMain form)
         {
-            smethod_616(form);
+            BuildTaskMenu(form);
             if (form.taskMenuButton.SubItems.Count == 0)
             {
                 TaskDialog.Show("Run Task", eTaskDialogIcon.Information, "There are no tasks defined.", "Use New Task to define a task first.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
             }
         }
 
-        internal static void smethod_616(Form0 form)
+        internal static void BuildTaskMenu(frmMain form)
         {
             // The task menu holds one item per saved task; the task rides along in Tag.
             form.taskMenuButton.SubItems.Clear();

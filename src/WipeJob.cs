@@ -74,11 +74,11 @@ namespace XLDelete2
         /// <param name="folders">List of folders to wipe</param>
         public WipeJob(Engine3.WipeTypes wipeType, List<string> files, List<string> folders)
         {
-            WipeHelpers.smethod_448(this);
+            WipeHelpers.InitializeWipeJob(this);
             this.files = files;
             this.folders = folders;
             this.wipeType = wipeType;
-            WipeHelpers.smethod_80(Definition, wipeType);
+            WipeHelpers.LoadWipeType(Definition, wipeType);
         }
 
         /// <summary>
@@ -89,14 +89,14 @@ namespace XLDelete2
         /// <param name="folders">List of folders to wipe</param>
         public WipeJob(string customWipeName, List<string> files, List<string> folders)
         {
-            WipeHelpers.smethod_448(this);
+            WipeHelpers.InitializeWipeJob(this);
             this.files = files;
             this.folders = folders;
             this.wipeType = Engine3.WipeTypes.Custom;
             this.customWipeName = customWipeName;
 
             //Load the wipe passes
-            if (!WipeHelpers.smethod_383(customWipeName, Definition))
+            if (!WipeHelpers.LoadCustomWipe(customWipeName, Definition))
             {
                 Log.Error("The specified custom wipe name: " + customWipeName + " is not valid.");
                 throw new Exception("The specified custom wipe name is not valid");
@@ -111,21 +111,21 @@ namespace XLDelete2
         {
             // Adds the folder before its children, so reversing the list later puts subfolders
             // ahead of their parents.
-            folders.Add(WipeHelpers.smethod_410(folderInfo).FullName);
+            folders.Add(WipeHelpers.GetFolderInfo(folderInfo).FullName);
 
             //Get the files
-            if (WipeHelpers.smethod_258(folderInfo) != null && WipeHelpers.smethod_258(folderInfo).Count > 0)
+            if (WipeHelpers.GetFolderFiles(folderInfo) != null && WipeHelpers.GetFolderFiles(folderInfo).Count > 0)
             {
-                foreach (System.IO.FileInfo file in WipeHelpers.smethod_258(folderInfo))
+                foreach (System.IO.FileInfo file in WipeHelpers.GetFolderFiles(folderInfo))
                 {
                     files.Add(file.FullName);
                 } 
             }
 
             //Do some recursion
-            if (WipeHelpers.smethod_638(folderInfo) != null && WipeHelpers.smethod_638(folderInfo).Count > 0)
+            if (WipeHelpers.GetSubFolders(folderInfo) != null && WipeHelpers.GetSubFolders(folderInfo).Count > 0)
             {
-                foreach (ScannedFolder item in WipeHelpers.smethod_638(folderInfo))
+                foreach (ScannedFolder item in WipeHelpers.GetSubFolders(folderInfo))
                 {
                     GetFilesForRecursion(item);
                 }
@@ -171,15 +171,15 @@ namespace XLDelete2
                     continue;
                 }
 
-                WipeHelpers.smethod_386(folder);
+                WipeHelpers.ScanFolder(folder);
 
                 //Check for an error during the parsing process
-                if (!folder.method_3())
+                if (!folder.HasError())
                     scannedFolders.Add(folder);
                 else
                 {
                     if (OutputUpdate != null)
-                        OutputUpdate("ERROR: Failed to scan directory: " + item + " Reason: " + folder.method_7().Message);
+                        OutputUpdate("ERROR: Failed to scan directory: " + item + " Reason: " + folder.GetError().Message);
 
                     //Add post result
                     WipeFailure failure = new WipeFailure();
@@ -190,11 +190,11 @@ namespace XLDelete2
 
                     // Access failures are retriable unless the path is too long; not-found and
                     // unauthorized failures never are.
-                    if (folder.method_1())
+                    if (folder.HasAccessFailed())
                     {
                         failure.Reason = "Failed to access folder.";
 
-                        if (folder.method_7() is PathTooLongException)
+                        if (folder.GetError() is PathTooLongException)
                         {
                             failure.IsRetriable = false;
                             failure.Result = Engine3.WipeResult.Failed_PathTooLong;
@@ -209,7 +209,7 @@ namespace XLDelete2
                     {
                         failure.IsRetriable = false;
                         
-                        if (folder.method_7() is DirectoryNotFoundException)
+                        if (folder.GetError() is DirectoryNotFoundException)
                         {
                             failure.Reason = "Directory not found.";
                             failure.Result = Engine3.WipeResult.Failed_DirectoryNotFound;
@@ -237,7 +237,7 @@ namespace XLDelete2
                 catch (Exception ex)
                 {
                     if (OutputUpdate != null)
-                        OutputUpdate("WARNING: Failed to scan all directories in: " + info.method_5() + " Reason: " + ex.Message);
+                        OutputUpdate("WARNING: Failed to scan all directories in: " + info.GetPath() + " Reason: " + ex.Message);
                 }
             }
 
@@ -248,7 +248,7 @@ namespace XLDelete2
             {
                 OutputUpdate("Total Folders: " + folders.Count);
                 OutputUpdate("Total files: " + files.Count);
-                OutputUpdate("Wipe type: " + WipeHelpers.smethod_105(Definition));
+                OutputUpdate("Wipe type: " + WipeHelpers.GetWipeName(Definition));
             }
 
             totalFiles = files.Count;
@@ -286,24 +286,24 @@ namespace XLDelete2
                 if (lastDrive == null && drive != null)
                 {
                     lastDrive = drive;
-                    driveType = WipeHelpers.smethod_216(lastDrive);
+                    driveType = WipeHelpers.GetDriveFormat(lastDrive);
 
                     if (CheckDrives)
-                        WipeHelpers.smethod_169(Wiper, WipeHelpers.smethod_177(lastDrive));
+                        WipeHelpers.SetClusterSize(Wiper, WipeHelpers.GetClusterSize(lastDrive));
                 }
                 else if (lastDrive != drive && drive != null)
                 {
                     lastDrive = drive;
-                    driveType = WipeHelpers.smethod_216(lastDrive);
+                    driveType = WipeHelpers.GetDriveFormat(lastDrive);
 
                     if (CheckDrives)
-                        WipeHelpers.smethod_169(Wiper, WipeHelpers.smethod_177(lastDrive));
+                        WipeHelpers.SetClusterSize(Wiper, WipeHelpers.GetClusterSize(lastDrive));
                 }
                 else if (drive == null)
                     driveType = "N/A";
 
                 //This function will wipe the file
-                result = Wiper.vmethod_0(item, Definition);
+                result = Wiper.WipeFile(item, Definition);
 
                 if (ProgressUpdate != null)
                     ProgressUpdate((int)((wipedFiles / totalFiles) * 100));
@@ -311,10 +311,10 @@ namespace XLDelete2
                 //Check to see if it failed
                 if (result != Engine3.WipeResult.Success)
                 {
-                    bool isAccessDenied = WipeHelpers.smethod_77(result);
+                    bool isAccessDenied = WipeHelpers.IsAccessDenied(result);
 
                     if (OutputUpdate != null)
-                        OutputUpdate(string.Format("ERROR: Failed to wipe file: {0} Reason: {1}", item, WipeHelpers.smethod_0(result)));
+                        OutputUpdate(string.Format("ERROR: Failed to wipe file: {0} Reason: {1}", item, WipeHelpers.GetResultText(result)));
 
                     Results.Add(new WipeFailure(item, result, wipeType, "Failed to wipe file.", true, false, isAccessDenied));
 
@@ -333,17 +333,17 @@ namespace XLDelete2
                     // Alternate data streams exist only on NTFS, so cleanup is attempted only
                     // there.
                     if (cleanupMode != StreamCleanupMode.None && driveType == "NTFS")
-                        WipeHelpers.smethod_415(item, this);
+                        WipeHelpers.CleanAlternateStreams(item, this);
 
                     //Now need to see if the file was actually deleted
-                    result = WipeHelpers.smethod_138(item, out displayName, 3);
+                    result = WipeHelpers.RemoveFile(item, out displayName, 3);
 
                     if (reportDeleteErrors && result != Engine3.WipeResult.Success)
                     {
                         if (OutputUpdate != null)
-                            OutputUpdate(string.Format("ERROR: Failed to delete file: {0} Reason: {1}", item, WipeHelpers.smethod_0(result)));
+                            OutputUpdate(string.Format("ERROR: Failed to delete file: {0} Reason: {1}", item, WipeHelpers.GetResultText(result)));
 
-                        bool isAccessDenied = WipeHelpers.smethod_77(result);
+                        bool isAccessDenied = WipeHelpers.IsAccessDenied(result);
 
                         //Wiped but didnt delete
                         if (displayName == item)
@@ -372,7 +372,7 @@ namespace XLDelete2
                         }
                     }
                     else if (ReportEntryAdded != null)
-                        ReportEntryAdded(item, Wiper.method_4().ToString());
+                        ReportEntryAdded(item, Wiper.GetDetails().ToString());
                 }
 
                 // StopOnError is read after each file, so setting it from outside stops the run
@@ -402,11 +402,11 @@ namespace XLDelete2
                         if (UpdateLastFileWiped != null)
                             UpdateLastFileWiped(item);
 
-                        result = WipeHelpers.smethod_360(item, out displayName, true, true);
+                        result = WipeHelpers.RemoveFolder(item, out displayName, true, true);
 
                         if (result != Engine3.WipeResult.Success)
                         {
-                            bool isAccessDenied = WipeHelpers.smethod_77(result);
+                            bool isAccessDenied = WipeHelpers.IsAccessDenied(result);
 
                             if (displayName == item)
                                 Results.Add(new WipeFailure(item, result, wipeType, "Failed to remove folder.", false, false, isAccessDenied));

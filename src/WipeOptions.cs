@@ -2,7 +2,8 @@ namespace XLDelete2
 {
     /// <summary>
     /// The options shared by one run: the command-line flags and the licence key. The getter and
-    /// setter of each value come in pairs (method_0 reads what method_1 stores, and so on).
+    /// setter of each value come in pairs (GetConsoleMode reads what SetConsoleMode stores, and so on;
+    /// method_12 reads what method_13 stores).
     /// </summary>
     sealed class WipeOptions
     {
@@ -15,18 +16,18 @@ namespace XLDelete2
         private string licenseKey;
         private string licenseKeyHash;
 
-        internal bool method_0() { return consoleMode; }
-        internal void method_1(bool value) { consoleMode = value; }
-        internal bool method_2() { return noDialog; }
-        internal void method_3(bool value) { noDialog = value; }
-        internal bool method_4() { return verbose; }
-        internal void method_5(bool value) { verbose = value; }
-        internal bool method_6() { return noWarn; }
-        internal void method_7(bool value) { noWarn = value; }
-        internal bool method_8() { return ignoreFailed; }
-        internal void method_9(bool value) { ignoreFailed = value; }
-        internal bool method_10() { return autoClose; }
-        internal void method_11(bool value) { autoClose = value; }
+        internal bool GetConsoleMode() { return consoleMode; }
+        internal void SetConsoleMode(bool value) { consoleMode = value; }
+        internal bool GetNoDialog() { return noDialog; }
+        internal void SetNoDialog(bool value) { noDialog = value; }
+        internal bool GetVerbose() { return verbose; }
+        internal void SetVerbose(bool value) { verbose = value; }
+        internal bool GetNoWarn() { return noWarn; }
+        internal void SetNoWarn(bool value) { noWarn = value; }
+        internal bool GetIgnoreFailed() { return ignoreFailed; }
+        internal void SetIgnoreFailed(bool value) { ignoreFailed = value; }
+        internal bool GetAutoClose() { return autoClose; }
+        internal void SetAutoClose(bool value) { autoClose = value; }
         internal string method_12() { return licenseKey; }
         internal void method_13(string value) { licenseKey = value; }
         internal string method_14() { return licenseKeyHash; }

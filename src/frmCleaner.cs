@@ -70,70 +70,70 @@ namespace XLDelete2
         {
             if (chkIETemp.Checked)
             {
-                WipeHelpers.smethod_497(folders, files);
+                WipeHelpers.AddIETempFiles(folders, files);
             }
             if (chkIEHistory.Checked)
             {
-                WipeHelpers.smethod_199(files, folders);
+                WipeHelpers.AddIEHistory(files, folders);
             }
             if (chkIECookies.Checked)
             {
-                WipeHelpers.smethod_298(folders, files);
+                WipeHelpers.AddIECookies(folders, files);
             }
             if (chkIEIndex.Checked)
             {
-                WipeHelpers.smethod_78(files);
+                WipeHelpers.AddIEIndexFiles(files);
             }
             if (chkChromeTempFiles.Checked)
             {
-                WipeHelpers.smethod_414(files, folders);
+                WipeHelpers.AddChromeTempFiles(files, folders);
             }
             if (chkChromeHistory.Checked)
             {
-                WipeHelpers.smethod_233(files, folders);
+                WipeHelpers.AddChromeHistory(files, folders);
             }
             if (chkChromeCookies.Checked)
             {
-                WipeHelpers.smethod_503(files, folders);
+                WipeHelpers.AddChromeCookies(files, folders);
             }
             if (chkSafariTempFiles.Checked)
             {
-                WipeHelpers.smethod_399(files);
+                WipeHelpers.AddSafariTempFiles(files);
             }
             if (chkSafariHistory.Checked)
             {
-                WipeHelpers.smethod_544(files, folders);
+                WipeHelpers.AddSafariHistory(files, folders);
             }
             if (chkSafariCookies.Checked)
             {
-                WipeHelpers.smethod_581(files);
+                WipeHelpers.AddSafariCookies(files);
             }
             if (chkFFTemp.Checked)
             {
-                WipeHelpers.smethod_613(files, folders);
+                WipeHelpers.AddFirefoxTempFiles(files, folders);
             }
             if (chkFFCookies.Checked)
             {
-                WipeHelpers.smethod_14(files);
+                WipeHelpers.AddFirefoxCookies(files);
             }
             if (chkFFHistory.Checked)
             {
-                WipeHelpers.smethod_335(files);
-                WipeHelpers.smethod_449(historyFiles);
+                WipeHelpers.AddFirefoxHistory(files);
+                WipeHelpers.AddFirefoxHistoryDatabases(historyFiles);
             }
             if (chkUserTemp.Checked)
             {
-                WipeHelpers.smethod_612(folders, files);
+                WipeHelpers.AddUserTempFiles(folders, files);
             }
             if (chkSystemTemp.Checked)
             {
-                WipeHelpers.smethod_13(folders, files);
+                WipeHelpers.AddSystemTempFiles(folders, files);
             }
             // A failed copy adds "" so that copy n stays with history file n.
             foreach (string historyFile in historyFiles)
             {
                 string copy = Path.GetTempFileName();
-                if (!WipeHelpers.smethod_130(copy, historyFile))
+                if (!WipeHelpers.CopyFile(copy, historyFile))
                 {
                     File.Delete(copy);
                     copy = string.Empty;
@@ -142,22 +142,22 @@ namespace XLDelete2
             }
         }
 
-        internal List<string> method_0()
+        internal List<string> GetFiles()
         {
             return files;
         }
 
-        internal List<string> method_2()
+        internal List<string> GetFolders()
         {
             return folders;
         }
 
-        internal List<string> method_4()
+        internal List<string> GetHistoryFiles()
         {
             return historyFiles;
         }
 
-        internal List<string> method_6()
+        internal List<string> GetHistoryCopies()
         {
             return historyCopies;
         }

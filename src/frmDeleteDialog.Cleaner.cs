@@ -20,11 +20,11 @@ namespace XLDelete2
         private List<string> historyFiles = new List<string>();
         private List<string> historyCopies = new List<string>();
 
-        internal void method_1(bool value) { clearIEHistory = value; }
-        internal void method_3(bool value) { cleanerRun = value; }
-        internal void method_5(bool value) { clearClipboard = value; }
-        internal void method_7(List<string> value) { historyFiles = value; }
-        internal void method_9(List<string> value) { historyCopies = value; }
+        internal void SetClearIEHistory(bool value) { clearIEHistory = value; }
+        internal void SetCleanerRun(bool value) { cleanerRun = value; }
+        internal void SetClearClipboard(bool value) { clearClipboard = value; }
+        internal void SetHistoryFiles(List<string> value) { historyFiles = value; }
+        internal void SetHistoryCopies(List<string> value) { historyCopies = value; }
 
         /// <summary>
         /// Called once before the wipe starts: deletes the browsing history from each history

@@ -66,7 +66,7 @@ namespace XLDelete2
             InitializeComponent();
         }
 
-        internal bool method_10()
+        internal bool WipeCompleted()
         {
             return completed;
         }
@@ -156,7 +156,7 @@ namespace XLDelete2
 
         private void job_UpdateLastFileWiped(string item)
         {
-            if (WipeHelpers.GetRegistration().method_4())
+            if (WipeHelpers.GetRegistration().GetVerbose())
             {
                 Console.WriteLine("Wiping: " + item);
             }
@@ -199,12 +199,12 @@ namespace XLDelete2
             }
             FinishRun(Failures);
             var options = WipeHelpers.GetRegistration();
-            if (Failures.Count > 0 && !options.method_8())
+            if (Failures.Count > 0 && !options.GetIgnoreFailed())
             {
                 var text = new StringBuilder();
                 foreach (var failure in Failures)
                 {
-                    text.AppendLine(failure.Path + ": " + failure.Reason + " " + WipeHelpers.smethod_0(failure.Result));
+                    text.AppendLine(failure.Path + ": " + failure.Reason + " " + WipeHelpers.GetResultText(failure.Result));
                 }
                 AddLine(Failures.Count + " item(s) could not be wiped:" + Environment.NewLine + text);
                 Report(Failures.Count + " item(s) could not be wiped.", text.ToString(), eTaskDialogIcon.Exclamation);
@@ -219,7 +219,7 @@ namespace XLDelete2
             {
                 lblCurrent.Text = "Stopped.";
             }
-            if (closeWhenDone || options.method_10() || options.method_2())
+            if (closeWhenDone || options.GetAutoClose() || options.GetNoDialog())
             {
                 Close();
             }
@@ -227,7 +227,7 @@ namespace XLDelete2
 
         private void Report(string header, string text, eTaskDialogIcon icon)
         {
-            if (!WipeHelpers.GetRegistration().method_2())
+            if (!WipeHelpers.GetRegistration().GetNoDialog())
             {
                 TaskDialog.Show("Secure Delete", icon, header, text, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
             }
@@ -248,7 +248,7 @@ namespace XLDelete2
             {
                 stamp += DateTime.Now.ToLongTimeString() + " ";
             }
-            if (WipeHelpers.GetRegistration().method_4())
+            if (WipeHelpers.GetRegistration().GetVerbose())
             {
                 Console.WriteLine(line);
             }

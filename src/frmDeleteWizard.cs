@@ -44,24 +44,24 @@ namespace XLDelete2
             frmVerify.FillSchemes(cboWipeType, (WipeTypes) Settings.Default.WipeType, Settings.Default.CustomWipe);
         }
 
-        internal List<string> method_0()
+        internal List<string> GetFiles()
         {
             return files;
         }
 
-        internal List<string> method_2()
+        internal List<string> GetFolders()
         {
             return folders;
         }
 
-        internal WipeTypes method_4()
+        internal WipeTypes GetWipeType()
         {
             return frmVerify.SchemeType(cboWipeType);
         }
 
-        internal string method_6()
+        internal string GetCustomWipe()
         {
-            if (method_4() == WipeTypes.Custom)
+            if (GetWipeType() == WipeTypes.Custom)
             {
                 return cboWipeType.Text;
             }

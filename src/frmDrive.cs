@@ -101,7 +101,7 @@ namespace XLDelete2
         {
             if (cboDrive.SelectedItem != null)
             {
-                WipeHelpers.smethod_597(this, cboDrive.Text);
+                WipeHelpers.StartFreeSpaceWipe(this, cboDrive.Text);
             }
         }
 
@@ -109,7 +109,7 @@ namespace XLDelete2
         {
             if (cboDrive.SelectedItem != null)
             {
-                WipeHelpers.smethod_554(this, cboDrive.Text);
+                WipeHelpers.StartFileTablePurge(this, cboDrive.Text);
             }
         }
 
@@ -154,15 +154,15 @@ namespace XLDelete2
             lblStatus.Text = text;
             progressBar.Style = ProgressBarStyle.Continuous;
             WipeOptions options = WipeHelpers.GetRegistration();
-            if (options.method_4())
+            if (options.GetVerbose())
             {
                 Console.WriteLine(text);
             }
-            if (!options.method_2())
+            if (!options.GetNoDialog())
             {
                 TaskDialog.Show(title, error != null ? eTaskDialogIcon.Stop : eTaskDialogIcon.Information2, text, Status, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
             }
-            if (closeWhenDone || options.method_10())
+            if (closeWhenDone || options.GetAutoClose())
             {
                 Close();
                 return;

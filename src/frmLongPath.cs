@@ -97,8 +97,8 @@ namespace XLDelete2
             {
                 // Read only after the move dialog returns OK; a cancelled dialog leaves the item
                 // untouched.
-                string text = WipeHelpers.smethod_236(frmMoveTo);
-                if(WipeHelpers.smethod_400(path, text))
+                string text = WipeHelpers.GetDestination(frmMoveTo);
+                if(WipeHelpers.MoveLongPath(path, text))
                 {
                     TaskDialog.Show("Move Completed", eTaskDialogIcon.Accept,
                         "Item has been moved.", "Old Path: " + path + "\n\n" + "New Path: " + text
@@ -161,7 +161,7 @@ namespace XLDelete2
                 , eTaskDialogButton.YesNo, eTaskDialogBackgroundColor.Default);
             if (eTaskDialogResult == eTaskDialogResult.Yes)
             {
-                if ((isFolder ? WipeHelpers.smethod_73(path) : WipeHelpers.smethod_334(path)))
+                if ((isFolder ? WipeHelpers.DeleteLongPathFolder(path) : WipeHelpers.DeleteLongPathFile(path)))
                 {
                     TaskDialog.Show("Delete Completed", eTaskDialogIcon.Accept,
                         "Item has been deleted.", "Deleted item: " + path
@@ -193,7 +193,7 @@ namespace XLDelete2
             Thread thread = new Thread(ScanPath);
             // The form is disabled before the thread starts, so the buttons cannot start a second
             // scan or act on the list while it is being filled.
-            WipeHelpers.smethod_528(this, false);
+            WipeHelpers.EnableLongPathForm(this, false);
             thread.Start(path);
             tabs.SelectedTab = tabItemScan;
         }
@@ -213,7 +213,7 @@ namespace XLDelete2
             {
                 // The form is re-enabled on both the success and failure branches, so a scan never
                 // leaves the window locked.
-                WipeHelpers.smethod_528(this, true);
+                WipeHelpers.EnableLongPathForm(this, true);
                 // Folders are sorted and listed before files, so every folder row comes first in
                 // the results list.
                 files.Sort();
@@ -237,7 +237,7 @@ namespace XLDelete2
             }
             else
             {
-                WipeHelpers.smethod_528(this, true);
+                WipeHelpers.EnableLongPathForm(this, true);
                 TaskDialog.Show("Error", eTaskDialogIcon.Error,
                     "An error occurred while scanning directory.", error.Message
                     , eTaskDialogButton.OK, eTaskDialogBackgroundColor.Default);
@@ -257,7 +257,7 @@ namespace XLDelete2
                 // The "\\?\" prefix makes Windows file APIs accept paths beyond the normal length
                 // limit, so the scan can reach the long paths this tool exists for.
                 string innerPath = "\\\\?\\" + path;
-                WipeHelpers.smethod_32(list, innerPath, folders);
+                WipeHelpers.ListLongPathContents(list, innerPath, folders);
                 ShowScanResults(list, folders, false, null);
             }
             catch (Exception exception)

@@ -42,12 +42,12 @@ namespace XLDelete2
             lblItems.Text = "These items will be wiped and cannot be recovered (" + files.Count + " file(s), " + folders.Count + " folder(s)):";
         }
 
-        internal WipeTypes method_0()
+        internal WipeTypes GetWipeType()
         {
             return SchemeType(cboWipeType);
         }
 
-        internal string method_2()
+        internal string GetCustomWipe()
         {
             return SchemeType(cboWipeType) == WipeTypes.Custom ? cboWipeType.Text : "";
         }

@@ -125,12 +125,12 @@ namespace XLDelete.Tests
                     {
                         WithProfiles(temp.Path, () => TestSupport.Call(form, "OnOkClick", null, EventArgs.Empty));
                     }
-                    var copies = form.method_6();
+                    var copies = form.GetHistoryCopies();
                     try
                     {
                         Assert.Equal(2, copies.Count);
-                        Assert.Equal("", copies[form.method_4().IndexOf(locked)]);
-                        Assert.Equal(File.ReadAllBytes(free), File.ReadAllBytes(copies[form.method_4().IndexOf(free)]));
+                        Assert.Equal("", copies[form.GetHistoryFiles().IndexOf(locked)]);
+                        Assert.Equal(File.ReadAllBytes(free), File.ReadAllBytes(copies[form.GetHistoryFiles().IndexOf(free)]));
                     }
                     finally
                     {
@@ -193,13 +193,13 @@ namespace XLDelete.Tests
             Directory.CreateDirectory("/X.W.Temp");
             try
             {
-                using (var form = new Form0())
+                using (var form = new frmMain())
                 {
                     var e = new DoWorkEventArgs(null);
                     form.ScanTempFilesWork(null, e);
                     var result = (TempFileScanResult) e.Result;
-                    Assert.True(result.method_2());
-                    Assert.Contains("/X.W.Temp", WipeHelpers.smethod_106(result));
+                    Assert.True(result.GetFreeSpaceFilesFound());
+                    Assert.Contains("/X.W.Temp", WipeHelpers.GetFoundFolders(result));
                     // A scan that failed asks nothing and does not throw.
                     form.ScanTempFilesCompleted(null, new RunWorkerCompletedEventArgs(null, new UnauthorizedAccessException(), false));
                 }

@@ -107,8 +107,8 @@ namespace XLDelete.Tests
                 }
                 var statfs = Process.Start(new ProcessStartInfo("stat", "-f -c %d " + drive.Path) { UseShellExecute = false, RedirectStandardOutput = true });
                 var freeRecords = int.Parse(statfs.StandardOutput.ReadToEnd().Trim());
-                WipeHelpers.GetRegistration().method_3(true);
-                WipeHelpers.GetRegistration().method_11(true);
+                WipeHelpers.GetRegistration().SetNoDialog(true);
+                WipeHelpers.GetRegistration().SetAutoClose(true);
                 try
                 {
                     using (var form = new frmDrive(WipeTypes.DoD3, ""))
@@ -122,8 +122,8 @@ namespace XLDelete.Tests
                 }
                 finally
                 {
-                    WipeHelpers.GetRegistration().method_3(false);
-                    WipeHelpers.GetRegistration().method_11(false);
+                    WipeHelpers.GetRegistration().SetNoDialog(false);
+                    WipeHelpers.GetRegistration().SetAutoClose(false);
                 }
                 Assert.False(Directory.Exists(Path.Combine(drive.Path, "X.P.Temp")));
                 Assert.Equal(new[] { "lost+found" }, Directory.GetFileSystemEntries(drive.Path).Select(Path.GetFileName));

@@ -59,8 +59,8 @@ namespace XLDelete.Tests
         public void BuiltInSchemeWritesEveryPassOverTheWholeFile(int type, string passes)
         {
             var definition = new WipeDefinition();
-            WipeHelpers.smethod_80(definition, (WipeTypes) type);
-            Assert.Equal(WipeMethodTable.PassNames[type], WipeHelpers.smethod_105(definition));
+            WipeHelpers.LoadWipeType(definition, (WipeTypes) type);
+            Assert.Equal(WipeMethodTable.PassNames[type], WipeHelpers.GetWipeName(definition));
             Assert.Equal(passes, string.Join(" ", definition.PassData.Select(p => p.SequenceEqual(new byte[3]) ? "R" : BitConverter.ToString(p).Replace("-", ""))));
             using (var temp = new TestSupport.TempFolder())
             {
@@ -68,8 +68,8 @@ namespace XLDelete.Tests
                 var original = File.ReadAllBytes(file);
                 // 64 is no multiple of 3: a 3-byte pattern must run on across buffers.
                 var wiper = new FileWiper { BufferSize = 64 };
-                Assert.Equal(WipeResult.Success, wiper.vmethod_0(file, definition));
-                Assert.Equal(definition.Passes + " passes, " + 1000 * definition.Passes + " bytes written", wiper.method_4());
+                Assert.Equal(WipeResult.Success, wiper.WipeFile(file, definition));
+                Assert.Equal(definition.Passes + " passes, " + 1000 * definition.Passes + " bytes written", wiper.GetDetails());
                 var last = definition.PassData.LastOrDefault();
                 if (last == null || !last.SequenceEqual(new byte[3]))
                 {
@@ -82,7 +82,7 @@ namespace XLDelete.Tests
         public void RandomPassWritesTwisterOutput()
         {
             var random = new MersenneRandom();
-            WipeHelpers.smethod_284(random, 5489);
+            WipeHelpers.SeedRandom(random, 5489);
             // MT19937's first output for its reference seed.
             Assert.Equal(3499211612u, random.NextUInt());
             using (var temp = new TestSupport.TempFolder())
@@ -90,7 +90,7 @@ namespace XLDelete.Tests
                 var file = Path.Combine(temp.Path, "zeros");
                 File.WriteAllBytes(file, new byte[65536]);
                 var definition = new WipeDefinition { Passes = 1, PassData = new List<byte[]> { new byte[3] } };
-                Assert.Equal(WipeResult.Success, new FileWiper { BufferSize = 4096 }.vmethod_0(file, definition));
+                Assert.Equal(WipeResult.Success, new FileWiper { BufferSize = 4096 }.WipeFile(file, definition));
                 var data = File.ReadAllBytes(file);
                 Assert.Equal(65536, data.Length);
                 Assert.Equal(256, data.Distinct().Count());

@@ -149,7 +149,7 @@ namespace XLDelete.Tests
                 var opener = Path.Combine(temp.Path, "open.sh");
                 File.WriteAllText(opener, "#!/bin/sh\ntouch '" + marker + "'\n");
                 System.Diagnostics.Process.Start("chmod", "+x " + opener).WaitForExit();
-                WipeHelpers.smethod_44(null, opener);
+                WipeHelpers.OpenUrl(null, opener);
                 for (var i = 0; i < 50 && !File.Exists(marker); i++)
                 {
                     Thread.Sleep(100);
@@ -185,7 +185,7 @@ namespace XLDelete.Tests
             }
             try
             {
-                Assert.Equal((Class70.UpdateStatus)expected, WipeHelpers.smethod_259("XL Delete", "123", url, "2.0.0+abc"));
+                Assert.Equal((UpdateCheck.UpdateStatus)expected, WipeHelpers.CheckForUpdate("XL Delete", "123", url, "2.0.0+abc"));
                 Assert.Equal(newest == null ? null : "2.0.0+abc", asked);
             }
             finally

@@ -24,7 +24,7 @@ namespace XLDelete.Tests
                 var files = new List<string>();
                 var folders = new List<string>();
                 // As ScanPath calls it, with the Windows long-path prefix in front.
-                WipeHelpers.smethod_32(files, "\\\\?\\" + temp.Path, folders);
+                WipeHelpers.ListLongPathContents(files, "\\\\?\\" + temp.Path, folders);
                 using (var form = new frmLongPath())
                 {
                     TestSupport.Call(form, "ShowScanResults", files, folders, false, null);
@@ -45,14 +45,14 @@ namespace XLDelete.Tests
                 var deep = temp.File(Path.Combine(A, B, C, "deep.txt"), 1);
                 var other = temp.File(Path.Combine(A, B, C, "other.txt"), 1);
                 var moved = Path.Combine(temp.Path, "moved.txt");
-                Assert.True(WipeHelpers.smethod_400(deep, moved));
+                Assert.True(WipeHelpers.MoveLongPath(deep, moved));
                 Assert.True(File.Exists(moved) && !File.Exists(deep));
-                Assert.True(WipeHelpers.smethod_334(other));
+                Assert.True(WipeHelpers.DeleteLongPathFile(other));
                 Assert.False(File.Exists(other));
                 var folder = Path.Combine(temp.Path, A, B);
-                Assert.True(WipeHelpers.smethod_400(folder, Path.Combine(temp.Path, "f")));
+                Assert.True(WipeHelpers.MoveLongPath(folder, Path.Combine(temp.Path, "f")));
                 Assert.True(Directory.Exists(Path.Combine(temp.Path, "f", C)));
-                Assert.True(WipeHelpers.smethod_73(Path.Combine(temp.Path, "f")));
+                Assert.True(WipeHelpers.DeleteLongPathFolder(Path.Combine(temp.Path, "f")));
                 Assert.False(Directory.Exists(Path.Combine(temp.Path, "f")));
             }
         }
@@ -65,13 +65,13 @@ namespace XLDelete.Tests
                 var file = temp.File("a.txt", 1);
                 var taken = temp.File("b.txt", 2);
                 var missing = Path.Combine(temp.Path, "missing");
-                Assert.False(WipeHelpers.smethod_400(missing, Path.Combine(temp.Path, "c.txt")));
-                Assert.False(WipeHelpers.smethod_400(file, taken));
-                Assert.False(WipeHelpers.smethod_400(temp.Path, file));
+                Assert.False(WipeHelpers.MoveLongPath(missing, Path.Combine(temp.Path, "c.txt")));
+                Assert.False(WipeHelpers.MoveLongPath(file, taken));
+                Assert.False(WipeHelpers.MoveLongPath(temp.Path, file));
                 Assert.Equal(1, new FileInfo(file).Length);
                 Assert.Equal(2, new FileInfo(taken).Length);
-                Assert.False(WipeHelpers.smethod_73(missing));
-                Assert.False(WipeHelpers.smethod_334(missing));
+                Assert.False(WipeHelpers.DeleteLongPathFolder(missing));
+                Assert.False(WipeHelpers.DeleteLongPathFile(missing));
             }
         }
 

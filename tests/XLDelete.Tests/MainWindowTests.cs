@@ -15,7 +15,7 @@ namespace XLDelete.Tests
         [Fact]
         public void MainWindowOpensWithEveryRibbonButtonWired()
         {
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
                 // Not shown: under the test runner, OnFormLoad would take the runner's own
                 // arguments for a command line.
@@ -24,7 +24,7 @@ namespace XLDelete.Tests
                 Assert.Contains(form.secondaryTab, form.ribbonControl.Items.Cast<BaseItem>());
                 // Every button field of the window carries a click handler of the window.
                 var clickField = typeof(BaseItem).GetField("Click", BindingFlags.Instance | BindingFlags.NonPublic);
-                foreach (var field in typeof(Form0).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(ButtonItem)))
+                foreach (var field in typeof(frmMain).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(ButtonItem)))
                 {
                     var handler = (System.Delegate) clickField.GetValue(field.GetValue(form));
                     Assert.True(handler != null && handler.Target == form, field.Name + " is not wired");
@@ -41,7 +41,7 @@ namespace XLDelete.Tests
         {
             var saved = Log.Config.LogFileName;
             using (var temp = new TestSupport.TempFolder())
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
                 Log.Config.LogFileName = temp.File("XLDelete.log", 10);
                 string shown = null;

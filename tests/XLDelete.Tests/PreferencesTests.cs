@@ -165,12 +165,12 @@ namespace XLDelete.Tests
         [Fact]
         public void MissingFileAndUnknownNameFindNothing()
         {
-            Assert.False(WipeHelpers.smethod_494());
+            Assert.False(WipeHelpers.HasCustomWipeFile());
             Assert.Null(WipeHelpers.GetCustomWipeNames());
             Assert.False(WipeHelpers.RemoveCustomWipe("Gone"));
             SaveScheme("Known", null, "AA");
-            Assert.True(WipeHelpers.smethod_11("Known"));
-            Assert.False(WipeHelpers.smethod_11("Unknown"));
+            Assert.True(WipeHelpers.CustomWipeExists("Known"));
+            Assert.False(WipeHelpers.CustomWipeExists("Unknown"));
             Assert.Equal(0, WipeHelpers.GetCustomWipePassCount("Unknown"));
             Assert.False(WipeHelpers.RemoveCustomWipe("Unknown"));
             Assert.True(WipeHelpers.RemoveCustomWipe("Known"));

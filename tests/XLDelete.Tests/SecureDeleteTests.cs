@@ -16,27 +16,27 @@ namespace XLDelete.Tests
         {
             var warn = Settings.Default.WarningSummary;
             using (var temp = new TestSupport.TempFolder())
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
                 var small = temp.File("a.txt", 500);
                 var big = temp.File("b.bin", 300000);
                 temp.File("dir/sub/c.txt", 7000);
                 var dir = Path.Combine(temp.Path, "dir");
-                WipeHelpers.smethod_466(form, new[] { small, big, dir, small });
+                WipeHelpers.AddDroppedPaths(form, new[] { small, big, dir, small });
                 var rows = form.fileGrid.PrimaryGrid.Rows.Cast<GridRow>().ToList();
                 Assert.Equal(new[] { "1", "292", "-" }, rows.Select(r => (string) r.Cells[1].Value));
                 var gone = new GridRow(Path.Combine(temp.Path, "gone.txt"), "1", "");
                 form.fileGrid.PrimaryGrid.Rows.Add(gone);
                 Settings.Default.WarningSummary = false;
-                WipeHelpers.GetRegistration().method_3(true);
+                WipeHelpers.GetRegistration().SetNoDialog(true);
                 try
                 {
-                    WipeHelpers.smethod_195(form);
+                    WipeHelpers.WipeListedItems(form);
                 }
                 finally
                 {
                     Settings.Default.WarningSummary = warn;
-                    WipeHelpers.GetRegistration().method_3(false);
+                    WipeHelpers.GetRegistration().SetNoDialog(false);
                 }
                 Assert.All(rows, r => Assert.Equal("Wiped", r.Cells[2].Value));
                 Assert.Equal("Failed", gone.Cells[2].Value);
@@ -50,21 +50,21 @@ namespace XLDelete.Tests
             using (var temp = new TestSupport.TempFolder())
             using (var wizard = new frmDeleteWizard())
             {
-                TestSupport.Call(wizard, "AddItem", wizard.method_0(), temp.File("a.txt", 3000));
-                TestSupport.Call(wizard, "AddItem", wizard.method_2(), Path.GetDirectoryName(temp.File("dir/sub/b.txt", 10)));
-                Assert.Equal((WipeTypes) Settings.Default.WipeType, wizard.method_4());
-                WipeHelpers.GetRegistration().method_3(true);
+                TestSupport.Call(wizard, "AddItem", wizard.GetFiles(), temp.File("a.txt", 3000));
+                TestSupport.Call(wizard, "AddItem", wizard.GetFolders(), Path.GetDirectoryName(temp.File("dir/sub/b.txt", 10)));
+                Assert.Equal((WipeTypes) Settings.Default.WipeType, wizard.GetWipeType());
+                WipeHelpers.GetRegistration().SetNoDialog(true);
                 try
                 {
-                    using (var dialog = new frmDeleteDialog(wizard.method_0(), wizard.method_2(), wizard.method_4(), wizard.method_6()))
+                    using (var dialog = new frmDeleteDialog(wizard.GetFiles(), wizard.GetFolders(), wizard.GetWipeType(), wizard.GetCustomWipe()))
                     {
                         dialog.ShowDialog();
-                        Assert.True(dialog.method_10());
+                        Assert.True(dialog.WipeCompleted());
                     }
                 }
                 finally
                 {
-                    WipeHelpers.GetRegistration().method_3(false);
+                    WipeHelpers.GetRegistration().SetNoDialog(false);
                 }
                 Assert.Equal(new[] { Path.Combine(temp.Path, "dir") }, Directory.GetFileSystemEntries(temp.Path));
                 Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(temp.Path, "dir")));

@@ -62,12 +62,12 @@ namespace XLDelete.Tests
         [Fact]
         public void NewTaskIsStoredAndListedInTheTaskMenu()
         {
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
                 WhenShown<frmTasks>(d => { d.txtName.Text = "Recycle"; Check(d, "chkRecycleBin"); Ok(d); });
-                WipeHelpers.smethod_517(form);
+                WipeHelpers.DefineNewTask(form);
                 Assert.Equal(new[] { "Recycle=/wtype\n8\n/recycler" }, Stored());
-                WipeHelpers.smethod_510(form);
+                WipeHelpers.ShowTaskMenu(form);
                 var item = (ButtonItem) form.taskMenuButton.SubItems.Single();
                 Assert.Equal("Recycle", item.Text);
                 Assert.Equal("/wtype\n8\n/recycler", ((SimpleTask) item.Tag).Command);
@@ -80,9 +80,9 @@ namespace XLDelete.Tests
             var first = temp.File("a.txt", 3000);
             var second = temp.File("b.txt", 3000);
             Store("A", "/wtype\n12\n/files\n\"" + first + "\"\n/nodialog", "B", "/wtype\n12\n/files\n\"" + second + "\"\n/nodialog");
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
-                WipeHelpers.smethod_510(form);
+                WipeHelpers.ShowTaskMenu(form);
                 form.taskMenuButton.SubItems[0].RaiseClick();
                 Assert.False(File.Exists(first));
                 Assert.True(File.Exists(second));

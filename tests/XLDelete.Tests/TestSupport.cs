@@ -35,11 +35,11 @@ namespace XLDelete.Tests
         }
 
         /// <summary>
-        /// Runs switches through Form0.RunCommandLine, as a start with arguments does.
+        /// Runs switches through frmMain.RunCommandLine, as a start with arguments does.
         /// </summary>
         internal static void RunCommandLine(params string[] args)
         {
-            using (var form = new Form0())
+            using (var form = new frmMain())
             {
                 Call(form, "RunCommandLine", new object[] { args });
             }

@@ -19,7 +19,7 @@ namespace App.WipeUi
         private int passesWritten;
         private long bytesWritten;
 
-        internal virtual Engine3.WipeResult vmethod_0(string path, WipeDefinition definition)
+        internal virtual Engine3.WipeResult WipeFile(string path, WipeDefinition definition)
         {
             passesWritten = 0;
             bytesWritten = 0;
@@ -27,7 +27,7 @@ namespace App.WipeUi
             try
             {
                 using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None))
-                    method_0(stream, definition);
+                    WritePasses(stream, definition);
 
                 return Engine3.WipeResult.Success;
             }
@@ -40,7 +40,7 @@ namespace App.WipeUi
         /// <summary>
         /// Writes every pass over the stream's whole length in place, each flushed to disk before the next.
         /// </summary>
-        internal void method_0(FileStream stream, WipeDefinition definition)
+        internal void WritePasses(FileStream stream, WipeDefinition definition)
         {
             long original = stream.Length;
             long length = original;
@@ -80,7 +80,7 @@ namespace App.WipeUi
                 stream.SetLength(original);
         }
 
-        internal object method_4()
+        internal object GetDetails()
         {
             return string.Format("{0} passes, {1} bytes written", passesWritten, bytesWritten);
         }
@@ -124,9 +124,9 @@ namespace App.WipeUi
             Info = new System.IO.DirectoryInfo(path);
         }
 
-        internal bool method_1() { return AccessFailed; }
-        internal bool method_3() { return Error != null; }
-        internal string method_5() { return Path; }
-        internal System.Exception method_7() { return Error; }
+        internal bool HasAccessFailed() { return AccessFailed; }
+        internal bool HasError() { return Error != null; }
+        internal string GetPath() { return Path; }
+        internal System.Exception GetError() { return Error; }
     }
 }

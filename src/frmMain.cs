@@ -19,7 +19,7 @@ namespace XLDelete2
     /// command-line and saved-task runs. When arguments are present, the window stays hidden and
     /// closes once the task finishes.
     /// </summary>
-    internal sealed class Form0 : Office2007RibbonForm
+    internal sealed class frmMain : Office2007RibbonForm
     {
         private bool isRegistered;
         private string licenseKey;
@@ -91,9 +91,9 @@ namespace XLDelete2
         internal GridColumn sizeColumn;
         internal GridColumn statusColumn;
 
-        public Form0()
+        public frmMain()
         {
-            WipeHelpers.smethod_490(this);
+            WipeHelpers.InitializeMainWindow(this);
         }
 
         /// <summary>
@@ -118,12 +118,12 @@ namespace XLDelete2
 
         internal void OnSecureDeleteClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_195(this);
+            WipeHelpers.WipeListedItems(this);
         }
 
         internal void OnNewTaskClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_517(this);
+            WipeHelpers.DefineNewTask(this);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace XLDelete2
                 return;
             }
             // For the "FileDrop" format, the payload is a string array of the dropped paths.
-            WipeHelpers.smethod_466(this, (Array) e.Data.GetData(format));
+            WipeHelpers.AddDroppedPaths(this, (Array) e.Data.GetData(format));
         }
 
         /// <summary>
@@ -155,17 +155,17 @@ namespace XLDelete2
 
         internal void OnTaskMenuClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_510(this);
+            WipeHelpers.ShowTaskMenu(this);
         }
 
         internal void OnOptionsClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_195(this);
+            WipeHelpers.WipeListedItems(this);
         }
 
         internal void OnClearOptionsClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_517(this);
+            WipeHelpers.DefineNewTask(this);
         }
 
         internal void OnClearGridClick(Object sender, EventArgs e)
@@ -175,7 +175,7 @@ namespace XLDelete2
 
         internal void OnToolbarItemClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_305(this);
+            WipeHelpers.StartUpdateCheck(this);
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace XLDelete2
         private void RunCommandLine(String[] args)
         {
             var options = WipeHelpers.GetRegistration();
-            var consoleMode = WipeHelpers.smethod_102();
+            var consoleMode = WipeHelpers.HasConsole();
             var arguments = new TaskArguments(args);
             // The argument definitions are registered before parsing, so Parse knows which
             // switches exist.
@@ -196,7 +196,7 @@ namespace XLDelete2
                 arguments.Parse();
             } catch (Exception ex0) {
                 // On a parse error nothing else runs, not even the help output.
-                WipeHelpers.smethod_559(this, "Error parsing task arguments:\n" + ex0.Message + "\n\n", consoleMode);
+                WipeHelpers.ShowUsage(this, "Error parsing task arguments:\n" + ex0.Message + "\n\n", consoleMode);
                 return;
             }
             // A task switch replaces the whole command line. Every other switch passed alongside
@@ -205,7 +205,7 @@ namespace XLDelete2
                 var taskName = arguments["task"].ToString();
                 // A task that names itself, directly or through another task, is not run again.
                 if (runningTasks.Contains(taskName)) {
-                    WipeHelpers.smethod_559(this, "The specified task runs itself.", consoleMode);
+                    WipeHelpers.ShowUsage(this, "The specified task runs itself.", consoleMode);
                     return;
                 }
                 if (arguments.ContainsKey("prompt")) {
@@ -218,7 +218,7 @@ namespace XLDelete2
                 // not in a per-user folder.
                 var tasksPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), String.Format("XL Delete{0}Tasks.xml", Path.DirectorySeparatorChar));
                 if (!File.Exists(tasksPath)) {
-                    WipeHelpers.smethod_559(this, "There are no tasks defined.", consoleMode);
+                    WipeHelpers.ShowUsage(this, "There are no tasks defined.", consoleMode);
                     return;
                 }
                 var taskManager = TaskManager.LoadTasks(tasksPath);
@@ -237,23 +237,23 @@ namespace XLDelete2
                     }
                     return;
                 }
-                WipeHelpers.smethod_559(this, "The specified task does not exist.", consoleMode);
+                WipeHelpers.ShowUsage(this, "The specified task does not exist.", consoleMode);
                 return;
             }
 
             // Options are set from switches before any dialogs appear, because the checks below
-            // read them back. method_2 gates TaskDialogs, method_4 gates console output, and
-            // method_6 gates the verification step.
-            options.method_1(consoleMode);
-            options.method_7(arguments.ContainsKey("nowarn"));
-            options.method_3(arguments.ContainsKey("nodialog"));
+            // read them back. GetNoDialog gates TaskDialogs, GetVerbose gates console output, and
+            // GetNoWarn gates the verification step.
+            options.SetConsoleMode(consoleMode);
+            options.SetNoWarn(arguments.ContainsKey("nowarn"));
+            options.SetNoDialog(arguments.ContainsKey("nodialog"));
             // Verbose output only takes effect in console mode, where console writes can be seen.
-            options.method_5(arguments.ContainsKey("verbose") && consoleMode);
-            options.method_9(arguments.ContainsKey("ignorefailed"));
-            options.method_11(arguments.ContainsKey("autoclose"));
+            options.SetVerbose(arguments.ContainsKey("verbose") && consoleMode);
+            options.SetIgnoreFailed(arguments.ContainsKey("ignorefailed"));
+            options.SetAutoClose(arguments.ContainsKey("autoclose"));
             var handled = false;
             if (arguments.ContainsKey("help")) {
-                WipeHelpers.smethod_559(this, null, consoleMode);
+                WipeHelpers.ShowUsage(this, null, consoleMode);
                 handled = true;
             }
             // The stored wipe type is the default. A negative stored value falls back to DoD3. The
@@ -268,10 +268,10 @@ namespace XLDelete2
                 // Only the upper bound is checked against the pass-name table. A wtype index above
                 // the last entry aborts the whole run.
                 if (wipeIndex > WipeMethodTable.PassNames.Length - 1) {
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("Invalid wipe type specified.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Invalid Wipe Type", eTaskDialogIcon.Information2, "Invalid wipe type specified.", "Please check the wipe type command line option and try again.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
@@ -285,11 +285,11 @@ namespace XLDelete2
                 var customName = arguments["custom"].ToString();
                 // The named custom scheme must exist. Otherwise the run stops before anything is
                 // deleted.
-                if (!WipeHelpers.smethod_11(customName)) {
-                    if (options.method_4()) {
+                if (!WipeHelpers.CustomWipeExists(customName)) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("Invalid custom wipe type specified.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Invalid Wipe Type", eTaskDialogIcon.Information2, "Invalid custom wipe type specified.", "Please verify that the custom wipe type exists and try again.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
@@ -309,10 +309,10 @@ namespace XLDelete2
                 if (arguments.ContainsKey("cleandir")) {
                     foreach (var current in (List<string>) arguments["cleandir"]) {
                         if (!Directory.Exists(current)) {
-                            if (options.method_4()) {
+                            if (options.GetVerbose()) {
                                 Console.WriteLine("Invalid path specified.");
                             }
-                            if (!options.method_2()) {
+                            if (!options.GetNoDialog()) {
                                 TaskDialog.Show("Invalid Path", eTaskDialogIcon.Stop, "Invalid path specified.", "Please check the command line option and try again.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                             }
                             return;
@@ -356,10 +356,10 @@ namespace XLDelete2
                             }
                         }
                     } catch (Exception ex1) {
-                        if (options.method_4()) {
+                        if (options.GetVerbose()) {
                             Console.WriteLine("An error occurred while accessing the file list.");
                         }
-                        if (!options.method_2()) {
+                        if (!options.GetNoDialog()) {
                             TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to access the file list.", String.Format("An error occurred while accessing the file list. Details: {0}", ex1.Message), eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
                         return;
@@ -370,15 +370,15 @@ namespace XLDelete2
                 // The verification dialog appears only when warnings and dialogs are both allowed.
                 // The user may change the wipe type there, so the values are read back after the
                 // dialog closes.
-                if (!options.method_6() && !options.method_2()) {
+                if (!options.GetNoWarn() && !options.GetNoDialog()) {
                     var frmVerify = new frmVerify(files, folders, wipeType, customWipe);
                     if (frmVerify.ShowDialog() != DialogResult.OK) {
                         cancelled = true;
                     }
                     // These are read back even after a cancel. That is harmless, because a
                     // cancelled run never reaches the delete dialog.
-                    wipeType = frmVerify.method_0();
-                    customWipe = frmVerify.method_2();
+                    wipeType = frmVerify.GetWipeType();
+                    customWipe = frmVerify.GetCustomWipe();
                 }
 
                 if (!cancelled) {
@@ -395,25 +395,25 @@ namespace XLDelete2
                 // A failed lookup ends the run with an error. An empty bin is a separate case and
                 // is reported as having nothing to delete.
                 if (!RecycleBinFinder.GetRecycleBinFolders(out recycleFiles, out recycleFolders)) {
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Recycle Bin Error", eTaskDialogIcon.Stop, "An error occurred while accessing the Recycle Bin.", "Failed to retrieve the paths to the Recycle Bin folders.  Your account may not have all the necessary permissions.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("An error occurred while accessing the Recycle Bin.");
                     }
                     return;
                 }
                 if (recycleFiles.Count == 0 && recycleFolders.Count == 0) {
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Recycle Bin", eTaskDialogIcon.Information2, "The Recycle Bin is empty.", "There is nothing to delete.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("The Recycle Bin is empty.");
                     }
                     return;
                 }
                 var recycleCancelled = false;
-                if (!options.method_6() && !options.method_2()) {
+                if (!options.GetNoWarn() && !options.GetNoDialog()) {
                     var confirmResult = TaskDialog.Show("Confirm Deletion", eTaskDialogIcon.Exclamation, "Secure delete the Recycle Bin", "Are you sure you want to permanently delete the items in the Recycle Bin?", eTaskDialogButton.Yes | eTaskDialogButton.No, eTaskDialogBackgroundColor.Default);
                     if (confirmResult != eTaskDialogResult.Yes) {
                         recycleCancelled = true;
@@ -422,10 +422,10 @@ namespace XLDelete2
                 if (!recycleCancelled) {
                     var recycleDialog = new frmDeleteDialog(recycleFiles, recycleFolders, wipeType, customWipe);
                     recycleDialog.ShowDialog(this);
-                    // method_10 is a flag on the recycle bin delete dialog. Only when it is set
+                    // WipeCompleted is a flag on the recycle bin delete dialog. Only when it is set
                     // does the post-delete step run with an empty string argument.
-                    if (recycleDialog.method_10()) {
-                        WipeHelpers.smethod_445(String.Empty);
+                    if (recycleDialog.WipeCompleted()) {
+                        WipeHelpers.EmptyRecycleBin(String.Empty);
                     }
                 }
                 handled = true;
@@ -438,19 +438,19 @@ namespace XLDelete2
                 try {
                     var driveInfo = new DriveInfo(freeSpaceDrive);
                     if (driveInfo.DriveType != DriveType.Fixed && driveInfo.DriveType != DriveType.Removable) {
-                        if (options.method_4()) {
+                        if (options.GetVerbose()) {
                             Console.WriteLine("Specified drive must be a fixed or removable drive.");
                         }
-                        if (!options.method_2()) {
+                        if (!options.GetNoDialog()) {
                             TaskDialog.Show("Invalid Drive", eTaskDialogIcon.Information2, "Invalid drive specified.", "The specified drive must be a fixed or removable drive.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
                         return;
                     }
                 } catch (Exception ex2) {
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("Invalid drive specified.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to wipe the free space.", ex2.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
@@ -459,7 +459,7 @@ namespace XLDelete2
                 // The drive form is shown modelessly, and the free-space wipe is then started on
                 // it for the given drive.
                 frmDrive.Show();
-                WipeHelpers.smethod_597(frmDrive, freeSpaceDrive);
+                WipeHelpers.StartFreeSpaceWipe(frmDrive, freeSpaceDrive);
                 handled = true;
             }
             // ftpurge applies the same drive checks as freespace, and also requires the drive
@@ -469,35 +469,35 @@ namespace XLDelete2
                 try {
                     var driveInfo = new DriveInfo(purgeDrive);
                     if (driveInfo.DriveType != DriveType.Fixed && driveInfo.DriveType != DriveType.Removable) {
-                        if (options.method_4()) {
+                        if (options.GetVerbose()) {
                             Console.WriteLine("Specified drive must be a fixed or removable drive.");
                         }
-                        if (!options.method_2()) {
+                        if (!options.GetNoDialog()) {
                             TaskDialog.Show("Invalid Drive", eTaskDialogIcon.Information2, "Invalid drive specified.", "The specified drive must be a fixed or removable drive.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
                         return;
                     }
                     if (!String.Equals(driveInfo.DriveFormat, "NTFS")) {
-                        if (options.method_4()) {
+                        if (options.GetVerbose()) {
                             Console.WriteLine("Specified drive is not formatted using NTFS.");
                         }
-                        if (!options.method_2()) {
+                        if (!options.GetNoDialog()) {
                             TaskDialog.Show("Invalid Drive", eTaskDialogIcon.Information2, "Invalid drive specified.", "The specified drive is not formatted using NTFS.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
                         return;
                     }
                 } catch (Exception ex3) {
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("Invalid drive specified.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to purge the file table.", ex3.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
                 }
                 var purgeForm = new frmDrive(wipeType, customWipe);
                 purgeForm.Show();
-                WipeHelpers.smethod_554(purgeForm, purgeDrive);
+                WipeHelpers.StartFileTablePurge(purgeForm, purgeDrive);
                 handled = true;
             }
             // cleaner gathers browser and system traces from the individual switches below. The
@@ -508,66 +508,66 @@ namespace XLDelete2
                 var cleanFolders = new List<string>();
                 var historyFiles = new List<string>();
                 if (arguments.ContainsKey("ietemp")) {
-                    WipeHelpers.smethod_497(cleanFolders, cleanFiles);
+                    WipeHelpers.AddIETempFiles(cleanFolders, cleanFiles);
                 }
                 if (arguments.ContainsKey("iehistory")) {
-                    WipeHelpers.smethod_199(cleanFiles, cleanFolders);
+                    WipeHelpers.AddIEHistory(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("iecookies")) {
-                    WipeHelpers.smethod_298(cleanFolders, cleanFiles);
+                    WipeHelpers.AddIECookies(cleanFolders, cleanFiles);
                 }
                 if (arguments.ContainsKey("ieindex")) {
-                    WipeHelpers.smethod_78(cleanFiles);
+                    WipeHelpers.AddIEIndexFiles(cleanFiles);
                 }
                 if (arguments.ContainsKey("gchistory")) {
-                    WipeHelpers.smethod_233(cleanFiles, cleanFolders);
+                    WipeHelpers.AddChromeHistory(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("gctemp")) {
-                    WipeHelpers.smethod_414(cleanFiles, cleanFolders);
+                    WipeHelpers.AddChromeTempFiles(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("gccookies")) {
-                    WipeHelpers.smethod_503(cleanFiles, cleanFolders);
+                    WipeHelpers.AddChromeCookies(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("ashistory")) {
-                    WipeHelpers.smethod_544(cleanFiles, cleanFolders);
+                    WipeHelpers.AddSafariHistory(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("astemp")) {
-                    WipeHelpers.smethod_399(cleanFiles);
+                    WipeHelpers.AddSafariTempFiles(cleanFiles);
                 }
                 if (arguments.ContainsKey("ascookies")) {
-                    WipeHelpers.smethod_581(cleanFiles);
+                    WipeHelpers.AddSafariCookies(cleanFiles);
                 }
                 if (arguments.ContainsKey("fftemp")) {
-                    WipeHelpers.smethod_613(cleanFiles, cleanFolders);
+                    WipeHelpers.AddFirefoxTempFiles(cleanFiles, cleanFolders);
                 }
                 if (arguments.ContainsKey("ffcookies")) {
-                    WipeHelpers.smethod_14(cleanFiles);
+                    WipeHelpers.AddFirefoxCookies(cleanFiles);
                 }
                 // Firefox history fills two lists. One is the regular file list, and the other is
                 // a separate history list that gets special handling in the delete dialog.
                 if (arguments.ContainsKey("ffhistory")) {
-                    WipeHelpers.smethod_335(cleanFiles);
-                    WipeHelpers.smethod_449(historyFiles);
+                    WipeHelpers.AddFirefoxHistory(cleanFiles);
+                    WipeHelpers.AddFirefoxHistoryDatabases(historyFiles);
                 }
                 if (arguments.ContainsKey("usertemp")) {
-                    WipeHelpers.smethod_612(cleanFolders, cleanFiles);
+                    WipeHelpers.AddUserTempFiles(cleanFolders, cleanFiles);
                 }
                 if (arguments.ContainsKey("systemp")) {
-                    WipeHelpers.smethod_13(cleanFolders, cleanFiles);
+                    WipeHelpers.AddSystemTempFiles(cleanFolders, cleanFiles);
                 }
                 // Only the file and folder lists are checked for emptiness. A run that found only
                 // history files still reports "No files found" and stops.
                 if (cleanFiles.Count == 0 && cleanFolders.Count == 0) {
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("No files found.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Nothing Found", eTaskDialogIcon.Information2, "No files found.", "There are no files that need to be cleaned.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
                 }
                 var cleanerDialog = new frmDeleteDialog(cleanFiles, cleanFolders, wipeType, customWipe);
-                cleanerDialog.method_7(historyFiles);
+                cleanerDialog.SetHistoryFiles(historyFiles);
                 // historyCopies is kept index-aligned with historyFiles. A copy that fails adds an
                 // empty string instead of being skipped, so position n always matches history file
                 // n.
@@ -577,7 +577,7 @@ namespace XLDelete2
                         // Path.GetTempFileName creates a zero-byte file on disk. That file stays
                         // in the list even when the copy into it fails.
                         var tempFileName = Path.GetTempFileName();
-                        if (WipeHelpers.smethod_130(tempFileName, historyFile)) {
+                        if (WipeHelpers.CopyFile(tempFileName, historyFile)) {
                             historyCopies.Add(tempFileName);
                         }
                         else {
@@ -585,12 +585,12 @@ namespace XLDelete2
                         }
                     }
                 }
-                cleanerDialog.method_9(historyCopies);
-                cleanerDialog.method_1(arguments.ContainsKey("iehistory"));
-                cleanerDialog.method_5(arguments.ContainsKey("clipboard"));
+                cleanerDialog.SetHistoryCopies(historyCopies);
+                cleanerDialog.SetClearIEHistory(arguments.ContainsKey("iehistory"));
+                cleanerDialog.SetClearClipboard(arguments.ContainsKey("clipboard"));
                 // This flag is set on both cleaner paths, here and in OnCleanerClick, and on no
                 // other delete dialog in this form.
-                cleanerDialog.method_3(true);
+                cleanerDialog.SetCleanerRun(true);
                 cleanerDialog.ShowDialog(this);
                 handled = true;
             }
@@ -614,7 +614,7 @@ namespace XLDelete2
                     }
                     // Individual failures are ignored here, so one stubborn file does not stop the
                     // cleanup.
-                    options.method_9(true);
+                    options.SetIgnoreFailed(true);
                     // This uses the wipe scheme saved for failed-file cleanup, not the one chosen
                     // on the command line.
                     var failedDialog = new frmDeleteDialog(failedFiles, failedFolders, ((WipeTypes) XLDelete2.Properties.Settings.Default.FailedFilesWipeType), XLDelete2.Properties.Settings.Default.FailedFilesCustom);
@@ -630,10 +630,10 @@ namespace XLDelete2
                     }
                     handled = true;
                 }else {
-                    if (options.method_4()) {
+                    if (options.GetVerbose()) {
                         Console.WriteLine("No failed files detected.");
                     }
-                    if (!options.method_2()) {
+                    if (!options.GetNoDialog()) {
                         TaskDialog.Show("Failed Files", eTaskDialogIcon.Information2, "No failed files detected.", "There are no files that need to be removed.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
@@ -642,7 +642,7 @@ namespace XLDelete2
             // This is reached only when no switch group ran. A run that returns early on an error
             // never shows this message.
             if(!handled){
-                WipeHelpers.smethod_559(this, "Invalid task arguments specified.", consoleMode);
+                WipeHelpers.ShowUsage(this, "Invalid task arguments specified.", consoleMode);
             }
         }
         
@@ -704,13 +704,13 @@ namespace XLDelete2
             // Interactive sessions reset all command-line options to off. This clears any state a
             // previous command-line run left on the shared options object.
             var options = WipeHelpers.GetRegistration();
-            options.method_1(false);
-            options.method_3(false);
-            options.method_7(false);
-            options.method_5(false);
-            options.method_9(false);
-            options.method_11(false);
-            WipeHelpers.smethod_218(this);
+            options.SetConsoleMode(false);
+            options.SetNoDialog(false);
+            options.SetNoWarn(false);
+            options.SetVerbose(false);
+            options.SetIgnoreFailed(false);
+            options.SetAutoClose(false);
+            WipeHelpers.ShowDefaultWipeType(this);
             if (XLDelete2.Properties.Settings.Default.Maximized) {
                 WindowState = FormWindowState.Maximized;
             }
@@ -737,8 +737,8 @@ namespace XLDelete2
 
         internal void OnFormShown(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_616(this);
-            WipeHelpers.smethod_307(this);
+            WipeHelpers.BuildTaskMenu(this);
+            WipeHelpers.StartTempFileScan(this);
             // The update check runs only when it is enabled and a network is present. On first run
             // the user is asked first, and answering No turns the setting off without checking.
             if(XLDelete2.Properties.Settings.Default.AutoUpdate && SystemInformation.Network) {
@@ -754,7 +754,7 @@ namespace XLDelete2
                         return;
                     }
                 }
-                WipeHelpers.smethod_457(this);
+                WipeHelpers.StartWeeklyUpdateCheck(this);
             }
         }
 
@@ -792,12 +792,12 @@ namespace XLDelete2
 
         internal void OnSmartDeleteClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_222(this);
+            WipeHelpers.AddFolderToList(this);
         }
 
         internal void OnStatusClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_1(this);
+            WipeHelpers.OpenHomePageIfUpdateFound(this);
         }
 
         /// <summary>
@@ -808,7 +808,7 @@ namespace XLDelete2
         internal void CheckForUpdatesWork(Object sender, DoWorkEventArgs e)
         {
             try {
-                var status = WipeHelpers.smethod_259(Application.ProductName, "123", XLDelete2.Properties.Settings.Default.UpdateURL, Application.ProductVersion);
+                var status = WipeHelpers.CheckForUpdate(Application.ProductName, "123", XLDelete2.Properties.Settings.Default.UpdateURL, Application.ProductVersion);
                 e.Result=(status);
             } catch (Exception ex) {
                 Log.LogException(ex);
@@ -824,18 +824,18 @@ namespace XLDelete2
                 return;
             }
             // This also covers the string result produced by the worker's catch.
-            if (!(e.Result is Class70.UpdateStatus)) {
+            if (!(e.Result is UpdateCheck.UpdateStatus)) {
                 updateStatusButton.Text=("Unable to check for updates at this time.");
                 return;
             }
-            var status = (Class70.UpdateStatus) e.Result;
+            var status = (UpdateCheck.UpdateStatus) e.Result;
             switch (status) {
-                case Class70.UpdateStatus.const_1:
+                case UpdateCheck.UpdateStatus.UpToDate:
                     updateStatusButton.Text=("Your version is up to date.");
                     break;
-                case Class70.UpdateStatus.const_2:
+                case UpdateCheck.UpdateStatus.UpdateFound:
                     updateStatusButton.Text=("An update has been found.");
-                    WipeHelpers.smethod_272(this);
+                    WipeHelpers.ShowUpdateFound(this);
                     break;
                 default:
                     updateStatusButton.Text=("Unable to check for updates at this time.");
@@ -849,12 +849,12 @@ namespace XLDelete2
 
         internal void OnRegistrationClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_256(this);
+            WipeHelpers.ShowRegistration(this);
         }
 
         internal void OnSupportClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_246(this);
+            WipeHelpers.OpenSupportSite(this);
         }
 
         internal void OnDriveWipeClick(Object sender, EventArgs e)
@@ -867,7 +867,7 @@ namespace XLDelete2
 
         internal void OnUnknownClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_454(this);
+            WipeHelpers.CloseMainWindow(this);
         }
 
         internal void OnCleanerClick(Object sender, EventArgs e)
@@ -878,16 +878,16 @@ namespace XLDelete2
                 return;
             }
             // Nothing is deleted unless at least one of the cleaner's three lists has entries.
-            if (frmCleaner.method_0().Count == 0 && frmCleaner.method_2().Count == 0 && frmCleaner.method_4().Count == 0) {
+            if (frmCleaner.GetFiles().Count == 0 && frmCleaner.GetFolders().Count == 0 && frmCleaner.GetHistoryFiles().Count == 0) {
                 TaskDialog.Show("XL Delete Cleaner", eTaskDialogIcon.Information, "No files found.", "There are no files that need to be cleaned.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                 return;
             }
-            var frmDeleteDialog = new frmDeleteDialog(frmCleaner.method_0(), frmCleaner.method_2(), (WipeTypes) XLDelete2.Properties.Settings.Default.WipeType, XLDelete2.Properties.Settings.Default.CustomWipe);
-            frmDeleteDialog.method_7(frmCleaner.method_4());
-            frmDeleteDialog.method_9(frmCleaner.method_6());
-            frmDeleteDialog.method_1(WipeHelpers.smethod_356(frmCleaner));
-            frmDeleteDialog.method_5(WipeHelpers.smethod_572(frmCleaner));
-            frmDeleteDialog.method_3(true);
+            var frmDeleteDialog = new frmDeleteDialog(frmCleaner.GetFiles(), frmCleaner.GetFolders(), (WipeTypes) XLDelete2.Properties.Settings.Default.WipeType, XLDelete2.Properties.Settings.Default.CustomWipe);
+            frmDeleteDialog.SetHistoryFiles(frmCleaner.GetHistoryFiles());
+            frmDeleteDialog.SetHistoryCopies(frmCleaner.GetHistoryCopies());
+            frmDeleteDialog.SetClearIEHistory(WipeHelpers.IsIEHistoryChecked(frmCleaner));
+            frmDeleteDialog.SetClearClipboard(WipeHelpers.IsClipboardChecked(frmCleaner));
+            frmDeleteDialog.SetCleanerRun(true);
             frmDeleteDialog.ShowDialog(this);
         }
 
@@ -905,18 +905,18 @@ namespace XLDelete2
                 }
                 var tempFolder = Path.Combine(drive.RootDirectory.FullName, "XLDelete.Temp");
                 if (Directory.Exists(tempFolder)) {
-                    scanResult.method_1(true);
-                    WipeHelpers.smethod_489(tempFolder, scanResult);
+                    scanResult.SetFailedFilesFound(true);
+                    WipeHelpers.AddFoundFolder(tempFolder, scanResult);
                 }
                 tempFolder = Path.Combine(drive.RootDirectory.FullName, "X.W.Temp");
                 if (Directory.Exists(tempFolder)) {
-                    scanResult.method_3(true);
-                    WipeHelpers.smethod_489(tempFolder, scanResult);
+                    scanResult.SetFreeSpaceFilesFound(true);
+                    WipeHelpers.AddFoundFolder(tempFolder, scanResult);
                 }
                 tempFolder = Path.Combine(drive.RootDirectory.FullName, "X.P.Temp");
                 if (Directory.Exists(tempFolder)) {
-                    scanResult.method_5(true);
-                    WipeHelpers.smethod_489(tempFolder, scanResult);
+                    scanResult.SetPurgeFilesFound(true);
+                    WipeHelpers.AddFoundFolder(tempFolder, scanResult);
                 }
             }
             e.Result = scanResult;
@@ -930,7 +930,7 @@ namespace XLDelete2
             }
             var scanResult = (TempFileScanResult) e.Result;
             // The prompt appears only when at least one kind of temporary folder was found.
-            if (!scanResult.method_0() && !scanResult.method_4() && !scanResult.method_2()) {
+            if (!scanResult.GetFailedFilesFound() && !scanResult.GetPurgeFilesFound() && !scanResult.GetFreeSpaceFilesFound()) {
                 return;
             }
             var promptInfo = new TaskDialogInfo("File Cleanup", eTaskDialogIcon.Exclamation, "Temporary wipe files have been detected.", "These files may be using space on your computer.\n\nDo you want to remove the temporary files now?", eTaskDialogButton.Yes | eTaskDialogButton.No, eTaskDialogBackgroundColor.Default)
@@ -943,7 +943,7 @@ namespace XLDelete2
             try {
                 // Folders are deleted recursively, one after another. The first failure stops the
                 // loop and jumps to the error dialog, which leaves the remaining folders in place.
-                foreach (var folder in WipeHelpers.smethod_106(scanResult)) {
+                foreach (var folder in WipeHelpers.GetFoundFolders(scanResult)) {
                     Directory.Delete(folder, true);
                 }
                 var doneInfo = new TaskDialogInfo("File Cleanup", eTaskDialogIcon.Information, "All done.", "Temporary wipe files have been removed.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default)
@@ -961,12 +961,12 @@ namespace XLDelete2
 
         internal void OnSupportSiteClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_44(this, XLDelete2.Properties.Settings.Default.SupportSite);
+            WipeHelpers.OpenUrl(this, XLDelete2.Properties.Settings.Default.SupportSite);
         }
 
         internal void OnHomePageClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_44(this, XLDelete2.Properties.Settings.Default.HomePage);
+            WipeHelpers.OpenUrl(this, XLDelete2.Properties.Settings.Default.HomePage);
         }
 
         internal void OnHelpContentsClick(Object sender, EventArgs e)
@@ -993,7 +993,7 @@ namespace XLDelete2
 
         internal void OnBuyClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_44(this, XLDelete2.Properties.Settings.Default.BuyPage);
+            WipeHelpers.OpenUrl(this, XLDelete2.Properties.Settings.Default.BuyPage);
         }
 
         internal void OnAboutClick(Object sender, EventArgs e)
@@ -1008,10 +1008,10 @@ namespace XLDelete2
             // The verification step runs only when the WarningSummary setting is on. It may change
             // the wipe type or the custom scheme before the delete dialog is built.
             if (frmDeleteWizard.ShowDialog() == DialogResult.OK) {
-                var customWipe = frmDeleteWizard.method_6();
-                var wipeType = frmDeleteWizard.method_4();
-                var files = frmDeleteWizard.method_0();
-                var folders = frmDeleteWizard.method_2();
+                var customWipe = frmDeleteWizard.GetCustomWipe();
+                var wipeType = frmDeleteWizard.GetWipeType();
+                var files = frmDeleteWizard.GetFiles();
+                var folders = frmDeleteWizard.GetFolders();
                 if (XLDelete2.Properties.Settings.Default.WarningSummary) {
                     var frmVerify = new frmVerify(files, folders, wipeType, customWipe);
                     // Only an explicit Cancel aborts. Any other result carries on to the delete
@@ -1019,8 +1019,8 @@ namespace XLDelete2
                     if (frmVerify.ShowDialog() == DialogResult.Cancel) {
                         return;
                     }
-                    customWipe = frmVerify.method_2();
-                    wipeType = frmVerify.method_0();
+                    customWipe = frmVerify.GetCustomWipe();
+                    wipeType = frmVerify.GetWipeType();
                 }
                 var frmDeleteDialog = new frmDeleteDialog(files, folders, wipeType, customWipe);
                 frmDeleteDialog.ShowDialog(this);
@@ -1036,7 +1036,7 @@ namespace XLDelete2
             frmJobs.ShowDialog(this);
             // Refreshed after the jobs dialog closes, so task changes made there show up in this
             // window.
-            WipeHelpers.smethod_616(this);
+            WipeHelpers.BuildTaskMenu(this);
         }
 
         internal void OnPreferencesClick(Object sender, EventArgs e)
@@ -1063,12 +1063,12 @@ namespace XLDelete2
 
         internal void OnShredFilesClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_392(this);
+            WipeHelpers.AddFilesToList(this);
         }
 
         internal void OnPrivacyClick(Object sender, EventArgs e)
         {
-            WipeHelpers.smethod_437(this);
+            WipeHelpers.WipeRecycleBin(this);
         }
 
         internal void OnLongPathClick(Object sender, EventArgs e)

@@ -3,13 +3,13 @@ namespace XLDelete2
     /// <summary>
     /// Result of an update check.
     /// </summary>
-    sealed class Class70
+    sealed class UpdateCheck
     {
         internal enum UpdateStatus
         {
-            const_0,
-            const_1,
-            const_2
+            Failed,
+            UpToDate,
+            UpdateFound
         }
     }
 }
