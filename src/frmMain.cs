@@ -104,16 +104,16 @@ namespace XLDelete2
         internal string FormatKilobytes(long bytes)
         {
             // Integer division truncates, so 2047 bytes becomes 1 and not 2.
-            var num = (bytes/1024L);
-            if (num <= 0L) {
-                num = 1L;
+            var kilobytes = bytes/1024L;
+            if (kilobytes <= 0L) {
+                kilobytes = 1L;
             }
             // Values under 10 skip the "0,0" format, which would otherwise pad a single digit with
             // a leading zero (for example "05").
-            if (num < 10L) {
-                return num.ToString();
+            if (kilobytes < 10L) {
+                return kilobytes.ToString();
             }
-            return String.Format("{0:0,0}", num);
+            return String.Format("{0:0,0}", kilobytes);
         }
 
         internal void OnSecureDeleteClick(Object sender, EventArgs e)
@@ -194,9 +194,9 @@ namespace XLDelete2
             WipeHelpers.RegisterArguments(ArgumentsRegistry.TaskArgumentSet, arguments);
             try {
                 arguments.Parse();
-            } catch (Exception ex0) {
+            } catch (Exception ex) {
                 // On a parse error nothing else runs, not even the help output.
-                WipeHelpers.ShowUsage(this, "Error parsing task arguments:\n" + ex0.Message + "\n\n", consoleMode);
+                WipeHelpers.ShowUsage(this, "Error parsing task arguments:\n" + ex.Message + "\n\n", consoleMode);
                 return;
             }
             // A task switch replaces the whole command line. Every other switch passed alongside
@@ -355,12 +355,12 @@ namespace XLDelete2
                                 }
                             }
                         }
-                    } catch (Exception ex1) {
+                    } catch (Exception ex) {
                         if (options.GetVerbose()) {
                             Console.WriteLine("An error occurred while accessing the file list.");
                         }
                         if (!options.GetNoDialog()) {
-                            TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to access the file list.", String.Format("An error occurred while accessing the file list. Details: {0}", ex1.Message), eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                            TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to access the file list.", String.Format("An error occurred while accessing the file list. Details: {0}", ex.Message), eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                         }
                         return;
                     }
@@ -446,12 +446,12 @@ namespace XLDelete2
                         }
                         return;
                     }
-                } catch (Exception ex2) {
+                } catch (Exception ex) {
                     if (options.GetVerbose()) {
                         Console.WriteLine("Invalid drive specified.");
                     }
                     if (!options.GetNoDialog()) {
-                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to wipe the free space.", ex2.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to wipe the free space.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
                 }
@@ -486,12 +486,12 @@ namespace XLDelete2
                         }
                         return;
                     }
-                } catch (Exception ex3) {
+                } catch (Exception ex) {
                     if (options.GetVerbose()) {
                         Console.WriteLine("Invalid drive specified.");
                     }
                     if (!options.GetNoDialog()) {
-                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to purge the file table.", ex3.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "An error occurred while attempting to purge the file table.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     return;
                 }
@@ -624,9 +624,9 @@ namespace XLDelete2
                     XLDelete2.Properties.Settings.Default.FailedFiles = false;
                     try {
                         XLDelete2.Properties.Settings.Default.Save();
-                    } catch (Exception ex4) {
-                        Log.LogException(ex4);
-                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to save settings file.", ex4.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                    } catch (Exception ex) {
+                        Log.LogException(ex);
+                        TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to save settings file.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     }
                     handled = true;
                 }else {
@@ -728,7 +728,7 @@ namespace XLDelete2
                     if ((lastPoint.X > SystemInformation.PrimaryMonitorSize.Width || lastPoint.Y > SystemInformation.PrimaryMonitorSize.Height || lastPoint.X < 0 || lastPoint.Y < 0) && SystemInformation.MonitorCount == 1) {
                         lastPoint=new Point(0, 0);
                     }
-                    Location=(lastPoint);
+                    Location = lastPoint;
                 }
             }
             WipeHelpers.GetRegistration().method_13(licenseKey);
@@ -774,14 +774,14 @@ namespace XLDelete2
         internal void OnFormClosing(Object sender, FormClosingEventArgs e)
         {
             if (WindowState == FormWindowState.Maximized){
-                XLDelete2.Properties.Settings.Default.Maximized=(true);
+                XLDelete2.Properties.Settings.Default.Maximized = true;
             }
             else {
-                XLDelete2.Properties.Settings.Default.Maximized=(false);
-                XLDelete2.Properties.Settings.Default.LastSize=(Size);
-                XLDelete2.Properties.Settings.Default.LastPoint=(Location);
+                XLDelete2.Properties.Settings.Default.Maximized = false;
+                XLDelete2.Properties.Settings.Default.LastSize = Size;
+                XLDelete2.Properties.Settings.Default.LastPoint = Location;
             }
-            XLDelete2.Properties.Settings.Default.FirstRun=(false);
+            XLDelete2.Properties.Settings.Default.FirstRun = false;
             try {
                 XLDelete2.Properties.Settings.Default.Save();
             } catch (Exception ex) {
@@ -809,10 +809,10 @@ namespace XLDelete2
         {
             try {
                 var status = WipeHelpers.CheckForUpdate(Application.ProductName, "123", XLDelete2.Properties.Settings.Default.UpdateURL, Application.ProductVersion);
-                e.Result=(status);
+                e.Result = status;
             } catch (Exception ex) {
                 Log.LogException(ex);
-                e.Result=("Unable to check for updates at this time.");
+                e.Result = "Unable to check for updates at this time.";
             }
         }
 
@@ -820,30 +820,30 @@ namespace XLDelete2
         {
             if (e.Error != null) {
                 Log.Error(e.Error.Message);
-                updateStatusButton.Text=("Unable to check for updates at this time.");
+                updateStatusButton.Text = "Unable to check for updates at this time.";
                 return;
             }
             // This also covers the string result produced by the worker's catch.
             if (!(e.Result is UpdateCheck.UpdateStatus)) {
-                updateStatusButton.Text=("Unable to check for updates at this time.");
+                updateStatusButton.Text = "Unable to check for updates at this time.";
                 return;
             }
             var status = (UpdateCheck.UpdateStatus) e.Result;
             switch (status) {
                 case UpdateCheck.UpdateStatus.UpToDate:
-                    updateStatusButton.Text=("Your version is up to date.");
+                    updateStatusButton.Text = "Your version is up to date.";
                     break;
                 case UpdateCheck.UpdateStatus.UpdateFound:
-                    updateStatusButton.Text=("An update has been found.");
+                    updateStatusButton.Text = "An update has been found.";
                     WipeHelpers.ShowUpdateFound(this);
                     break;
                 default:
-                    updateStatusButton.Text=("Unable to check for updates at this time.");
+                    updateStatusButton.Text = "Unable to check for updates at this time.";
                     break;
             }
-            // The last-update date is saved for any status other than the enum's zero value.
-            if (status != 0) {
-                XLDelete2.Properties.Settings.Default.LastUpdate=(DateTime.Today);
+            // The last-update date is saved for any status other than Failed.
+            if (status != UpdateCheck.UpdateStatus.Failed) {
+                XLDelete2.Properties.Settings.Default.LastUpdate = DateTime.Today;
             }
         }
 
@@ -950,9 +950,9 @@ namespace XLDelete2
                 {
                 TopMost = true};
                 TaskDialog.Show(doneInfo);
-            } catch (Exception ex0) {
-                Log.LogException(ex0);
-                var errorInfo = new TaskDialogInfo("Error", eTaskDialogIcon.Stop, "Failed to remove temporary wipe files.", ex0.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default)
+            } catch (Exception ex) {
+                Log.LogException(ex);
+                var errorInfo = new TaskDialogInfo("Error", eTaskDialogIcon.Stop, "Failed to remove temporary wipe files.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default)
                 {
                 TopMost = true};
                 TaskDialog.Show(errorInfo);
@@ -1052,8 +1052,8 @@ namespace XLDelete2
                 try {
                     Process.Start(logFileName);
                     return;
-                } catch (Exception ex0) {
-                    TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to open the log file.", ex0.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
+                } catch (Exception ex) {
+                    TaskDialog.Show("Error", eTaskDialogIcon.Stop, "Failed to open the log file.", ex.Message, eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
                     // The error dialog is the whole report; the click handler ends here.
                     return;
                 }
