@@ -54,12 +54,12 @@ namespace XLDelete2
 
                         for (int i = 0; i < recycleFolders.Length; i++)
                         {
-                            string temp = Path.Combine(driveName, recycleFolders[i]);
+                            string binFolder = Path.Combine(driveName, recycleFolders[i]);
 
                             try
                             {
-                                if (Directory.Exists(temp))
-                                    recycleLocations.AddRange(Directory.GetDirectories(temp));
+                                if (Directory.Exists(binFolder))
+                                    recycleLocations.AddRange(Directory.GetDirectories(binFolder));
                             }
                             catch (Exception ex)
                             {

@@ -38,10 +38,10 @@ namespace XLDelete2
             var buffer = new byte[3 << 18];
             var start = Math.Max(1, info.AvailableFreeSpace);
             var full = false;
-            var files = 0;
-            for (; !full && !form.Cancelled && definition.PassData.Count > 0; files++)
+            var fileCount = 0;
+            for (; !full && !form.Cancelled && definition.PassData.Count > 0; fileCount++)
             {
-                var path = Path.Combine(folder, files.ToString());
+                var path = Path.Combine(folder, fileCount.ToString());
                 using (var stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
                     var length = FillerSize;
@@ -82,7 +82,7 @@ namespace XLDelete2
                     }
                 }
             }
-            form.Status = String.Format("{0} files written with {1} ({2} passes).", files, definition.Name, definition.PassData.Count);
+            form.Status = String.Format("{0} files written with {1} ({2} passes).", fileCount, definition.Name, definition.PassData.Count);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace XLDelete2
         }
 
         /// <summary>
-        /// Runs work(folder, drive) on a thread, then removes the folder and reports the end on the
+        /// Runs work(form, folder, info) on a thread, then removes the folder and reports the end on the
         /// form. A form not shown modally (the command line) is waited for, pumping messages, until
         /// it closes, so the run ends only when the work has.
         /// </summary>

@@ -80,11 +80,11 @@ namespace XLDelete2
             this.LoadCustomWipes();
             if ((this.lstWipe.SelectedItems != null) && (this.lstWipe.SelectedItems.Count > 0))
             {
-                int num = this.lstWipe.SelectedIndices[0];
-                this.lstWipe.Items[num].Selected = true;
-                this.lstWipe.Items[num].BackColor = Color.FromKnownColor(KnownColor.ActiveCaption);
+                int index = this.lstWipe.SelectedIndices[0];
+                this.lstWipe.Items[index].Selected = true;
+                this.lstWipe.Items[index].BackColor = Color.FromKnownColor(KnownColor.ActiveCaption);
                 this.lstWipe.Refresh();
-                this.lstWipe.EnsureVisible(num);
+                this.lstWipe.EnsureVisible(index);
                 this.lstWipe.Select();
             }
         }
@@ -115,7 +115,7 @@ namespace XLDelete2
                 {
                     // Any custom row saves type 13, and the method is identified only by its name
                     // in CustomWipe.
-                    settings.WipeType = 13;
+                    settings.WipeType = (int) WipeTypes.Custom;
                     settings.CustomWipe = item.Text;
                 }
                 else
@@ -221,11 +221,11 @@ namespace XLDelete2
         private void frmPreferences_Shown(object sender, EventArgs e)
         {
             Settings settings = Settings.Default;
-            string[] strArray = WipeHelpers.GetCustomWipeNames();
+            string[] customNames = WipeHelpers.GetCustomWipeNames();
             WipeTypes wipeType = (WipeTypes) settings.WipeType;
             // A custom type with no stored name, or whose name is no longer on disk, falls back
             // to DoD3, so the selection never looks up a missing name.
-            if (((wipeType == WipeTypes.Custom) && ((settings.CustomWipe.Length == 0) || (strArray == null) || (Array.IndexOf<string>(strArray, settings.CustomWipe) < 0))) && (wipeType == WipeTypes.Custom))
+            if ((wipeType == WipeTypes.Custom) && ((settings.CustomWipe.Length == 0) || (customNames == null) || (Array.IndexOf<string>(customNames, settings.CustomWipe) < 0)))
             {
                 wipeType = WipeTypes.DoD3;
             }
@@ -234,7 +234,7 @@ namespace XLDelete2
                 // Custom rows are appended after every built-in row, so a custom wipe's list
                 // position is the built-in count plus its position in the name list. For example,
                 // if PassNames has 13 entries, the second custom name sits at row 14.
-                int index = WipeMethodTable.PassNames.Length + Array.IndexOf<string>(strArray, settings.CustomWipe);
+                int index = WipeMethodTable.PassNames.Length + Array.IndexOf<string>(customNames, settings.CustomWipe);
                 this.lstWipe.Items[index].Selected = true;
                 this.lstWipe.Refresh();
                 this.lstWipe.EnsureVisible(index);
@@ -242,10 +242,10 @@ namespace XLDelete2
             }
             else
             {
-                int num2 = (int) wipeType;
-                this.lstWipe.Items[num2].Selected = true;
+                int index = (int) wipeType;
+                this.lstWipe.Items[index].Selected = true;
                 this.lstWipe.Refresh();
-                this.lstWipe.EnsureVisible(num2);
+                this.lstWipe.EnsureVisible(index);
                 this.lstWipe.Select();
             }
         }
@@ -253,8 +253,8 @@ namespace XLDelete2
         private void InitializeComponent()
         {
             this.components = new Container();
-            ListViewGroup group = new ListViewGroup("Default Methods", HorizontalAlignment.Left);
-            ListViewGroup group2 = new ListViewGroup("Custom Methods", HorizontalAlignment.Left);
+            ListViewGroup defaultGroup = new ListViewGroup("Default Methods", HorizontalAlignment.Left);
+            ListViewGroup customGroup = new ListViewGroup("Custom Methods", HorizontalAlignment.Left);
             ListViewItem item = new ListViewItem(new string[] { "Gutmann", "35", "Very High" }, -1);
             ListViewItem item2 = new ListViewItem(new string[] { "DoD-7", "7", "High" }, -1);
             ListViewItem item3 = new ListViewItem(new string[] { "NAVSO RLL", "7", "High" }, -1);
@@ -548,11 +548,11 @@ namespace XLDelete2
             this.lstWipe.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lstWipe.Columns.AddRange(new ColumnHeader[] { this.colName, this.colPasses, this.colSecurity });
             this.lstWipe.FullRowSelect = true;
-            group.Header = "Default Methods";
-            group.Name = "grpDefault";
-            group2.Header = "Custom Methods";
-            group2.Name = "grpCustom";
-            this.lstWipe.Groups.AddRange(new ListViewGroup[] { group, group2 });
+            defaultGroup.Header = "Default Methods";
+            defaultGroup.Name = "grpDefault";
+            customGroup.Header = "Custom Methods";
+            customGroup.Name = "grpCustom";
+            this.lstWipe.Groups.AddRange(new ListViewGroup[] { defaultGroup, customGroup });
             this.lstWipe.HeaderStyle = ColumnHeaderStyle.Nonclickable;
             item.StateImageIndex = 0;
             item2.StateImageIndex = 0;
@@ -583,7 +583,7 @@ namespace XLDelete2
             this.colSecurity.Text = "Security";
             this.colSecurity.TextAlign = HorizontalAlignment.Center;
             this.tabMethod.AttachedControl = this.tabControlPanelMethod;
-            this.tabMethod.Image = (Image) WipeHelpers.GetWipeSettingsImage();
+            this.tabMethod.Image = WipeHelpers.GetWipeSettingsImage();
             this.tabMethod.Name = "tabMethod";
             this.tabMethod.Text = "Wipe Settings";
             this.tabControlPanelGeneral.Controls.Add(this.groupPanel6);
@@ -682,7 +682,7 @@ namespace XLDelete2
             this.chkAutoUpdate.TabIndex = 0;
             this.chkAutoUpdate.Text = "Enable weekly check for updates.";
             this.tabGeneral.AttachedControl = this.tabControlPanelGeneral;
-            this.tabGeneral.Image = (Image) WipeHelpers.GetGeneralSettingsImage();
+            this.tabGeneral.Image = WipeHelpers.GetGeneralSettingsImage();
             this.tabGeneral.Name = "tabGeneral";
             this.tabGeneral.Text = "General Settings";
             this.btnOk.AccessibleRole = AccessibleRole.PushButton;
@@ -753,13 +753,13 @@ namespace XLDelete2
         /// </summary>
         private void LoadCustomWipes()
         {
-            string[] strArray = WipeHelpers.GetCustomWipeNames();
-            if (strArray != null)
+            string[] customNames = WipeHelpers.GetCustomWipeNames();
+            if (customNames != null)
             {
-                foreach (string str in strArray)
+                foreach (string name in customNames)
                 {
-                    ListViewItem item = new ListViewItem(str, this.lstWipe.Groups[1]) {
-                        SubItems = { WipeHelpers.GetCustomWipePassCount(str).ToString(), "Custom" }
+                    ListViewItem item = new ListViewItem(name, this.lstWipe.Groups[1]) {
+                        SubItems = { WipeHelpers.GetCustomWipePassCount(name).ToString(), "Custom" }
                     };
                     this.lstWipe.Items.Add(item);
                 }

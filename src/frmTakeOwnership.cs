@@ -71,9 +71,9 @@ namespace XLDelete2
         {
             try
             {
-                bool folder = Directory.Exists(path);
+                bool isFolder = Directory.Exists(path);
                 FileSystemSecurity security;
-                if (folder)
+                if (isFolder)
                 {
                     security = Directory.GetAccessControl(path);
                 }
@@ -84,7 +84,7 @@ namespace XLDelete2
                 SecurityIdentifier user = WindowsIdentity.GetCurrent().User;
                 security.SetOwner(user);
                 security.AddAccessRule(new FileSystemAccessRule(user, FileSystemRights.FullControl, AccessControlType.Allow));
-                if (folder)
+                if (isFolder)
                 {
                     Directory.SetAccessControl(path, (DirectorySecurity) security);
                 }
