@@ -133,10 +133,10 @@ namespace XLDelete2
             // The built-in names must be added before any custom names. BuildArguments and
             // LoadTask rely on the built-in names taking the lowest indices.
             cboWipeType.Items.AddRange(WipeMethodTable.PassNames);
-            string[] array = WipeHelpers.GetCustomWipeNames();
-            if (array != null)
+            string[] customWipeNames = WipeHelpers.GetCustomWipeNames();
+            if (customWipeNames != null)
             {
-                cboWipeType.Items.AddRange(array);
+                cboWipeType.Items.AddRange(customWipeNames);
             }
             // An empty CustomWipe setting means the stored built-in index is used. Otherwise the
             // saved custom name is selected by its text.
@@ -170,18 +170,18 @@ namespace XLDelete2
         /// </summary>
         private string FormatSizeKb(long bytes)
         {
-            long num = bytes / 1024;
-            if (num <= 0)
+            long kilobytes = bytes / 1024;
+            if (kilobytes <= 0)
             {
-                num = 1L;
+                kilobytes = 1L;
             }
             // Values under 10 skip the "0,0" format because it pads to two digits, so 5 would show
             // as "05".
-            if (num < 10)
+            if (kilobytes < 10)
             {
-                return num.ToString();
+                return kilobytes.ToString();
             }
-            return string.Format("{0:0,0}", num);
+            return string.Format("{0:0,0}", kilobytes);
         }
 
         private void btnAddFile_Click(object sender, EventArgs e)
@@ -210,8 +210,7 @@ namespace XLDelete2
                         continue;
                     }
                     FileInfo fileInfo = new FileInfo(path);
-                    string text = FormatSizeKb(fileInfo.Length);
-                    GridRow gridRow = new GridRow(path, text, WipeHelpers.GetFileTypeName(path));
+                    GridRow gridRow = new GridRow(path, FormatSizeKb(fileInfo.Length), WipeHelpers.GetFileTypeName(path));
                     gridRow.Cells[0].CellStyles.Default.Image = WipeHelpers.GetFileIcon(false, false, path);
                     lstDelete.PrimaryGrid.Rows.Add(gridRow);
                 }
@@ -253,7 +252,7 @@ namespace XLDelete2
                 // Folders use "-" as their size. BuildArguments depends on this marker to tell
                 // folders from files.
                 GridRow gridRow = new GridRow(folderBrowserDialog.SelectedPath, "-", "Directory");
-                gridRow.Cells[0].CellStyles.Default.Image = (Image)WipeHelpers.GetFolderIcon();
+                gridRow.Cells[0].CellStyles.Default.Image = WipeHelpers.GetFolderIcon();
                 lstDelete.PrimaryGrid.Rows.Add(gridRow);
             }
             catch (Exception ex)
@@ -376,25 +375,24 @@ namespace XLDelete2
                 }
                 // Files and folders are split into two lists and de-duplicated here. All files are
                 // then added before all folders, whatever order they were saved in.
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> files = new List<string>();
+                List<string> folders = new List<string>();
                 if (taskArguments.ContainsKey("files"))
                 {
-                    List<string> list3 = (List<string>)taskArguments["files"];
-                    foreach (string text in list3)
+                    foreach (string path in (List<string>)taskArguments["files"])
                     {
                         // Paths that no longer exist as either a folder or a file are dropped
                         // without notice.
-                        if (Directory.Exists(text))
+                        if (Directory.Exists(path))
                         {
-                            if (!list2.Contains(text))
+                            if (!folders.Contains(path))
                             {
-                                list2.Add(text);
+                                folders.Add(path);
                             }
                         }
-                        else if (File.Exists(text) && !list.Contains(text))
+                        else if (File.Exists(path) && !files.Contains(path))
                         {
-                            list.Add(text);
+                            files.Add(path);
                         }
                     }
                 }
@@ -402,42 +400,41 @@ namespace XLDelete2
                 // were root-kept comes back only through the Keep Root Folders checkbox.
                 if (taskArguments.ContainsKey("cleandir"))
                 {
-                    List<string> list4 = (List<string>)taskArguments["cleandir"];
-                    foreach (string text2 in list4)
+                    foreach (string folder in (List<string>)taskArguments["cleandir"])
                     {
-                        if (Directory.Exists(text2) && !list2.Contains(text2))
+                        if (Directory.Exists(folder) && !folders.Contains(folder))
                         {
-                            list2.Add(text2);
+                            folders.Add(folder);
                         }
                     }
                 }
-                foreach (string text3 in list)
+                foreach (string file in files)
                 {
                     // Paths already in the grid are skipped, so loading into a non-empty list does
                     // not duplicate rows.
-                    if (WipeHelpers.IsOnDeleteList(text3, this))
+                    if (WipeHelpers.IsOnDeleteList(file, this))
                     {
                         continue;
                     }
-                    string text4;
+                    string size;
                     try
                     {
-                        FileInfo fileInfo = new FileInfo(text3);
-                        text4 = FormatSizeKb(fileInfo.Length);
+                        FileInfo fileInfo = new FileInfo(file);
+                        size = FormatSizeKb(fileInfo.Length);
                     }
                     catch (Exception)
                     {
-                        text4 = "UNKNOWN";
+                        size = "UNKNOWN";
                     }
-                    GridRow gridRow = new GridRow(text3, text4, WipeHelpers.GetFileTypeName(text3));
-                    gridRow.Cells[0].CellStyles.Default.Image = WipeHelpers.GetFileIcon(false, false, text3);
+                    GridRow gridRow = new GridRow(file, size, WipeHelpers.GetFileTypeName(file));
+                    gridRow.Cells[0].CellStyles.Default.Image = WipeHelpers.GetFileIcon(false, false, file);
                     lstDelete.PrimaryGrid.Rows.Add(gridRow);
                 }
-                foreach (string item in list2)
+                foreach (string item in folders)
                 {
-                    GridRow gridRow2 = new GridRow(item, "-", "Directory");
-                    gridRow2.Cells[0].CellStyles.Default.Image = (Image)WipeHelpers.GetFolderIcon();
-                    lstDelete.PrimaryGrid.Rows.Add(gridRow2);
+                    GridRow gridRow = new GridRow(item, "-", "Directory");
+                    gridRow.Cells[0].CellStyles.Default.Image = WipeHelpers.GetFolderIcon();
+                    lstDelete.PrimaryGrid.Rows.Add(gridRow);
                 }
                 result = true;
             }
@@ -478,49 +475,49 @@ namespace XLDelete2
             }
             if (lstDelete.PrimaryGrid.Rows.Count > 0)
             {
-                List<string> list = new List<string>();
-                List<string> list2 = new List<string>();
+                List<string> files = new List<string>();
+                List<string> folders = new List<string>();
                 foreach (GridRow item in lstDelete.PrimaryGrid.Rows)
                 {
                     // A size of "-" is what marks a row as a folder. Add Folder and LoadTask both
                     // write it, and any other row counts as a file.
                     if (item.Cells[1].Value.ToString() == "-")
                     {
-                        list2.Add(item.Cells[0].Value.ToString());
+                        folders.Add(item.Cells[0].Value.ToString());
                     }
                     else
                     {
-                        list.Add(item.Cells[0].Value.ToString());
+                        files.Add(item.Cells[0].Value.ToString());
                     }
                 }
                 // With Keep Root Folders checked, the folders go under /cleandir. The list is then
                 // cleared so the same folders are not also written under /files.
-                if (chkCleanDir.Checked && list2.Count > 0)
+                if (chkCleanDir.Checked && folders.Count > 0)
                 {
                     stringBuilder.Append("\n/");
                     stringBuilder.Append("cleandir");
-                    foreach (string item2 in list2)
+                    foreach (string folder in folders)
                     {
                         stringBuilder.Append("\n\"");
-                        stringBuilder.Append(item2);
+                        stringBuilder.Append(folder);
                         stringBuilder.Append("\"");
                     }
-                    list2.Clear();
+                    folders.Clear();
                 }
-                if (list2.Count > 0 || list.Count > 0)
+                if (folders.Count > 0 || files.Count > 0)
                 {
                     stringBuilder.Append("\n/");
                     stringBuilder.Append("files");
-                    foreach (string item3 in list)
+                    foreach (string file in files)
                     {
                         stringBuilder.Append("\n\"");
-                        stringBuilder.Append(item3);
+                        stringBuilder.Append(file);
                         stringBuilder.Append("\"");
                     }
-                    foreach (string item4 in list2)
+                    foreach (string folder in folders)
                     {
                         stringBuilder.Append("\n\"");
-                        stringBuilder.Append(item4);
+                        stringBuilder.Append(folder);
                         stringBuilder.Append("\"");
                     }
                 }
@@ -1143,7 +1140,7 @@ namespace XLDelete2
             btnAddFolder.Text = "Add Folder";
             btnAddFolder.Click += new System.EventHandler(btnAddFolder_Click);
             openFileDialog.FileName = "openFileDialog1";
-            lstDelete.BackgroundImage = (System.Drawing.Image)WipeHelpers.GetListBackground();
+            lstDelete.BackgroundImage = WipeHelpers.GetListBackground();
             lstDelete.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             lstDelete.FilterExprColors.SysFunction = System.Drawing.Color.DarkRed;
             lstDelete.LicenseKey = "YOUR-SUPERGRID-LICENSE-KEY";
