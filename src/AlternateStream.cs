@@ -37,9 +37,9 @@ namespace XLDelete2
         {
             if (other is AlternateStream)
             {
-                AlternateStream olc = (AlternateStream)other;
-                if (olc.Name.Equals(Name)) 
-                    return olc.container.Equals(container);
+                AlternateStream stream = (AlternateStream)other;
+                if (stream.Name.Equals(Name)) 
+                    return stream.container.Equals(container);
                     
                 return false;
             }

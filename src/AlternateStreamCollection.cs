@@ -6,14 +6,11 @@ using System.Runtime.InteropServices;
 namespace XLDelete2
 {
     /// <summary>
-    /// This is a typed container class that inherits from CollectionBase.
+    /// Lists the named data streams of one NTFS file, read through the backup API; removing an
+    /// entry also tries to delete that stream.
     /// </summary>
     sealed class AlternateStreamCollection : CollectionBase
     {
-        /// <summary>
-        /// Lists the named data streams of one NTFS file, read through the backup API; removing an
-        /// entry also tries to delete that stream.
-        /// </summary>
         internal FileInfo SourceFile;
 
         /// <summary>
@@ -73,7 +70,7 @@ namespace XLDelete2
                         try
                         {
                             //Read the stream name
-                            readSuccess = WipeHelpers.BackupRead_1(filehandle,
+                            readSuccess = WipeHelpers.BackupRead(filehandle,
                                 sName,
                                 sid.NameSize,
                                 ref bytesRead,
@@ -124,7 +121,7 @@ namespace XLDelete2
             {
                 // A read with abort set releases the context that BackupRead allocated.
                 int abortRead = 0;
-                WipeHelpers.BackupRead_1(filehandle, IntPtr.Zero, 0, ref abortRead, true, false, ref context);
+                WipeHelpers.BackupRead(filehandle, IntPtr.Zero, 0, ref abortRead, true, false, ref context);
                 WipeHelpers.CloseHandle(filehandle);
             }
         } 
@@ -203,10 +200,10 @@ namespace XLDelete2
         {
             try
             {
-                AlternateStream fs = (AlternateStream)value;
+                AlternateStream stream = (AlternateStream)value;
 
-                if (fs != null)
-                    WipeHelpers.DeleteStream(fs);
+                if (stream != null)
+                    WipeHelpers.DeleteStream(stream);
             }
             catch { }
         }

@@ -8,7 +8,7 @@ namespace XLDelete2
     sealed class MersenneRandom
     {
         /// <summary>
-        /// The two-entry table lets the tempering step pick 0 or the constant from one bit, without
+        /// The two-entry table lets the state refill pick 0 or the constant from one bit, without
         /// branching.
         /// </summary>
         internal uint[] Mag01 = new uint[2] { 0x0, 0x9908b0df };

@@ -8,7 +8,6 @@ namespace XLDelete2
     /// </summary>
     sealed class NativeTypes
     {
-        //Uint64
         public struct LargeInteger
         {
             public int LowPart;

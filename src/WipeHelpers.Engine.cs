@@ -19,7 +19,7 @@ namespace XLDelete2
         internal static extern bool BackupRead(IntPtr file, ref NativeTypes.BackupStreamHeader buffer, int bytesToRead, ref int bytesRead, bool abort, bool processSecurity, ref int context);
 
         [DllImport("kernel32.dll", EntryPoint = "BackupRead", SetLastError = true)]
-        internal static extern bool BackupRead_1(IntPtr file, IntPtr buffer, int bytesToRead, ref int bytesRead, bool abort, bool processSecurity, ref int context);
+        internal static extern bool BackupRead(IntPtr file, IntPtr buffer, int bytesToRead, ref int bytesRead, bool abort, bool processSecurity, ref int context);
 
         [DllImport("kernel32.dll", SetLastError = true)]
         internal static extern bool BackupSeek(IntPtr file, int lowBytesToSeek, int highBytesToSeek, ref int lowBytesSeeked, ref int highBytesSeeked, ref int context);

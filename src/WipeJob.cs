@@ -254,7 +254,7 @@ namespace XLDelete2
             totalFiles = files.Count;
             // Parents were added before children, so reversing makes every child come before its
             // parent.
-            folders.Reverse(); //Put from the reverse alphabetical order.  This will delete deeper folders first.
+            folders.Reverse();
             files.Sort(); //Sort them first
 
             foreach (string item in files)

@@ -92,16 +92,16 @@ namespace XLDelete2
                 return;
             }
 
-            frmMoveTo frmMoveTo = new frmMoveTo();
-            if (frmMoveTo.ShowDialog(this) == DialogResult.OK)
+            frmMoveTo dialog = new frmMoveTo();
+            if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 // Read only after the move dialog returns OK; a cancelled dialog leaves the item
                 // untouched.
-                string text = WipeHelpers.GetDestination(frmMoveTo);
-                if(WipeHelpers.MoveLongPath(path, text))
+                string destination = WipeHelpers.GetDestination(dialog);
+                if(WipeHelpers.MoveLongPath(path, destination))
                 {
                     TaskDialog.Show("Move Completed", eTaskDialogIcon.Accept,
-                        "Item has been moved.", "Old Path: " + path + "\n\n" + "New Path: " + text
+                        "Item has been moved.", "Old Path: " + path + "\n\n" + "New Path: " + destination
                         , eTaskDialogButton.OK, eTaskDialogBackgroundColor.Default);
                     // The tree is refreshed only after success. Scan results are not refreshed, so
                     // a moved or deleted item keeps its row until the next scan.
@@ -114,7 +114,7 @@ namespace XLDelete2
                         , eTaskDialogButton.OK, eTaskDialogBackgroundColor.Default);
                 }
 			}
-            frmMoveTo.Dispose();
+            dialog.Dispose();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -156,12 +156,12 @@ namespace XLDelete2
 
             // Nothing is deleted unless the user answers Yes. The deletion is plain, without
             // secure wiping.
-            eTaskDialogResult eTaskDialogResult = TaskDialog.Show("Delete File/Folder", eTaskDialogIcon.Question,
+            eTaskDialogResult answer = TaskDialog.Show("Delete File/Folder", eTaskDialogIcon.Question,
                 "Are you sure you want to delete " + path + "?", "Note this will not secure delete the file/folder. If you wish to secure delete the file/folder then please use the move option and save it to a valid location first then add it for deletion on the main screen."
                 , eTaskDialogButton.YesNo, eTaskDialogBackgroundColor.Default);
-            if (eTaskDialogResult == eTaskDialogResult.Yes)
+            if (answer == eTaskDialogResult.Yes)
             {
-                if ((isFolder ? WipeHelpers.DeleteLongPathFolder(path) : WipeHelpers.DeleteLongPathFile(path)))
+                if (isFolder ? WipeHelpers.DeleteLongPathFolder(path) : WipeHelpers.DeleteLongPathFile(path))
                 {
                     TaskDialog.Show("Delete Completed", eTaskDialogIcon.Accept,
                         "Item has been deleted.", "Deleted item: " + path
@@ -205,8 +205,7 @@ namespace XLDelete2
             if (InvokeRequired)
             {
                 ResultsUpdateDelegate resultsUpdate = ShowScanResults;
-                object[] objects = new object[] { files, folders, failed, error };
-                Invoke(resultsUpdate, objects);
+                Invoke(resultsUpdate, new object[] { files, folders, failed, error });
                 return;
             }
             if(!failed)
@@ -218,19 +217,19 @@ namespace XLDelete2
                 // the results list.
                 files.Sort();
                 folders.Sort();
-                foreach (string current in folders)
+                foreach (string folder in folders)
                 {
                     ListViewItem listViewItem = new ListViewItem();
                     // The "\\?\" prefix added before scanning is stripped for display; the move
                     // and delete handlers then act on the text shown here, without the prefix.
-                    listViewItem.Text = current.Replace("\\\\?\\", "");
+                    listViewItem.Text = folder.Replace("\\\\?\\", "");
                     listViewItem.ImageIndex = 1;
                     lstResults.Items.Add(listViewItem);
                 }
-                foreach (string current in files)
+                foreach (string file in files)
                 {
                     ListViewItem listViewItem = new ListViewItem();
-                    listViewItem.Text = current.Replace("\\\\?\\", "");
+                    listViewItem.Text = file.Replace("\\\\?\\", "");
                     listViewItem.ImageIndex = 0;
                     lstResults.Items.Add(listViewItem);
                 }                
@@ -252,13 +251,13 @@ namespace XLDelete2
         {
             try
             {
-                List<string> list = new List<string>();
+                List<string> files = new List<string>();
                 List<string> folders = new List<string>();
                 // The "\\?\" prefix makes Windows file APIs accept paths beyond the normal length
                 // limit, so the scan can reach the long paths this tool exists for.
                 string innerPath = "\\\\?\\" + path;
-                WipeHelpers.ListLongPathContents(list, innerPath, folders);
-                ShowScanResults(list, folders, false, null);
+                WipeHelpers.ListLongPathContents(files, innerPath, folders);
+                ShowScanResults(files, folders, false, null);
             }
             catch (Exception exception)
             {

@@ -286,7 +286,7 @@ namespace XLDelete2
 			((Control)this.btnRegister).AccessibleRole = AccessibleRole.PushButton;
 			this.btnRegister.CallBasePaintBackground = true;
 			this.btnRegister.ColorTable = eButtonColor.Office2007WithBackground;
-			this.btnRegister.Image = (Image)WipeHelpers.GetRegisterButtonImage();
+			this.btnRegister.Image = WipeHelpers.GetRegisterButtonImage();
 			((Control)this.btnRegister).Location = new Point(414, 183);
 			((Control)this.btnRegister).Name = "btnRegister";
 			((Control)this.btnRegister).Size = new Size(129, 37);
@@ -394,7 +394,7 @@ namespace XLDelete2
 			this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
 			this.pictureBox1.BackColor = Color.Transparent;
 			this.pictureBox1.Cursor = Cursors.Hand;
-			this.pictureBox1.Image = (Image)WipeHelpers.GetRegisterPicture();
+			this.pictureBox1.Image = WipeHelpers.GetRegisterPicture();
 			this.pictureBox1.Location = new Point(3, 3);
 			this.pictureBox1.Name = "pictureBox1";
 			this.pictureBox1.Size = new Size(120, 120);
@@ -405,7 +405,7 @@ namespace XLDelete2
 			((Control)this.btnExit).AccessibleRole = AccessibleRole.PushButton;
 			this.btnExit.CallBasePaintBackground = true;
 			this.btnExit.ColorTable = eButtonColor.Office2007WithBackground;
-			this.btnExit.Image = (Image)WipeHelpers.GetExitButtonImage();
+			this.btnExit.Image = WipeHelpers.GetExitButtonImage();
 			((Control)this.btnExit).Location = new Point(414, 94);
 			((Control)this.btnExit).Name = "btnExit";
 			((Control)this.btnExit).Size = new Size(129, 37);
@@ -416,7 +416,7 @@ namespace XLDelete2
 			((Control)this.btnContinueTrial).AccessibleRole = AccessibleRole.PushButton;
 			this.btnContinueTrial.CallBasePaintBackground = true;
 			this.btnContinueTrial.ColorTable = eButtonColor.Office2007WithBackground;
-			this.btnContinueTrial.Image = (Image)WipeHelpers.GetContinueTrialButtonImage();
+			this.btnContinueTrial.Image = WipeHelpers.GetContinueTrialButtonImage();
 			((Control)this.btnContinueTrial).Location = new Point(414, 51);
 			((Control)this.btnContinueTrial).Name = "btnContinueTrial";
 			((Control)this.btnContinueTrial).Size = new Size(129, 37);
@@ -427,7 +427,7 @@ namespace XLDelete2
 			((Control)this.btnBuyNow).AccessibleRole = AccessibleRole.PushButton;
 			this.btnBuyNow.CallBasePaintBackground = true;
 			this.btnBuyNow.ColorTable = eButtonColor.Office2007WithBackground;
-			this.btnBuyNow.Image = (Image)WipeHelpers.GetBuyNowButtonImage();
+			this.btnBuyNow.Image = WipeHelpers.GetBuyNowButtonImage();
 			((Control)this.btnBuyNow).Location = new Point(414, 8);
 			((Control)this.btnBuyNow).Name = "btnBuyNow";
 			((Control)this.btnBuyNow).Size = new Size(129, 37);

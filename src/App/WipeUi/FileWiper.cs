@@ -52,11 +52,11 @@ namespace App.WipeUi
 
             foreach (byte[] pattern in definition.PassData)
             {
-                bool random = pattern.Length == 3 && pattern[0] == 0 && pattern[1] == 0 && pattern[2] == 0;
+                bool randomPass = pattern.Length == 3 && pattern[0] == 0 && pattern[1] == 0 && pattern[2] == 0;
                 // A whole number of patterns per buffer keeps the pattern running on across writes.
                 byte[] buffer = new byte[Math.Max(size - size % pattern.Length, pattern.Length)];
 
-                for (int i = 0; !random && i < buffer.Length; i++)
+                for (int i = 0; !randomPass && i < buffer.Length; i++)
                     buffer[i] = pattern[i % pattern.Length];
 
                 stream.Position = 0;
@@ -65,7 +65,7 @@ namespace App.WipeUi
                 {
                     int count = (int)Math.Min(buffer.Length, length - done);
 
-                    if (random)
+                    if (randomPass)
                         Random.NextBytes(buffer, count);
 
                     stream.Write(buffer, 0, count);
