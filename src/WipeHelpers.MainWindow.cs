@@ -25,8 +25,8 @@ namespace XLDelete2
             form.updateWorker = new BackgroundWorker();
             form.scanWorker = new BackgroundWorker();
 
-            form.deleteFilesButton = NewButton("deleteFilesButton", "Add Files", form.OnShredFilesClick);
-            form.deleteFolderButton = NewButton("deleteFolderButton", "Add Folder", form.OnSmartDeleteClick);
+            form.deleteFilesButton = NewButton("deleteFilesButton", "Add Files", form.OnAddFilesClick);
+            form.deleteFolderButton = NewButton("deleteFolderButton", "Add Folder", form.OnAddFolderClick);
             form.cleanupButton = NewButton("cleanupButton", "Clear List", form.OnClearGridClick);
             form.runTaskButton = NewButton("runTaskButton", "Secure Delete", form.OnSecureDeleteClick);
             form.wizardButton = NewButton("wizardButton", "Delete Wizard", form.OnDeleteWizardClick);
@@ -42,16 +42,16 @@ namespace XLDelete2
 
             form.cleanerButton = NewButton("cleanerButton", "Cleaner", form.OnCleanerClick);
             form.privacyButton = NewButton("privacyButton", "Privacy Clean", form.OnCleanerClick);
-            form.emptyRecycleBinButton = NewButton("emptyRecycleBinButton", "Wipe Recycle Bin", form.OnPrivacyClick);
+            form.emptyRecycleBinButton = NewButton("emptyRecycleBinButton", "Wipe Recycle Bin", form.OnWipeRecycleBinClick);
             form.wipeOptions = NewContainer("wipeOptions", form.cleanerButton, form.privacyButton, form.emptyRecycleBinButton);
             form.longPathButton = NewButton("longPathButton", "Long Path Tool", form.OnLongPathClick);
             form.takeOwnershipButton = NewButton("takeOwnershipButton", "Take Ownership", form.OnTakeOwnershipClick);
             form.preferencesButton = NewButton("preferencesButton", "Preferences", form.OnPreferencesClick);
-            form.recycleItems = NewContainer("recycleItems", form.longPathButton, form.takeOwnershipButton, form.preferencesButton);
+            form.toolItems = NewContainer("toolItems", form.longPathButton, form.takeOwnershipButton, form.preferencesButton);
             form.newTaskButton = NewButton("newTaskButton", "New Task", form.OnNewTaskClick);
             form.taskMenuButton = NewButton("taskMenuButton", "Run Task", form.OnTaskMenuClick);
             form.jobsButton = NewButton("jobsButton", "Jobs", form.OnJobsClick);
-            form.toolsBar = NewBar("toolsBar", "Tools", form.wipeOptions, form.recycleItems, form.newTaskButton, form.taskMenuButton, form.jobsButton);
+            form.toolsBar = NewBar("toolsBar", "Tools", form.wipeOptions, form.toolItems, form.newTaskButton, form.taskMenuButton, form.jobsButton);
 
             form.registerButton = NewButton("registerButton", "Register", form.OnRegisterClick);
             form.buyButton = NewButton("buyButton", "Buy Now", form.OnBuyClick);
@@ -80,12 +80,12 @@ namespace XLDelete2
             form.secondaryTab = new RibbonTabItem { Name = "secondaryTab", Text = "Help && Support", Panel = form.secondaryPanel };
 
             // The application menu offers the window-wide actions.
-            form.clearOptionsButton = NewButton("clearOptionsButton", "New Task...", form.OnClearOptionsClick);
+            form.menuNewTaskButton = NewButton("menuNewTaskButton", "New Task...", form.OnMenuNewTaskClick);
             form.scheduleButton = NewButton("scheduleButton", "Jobs...", form.OnJobsClick);
             form.settingsButton = NewButton("settingsButton", "Preferences...", form.OnPreferencesClick);
             form.historyButton = NewButton("historyButton", "View Log...", form.OnViewLogClick);
             form.startButton = new Office2007StartButton { Name = "startButton", Text = "File" };
-            form.startButton.SubItems.AddRange(new BaseItem[] { form.clearOptionsButton, form.scheduleButton, form.settingsButton, form.historyButton });
+            form.startButton.SubItems.AddRange(new BaseItem[] { form.menuNewTaskButton, form.scheduleButton, form.settingsButton, form.historyButton });
 
             form.ribbonControl = new RibbonControl { Name = "ribbonControl", Dock = DockStyle.Top };
             form.ribbonControl.Controls.Add(form.mainPanel);
@@ -95,17 +95,17 @@ namespace XLDelete2
             form.ribbonControl.Items.Add(form.secondaryTab);
             form.mainTab.Checked = true;
 
-            form.checkUpdatesButton = NewButton("checkUpdatesButton", "Check for Updates", form.OnToolbarItemClick);
+            form.checkUpdatesButton = NewButton("checkUpdatesButton", "Check for Updates", form.OnCheckUpdatesClick);
             form.updateStatusButton = NewButton("updateStatusButton", "", form.OnStatusClick);
             form.toolBar = new Bar { Name = "toolBar", Dock = DockStyle.Bottom };
             form.toolBar.Items.Add(form.checkUpdatesButton);
             form.toolBar.Items.Add(form.updateStatusButton);
 
-            form.contextDeleteButton = NewButton("contextDeleteButton", "Secure Delete", form.OnOptionsClick);
+            form.contextDeleteButton = NewButton("contextDeleteButton", "Secure Delete", form.OnContextDeleteClick);
             form.contextCleanButton = NewButton("contextCleanButton", "Cleaner", form.OnCleanerClick);
             form.contextHelpButton = NewButton("contextHelpButton", "Help", form.OnHelpContentsClick);
             form.contextAboutButton = NewButton("contextAboutButton", "About", form.OnAboutClick);
-            form.contextExitButton = NewButton("contextExitButton", "Exit", form.OnUnknownClick);
+            form.contextExitButton = NewButton("contextExitButton", "Exit", form.OnExitClick);
             var contextRoot = new ButtonItem("contextRoot", "Context");
             contextRoot.SubItems.AddRange(new BaseItem[] { form.contextDeleteButton, form.contextCleanButton, form.contextHelpButton, form.contextAboutButton, form.contextExitButton });
             form.contextMenu = new ContextMenuBar { Name = "contextMenu" };

@@ -34,9 +34,9 @@ namespace XLDelete2
         internal ItemContainer wipeOptions;
         internal ButtonItem newTaskButton;
         internal ButtonItem runTaskButton;
-        internal ButtonItem clearOptionsButton;
+        internal ButtonItem menuNewTaskButton;
         internal ButtonItem cleanupButton;
-        internal ItemContainer recycleItems;
+        internal ItemContainer toolItems;
         internal ButtonItem emptyRecycleBinButton;
         internal ButtonItem freeSpaceButton;
         internal Bar toolBar;
@@ -158,12 +158,12 @@ namespace XLDelete2
             WipeHelpers.ShowTaskMenu(this);
         }
 
-        internal void OnOptionsClick(Object sender, EventArgs e)
+        internal void OnContextDeleteClick(Object sender, EventArgs e)
         {
             WipeHelpers.WipeListedItems(this);
         }
 
-        internal void OnClearOptionsClick(Object sender, EventArgs e)
+        internal void OnMenuNewTaskClick(Object sender, EventArgs e)
         {
             WipeHelpers.DefineNewTask(this);
         }
@@ -173,7 +173,7 @@ namespace XLDelete2
             fileGrid.PrimaryGrid.Rows.Clear();
         }
 
-        internal void OnToolbarItemClick(Object sender, EventArgs e)
+        internal void OnCheckUpdatesClick(Object sender, EventArgs e)
         {
             WipeHelpers.StartUpdateCheck(this);
         }
@@ -790,7 +790,7 @@ namespace XLDelete2
             }
         }
 
-        internal void OnSmartDeleteClick(Object sender, EventArgs e)
+        internal void OnAddFolderClick(Object sender, EventArgs e)
         {
             WipeHelpers.AddFolderToList(this);
         }
@@ -865,7 +865,7 @@ namespace XLDelete2
             frmDrive.ShowDialog(this);
         }
 
-        internal void OnUnknownClick(Object sender, EventArgs e)
+        internal void OnExitClick(Object sender, EventArgs e)
         {
             WipeHelpers.CloseMainWindow(this);
         }
@@ -1061,12 +1061,12 @@ namespace XLDelete2
             TaskDialog.Show("No Log File", eTaskDialogIcon.Information, "The log file has not been created yet.", "The log file will be created when an unknown or severe error occurs.", eTaskDialogButton.Ok, eTaskDialogBackgroundColor.Default);
         }
 
-        internal void OnShredFilesClick(Object sender, EventArgs e)
+        internal void OnAddFilesClick(Object sender, EventArgs e)
         {
             WipeHelpers.AddFilesToList(this);
         }
 
-        internal void OnPrivacyClick(Object sender, EventArgs e)
+        internal void OnWipeRecycleBinClick(Object sender, EventArgs e)
         {
             WipeHelpers.WipeRecycleBin(this);
         }
